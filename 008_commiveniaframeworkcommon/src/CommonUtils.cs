@@ -61,17 +61,17 @@ namespace com.mivenia.framework.common
                             string domainPart = address1[1];
                             if (domainPart.Contains("."))
                             {
-                                // Only the first two dot-separated labels are checked: for
-                                // "address.co.uk" the labels "address" and "co" decide, and "uk"
-                                // is never looked at.
+                                // The first and the last dot-separated label decide: for
+                                // "mail.example.co.uk" the labels "mail" and "uk".
                                 string[] domainPart1 = domainPart.Split('.');
-                                // Both the first domain label and the second label must have at
+                                string topLevelDomain = domainPart1[domainPart1.Length - 1];
+                                // Both the first domain label and the top level domain must have at
                                 // least two characters, so "a.com" and "address.c" fail.
-                                if (domainPart1[0].Length > 1 && domainPart1[1].Length > 1)
+                                if (domainPart1[0].Length > 1 && topLevelDomain.Length > 1)
                                 {
-                                    // The second label may have up to 4 characters ("info" passes,
+                                    // The top level domain may have up to 4 characters ("info" passes,
                                     // "museum" fails), although the warning text says 3.
-                                    if (domainPart1[1].Length <= 4)
+                                    if (topLevelDomain.Length <= 4)
                                     {
                                         retValue = true;
                                     }

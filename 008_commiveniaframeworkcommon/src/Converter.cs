@@ -24,7 +24,7 @@ namespace com.mivenia.framework.common
         /// Converts the <paramref name="obj"/> to &lt;T&gt;
         /// </summary>
         /// <param name="obj">the value to convert</param>
-        public static T ConvertFrom<T>(object obj)
+        public static T ConvertFrom<T>(this object obj)
         {
             Assert.AssertNotNull(obj, "obj");
 
@@ -38,7 +38,7 @@ namespace com.mivenia.framework.common
         /// Converts the <paramref name="obj"/> to &lt;T&gt;
         /// </summary>
         /// <param name="obj">the value to convert</param>
-        public static T ConvertTo<T>(object obj)
+        public static T ConvertTo<T>(this object obj)
         {
             Assert.AssertNotNull(obj, "obj");
 

@@ -64,7 +64,7 @@ namespace com.mivenia.framework.common
 
                 PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]);
 
-                des.Key = pdb.CryptDeriveKey("RC2","MD5",128, new byte[8]);
+                des.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password)); // the key CryptDeriveKey("RC2", "MD5", 128) derives; Mono lacks CryptDeriveKey
 
                 MemoryStream ms = new MemoryStream(plainMessage.Length * 2);
                 CryptoStream encStream = new CryptoStream(ms, des.CreateEncryptor(), CryptoStreamMode.Write);
@@ -100,7 +100,7 @@ namespace com.mivenia.framework.common
 
                 PasswordDeriveBytes pdb = new PasswordDeriveBytes(password, new byte[0]);
 
-                des.Key = pdb.CryptDeriveKey("RC2", "MD5", 128, new byte[8]);
+                des.Key = MD5.Create().ComputeHash(Encoding.UTF8.GetBytes(password)); // the key CryptDeriveKey("RC2", "MD5", 128) derives; Mono lacks CryptDeriveKey
 
                 byte[] cipBuf = Convert.FromBase64String(encryptedBase64);
 

@@ -328,26 +328,25 @@ namespace com.mivenia.framework.common
 
                     decryptedFile = cryptedKeyfileName.Substring(0, cryptedKeyfileName.Length - KeyFileExtension.Length - CryptExtension.Length);
 
-                    if (File.Exists(decryptedFile))
-                    {
-                        try
-                        {
-                            File.SetAttributes(decryptedFile, FileAttributes.Normal);
-                            File.Delete(decryptedFile);
-                        }
-                        catch (Exception e)
-                        {
-                            Logger.Error("Konnte die Datei " + decryptedFile + " nicht überschreiben: " + e.Message);
-                            return false;
-                        }
-                    }
-
                     //entschlüsseln der Schlüsseldatei..
                     string pw = DecryptFile(cryptedKeyfileName, password);
 
                     //..und vergleichen des Passwords in der "pxk" mit  dem angegebenen 
                     if (pw == password)
                     {
+                        if (File.Exists(decryptedFile))
+                        {
+                            try
+                            {
+                                File.SetAttributes(decryptedFile, FileAttributes.Normal);
+                                File.Delete(decryptedFile);
+                            }
+                            catch (Exception e)
+                            {
+                                Logger.Error("Konnte die Datei " + decryptedFile + " nicht überschreiben: " + e.Message);
+                                return false;
+                            }
+                        }
                         //entschlüsseln der eigentlichen Datei mit dem Passwort
                         DecryptFile(cryptedKeyfileName.Substring(0, cryptedKeyfileName.Length - KeyFileExtension.Length), decryptedFile, password, true);
                         try

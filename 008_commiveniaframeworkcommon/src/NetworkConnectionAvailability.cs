@@ -103,7 +103,7 @@ namespace com.mivenia.framework.common
                         ((AutoResetEvent) e.UserState).Set();
                         return;
                     }
-                    IsOnline = true;
+                    IsOnline = e.Reply.Status == IPStatus.Success;
                     ((AutoResetEvent) e.UserState).Set();
                 }
                 catch (Exception)

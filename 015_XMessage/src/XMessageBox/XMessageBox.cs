@@ -1,13 +1,12 @@
 using System;
 using System.Collections.Generic;
-using XMessage.Types;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.IO.Compression;
 using System.Windows.Forms;
 
-namespace XMessage.XMessageBox
+namespace com.mivenia.framework.common.ui.XMessageBox
 {
     /// <summary>
     ///   Represents a replacement for the standard MessageBox recognizing similar calls with parameters

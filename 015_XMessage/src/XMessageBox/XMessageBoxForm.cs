@@ -6,10 +6,9 @@ using System.Globalization;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
-using XMessage.Types;
 
 // ReSharper disable once CheckNamespace
-namespace XMessage.XMessageBox
+namespace com.mivenia.framework.common.ui.XMessageBox
 {
 	/// <summary>
 	/// Alternatives Message Box für Net.Framework kompatible Programme (0.6.11)
@@ -851,7 +850,7 @@ namespace XMessage.XMessageBox
 			this._btnHideThisBoxGrey.Cursor = System.Windows.Forms.Cursors.Hand;
 			this._btnHideThisBoxGrey.FlatAppearance.BorderSize = 0;
 			this._btnHideThisBoxGrey.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this._btnHideThisBoxGrey.Image = Properties.Resources.hideBoxGrey2;
+			this._btnHideThisBoxGrey.Image = XMessage.Properties.Resources.hideBoxGrey2;
 			this._btnHideThisBoxGrey.Location = new System.Drawing.Point(LeftPositionBtnHideThisBox, 186);
 			this._btnHideThisBoxGrey.Name = "_btnHideThisBoxGrey";
 			this._btnHideThisBoxGrey.Size = new System.Drawing.Size(22, 22);
@@ -867,7 +866,7 @@ namespace XMessage.XMessageBox
 			this._btnHideThisBoxActive.Cursor = System.Windows.Forms.Cursors.Hand;
 			this._btnHideThisBoxActive.FlatAppearance.BorderSize = 0;
 			this._btnHideThisBoxActive.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
-			this._btnHideThisBoxActive.Image = Properties.Resources.cancel;
+			this._btnHideThisBoxActive.Image = XMessage.Properties.Resources.cancel;
 			this._btnHideThisBoxActive.Location = new System.Drawing.Point(LeftPositionBtnHideThisBox, 186);
 			this._btnHideThisBoxActive.Name = "_btnHideThisBoxActive";
 			this._btnHideThisBoxActive.Size = new System.Drawing.Size(22, 22);

@@ -2,10 +2,8 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Windows.Forms;
-using XMessage.CommandLine.Text;
-using XMessage.Types;
 
-namespace XMessage.XMessageBox
+namespace com.mivenia.framework.common.ui.XMessageBox
 {
 	/// <summary>
 	/// Bietet Möglichkeiten zur Anzeige und Verwaltung der Meldungen
