@@ -304,7 +304,7 @@ namespace com.mivenia.framework.common
                         // Directory entries have an empty file name and are skipped.
                         if (fileName != string.Empty)
                         {
-                            string targetPath = destinationPath + "\\" + fileName;
+                            string targetPath = Path.Combine(destinationPath, fileName);
                             FileStream targetStream = File.Create(targetPath);
                             // The path is recorded before extraction, so a failed write still
                             // leaves it in the list.

@@ -80,7 +80,15 @@ namespace com.mivenia.framework.common
                 // status of the roundtrip and signals the waiter object.
                 pingSender.PingCompleted += PingSenderPingCompleted;
 
-                pingSender.SendAsync("www.mivenia.example", timeout, buffer, options, waiter);
+                try
+                {
+                    pingSender.SendAsync("www.mivenia.example", timeout, buffer, options, waiter);
+                }
+                catch (System.Net.Sockets.SocketException)
+                {
+                    // Mono resolves the host name before sending: an unknown host throws here
+                    IsOnline = false;
+                }
             }
         }
 
