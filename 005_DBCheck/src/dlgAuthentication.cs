@@ -1,5 +1,6 @@
 using System;
 using System.Windows.Forms;
+using Form1 = com.mivenia.administration.dbcheck.dialogs.DlgMain;
 
 namespace DBCheck
 {
