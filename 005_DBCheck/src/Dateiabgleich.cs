@@ -287,12 +287,6 @@ namespace DBCheck
                             File.Delete(checkedItem);
                             itemList.Add(checkedItem);   //wegen Fehlermeldung > Collection was modified...
                         }
-                        foreach (string itemString in itemList)
-                        {
-                            // Items are removed only after the enumeration of CheckedItems has
-                            // finished.
-                            chkLstUeberfluessige.Items.Remove(itemString);
-                        }
                     }
                     catch (Exception ex)
                     {
@@ -300,6 +294,12 @@ namespace DBCheck
                     }
                     finally
                     {
+                        foreach (string itemString in itemList)
+                        {
+                            // Items are removed only after the enumeration of CheckedItems has
+                            // finished.
+                            chkLstUeberfluessige.Items.Remove(itemString);
+                        }
                         // In finally, so the preview is rehooked whether the batch succeeded or
                         // failed.
                         chkLstUeberfluessige.SelectedIndexChanged += new EventHandler(chkLstUeberfluessige_SelectedIndexChanged);
@@ -338,12 +338,8 @@ namespace DBCheck
                                 // The target keeps the original file name. File.Move throws if
                                 // that name already exists in the target folder, which ends the
                                 // batch.
-                                File.Move(checkedItem, moveTarget + "\\" + Path.GetFileName(checkedItem));
+                                File.Move(checkedItem, Path.Combine(moveTarget, Path.GetFileName(checkedItem)));
                                 itemList.Add(checkedItem);   //wegen Fehlermeldung > Collection was modified...
-                            }
-                            foreach (string itemString in itemList)
-                            {
-                                chkLstUeberfluessige.Items.Remove(itemString);
                             }
                         }
                         catch (Exception ex)
@@ -352,6 +348,10 @@ namespace DBCheck
                         }
                         finally
                         {
+                            foreach (string itemString in itemList)
+                            {
+                                chkLstUeberfluessige.Items.Remove(itemString);
+                            }
                             chkLstUeberfluessige.SelectedIndexChanged += new EventHandler(chkLstUeberfluessige_SelectedIndexChanged);
                         }
                     }

@@ -1,0 +1,150 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.CompilerServices;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using com.mivenia.administration.dbcheck.dialogs;
+
+namespace DBCheckTests
+{
+    /// <summary>
+    /// The archive of the stand-in installation (stubs/install.sh) in the test output folder, with
+    /// its own HOME for the registry, and pictures imported with the stand-in pixin.exe.
+    /// </summary>
+    static class Archiv
+    {
+        public const string User = "admin", Passwort = "geheim";
+        public static readonly string Bin = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory);
+        static readonly string Home = Path.Combine(Path.GetTempPath(), "dbcheck-tests-home");
+        static bool _installed;
+
+        /// <summary>Installs the archive once and logs in.</summary>
+        public static void Login()
+        {
+            if (!_installed)
+            {
+                string root = Bin;
+                while (!File.Exists(Path.Combine(root, "stubs", "install.sh"))) root = Path.GetDirectoryName(root);
+                Run("sh", "\"" + Path.Combine(root, "stubs", "install.sh") + "\" \"" + Bin + "\" " + User + " " + Passwort);
+                // The test runner may load DBCheck from a shadow copy; picdb.dll is looked up beside it.
+                string exe = Path.GetDirectoryName(typeof(DlgMain).Assembly.Location);
+                if (!File.Exists(Path.Combine(exe, "picdb.dll"))) File.Copy(Path.Combine(Bin, "picdb.dll"), Path.Combine(exe, "picdb.dll"));
+                _installed = true;
+            }
+            // picdb.dll reads the registry of HOME when it opens the archive (first login).
+            string home = Environment.GetEnvironmentVariable("HOME");
+            Environment.SetEnvironmentVariable("HOME", Home);
+            try { Xunit.Assert.Equal(0, Anmelden()); }
+            finally { Environment.SetEnvironmentVariable("HOME", home); }
+        }
+
+        // Mono looks the library up when it compiles the caller: not in Login, before the copy.
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        static int Anmelden()
+        {
+            return mivenia.mivenia32.ConnectToDB(User, Passwort);
+        }
+
+        public static string[] Gespeichert()
+        {
+            string values = "";
+            mivenia.mivenia32.getBildDateien(ref values);
+            return values.Split(new[] { '~' }, StringSplitOptions.RemoveEmptyEntries);
+        }
+
+        /// <summary>Imports a new picture; returns its stored path.</summary>
+        public static string Importieren(string farbe, params string[] optionen)
+        {
+            string datei = Bild(Path.Combine(Home, "import.png"), farbe);
+            string[] vorher = Gespeichert();
+            Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Passwort + " -f \"" + datei + "\" " + string.Join(" ", optionen));
+            return Gespeichert().Except(vorher).Single();
+        }
+
+        public static string Bild(string pfad, string farbe)
+        {
+            using (Bitmap bitmap = new Bitmap(32, 24))
+            {
+                using (Graphics g = Graphics.FromImage(bitmap)) g.Clear(Color.FromName(farbe));
+                bitmap.Save(pfad, ImageFormat.Png);
+            }
+            return pfad;
+        }
+
+        /// <summary>A new empty folder.</summary>
+        public static string Ordner()
+        {
+            string ordner = Path.Combine(Home, Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(ordner);
+            return ordner;
+        }
+
+        static void Run(string programm, string argumente)
+        {
+            Directory.CreateDirectory(Home);
+            ProcessStartInfo info = new ProcessStartInfo(programm, argumente) { UseShellExecute = false, RedirectStandardError = true };
+            info.EnvironmentVariables["HOME"] = Home;
+            using (Process p = Process.Start(info))
+            {
+                string fehler = p.StandardError.ReadToEnd();
+                p.WaitForExit();
+                if (p.ExitCode != 0) throw new InvalidOperationException(programm + " " + argumente + ": " + fehler);
+            }
+        }
+    }
+
+    /// <summary>Runs forms on their own STA thread and answers the modal windows they open.</summary>
+    static class Ui
+    {
+        public static void Run(Action body)
+        {
+            Exception fehler = null;
+            Thread t = new Thread(() => { try { body(); } catch (Exception e) { fehler = e; } });
+            t.SetApartmentState(ApartmentState.STA);
+            t.Start();
+            if (!t.Join(20000)) throw new TimeoutException("UI blocked");
+            if (fehler != null) ExceptionDispatchInfo.Capture(fehler).Throw();
+        }
+
+        /// <summary>Calls answer once for every modal window that opens while the timer runs.</summary>
+        public static System.Windows.Forms.Timer Answer(Action<Form> answer)
+        {
+            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form f in new ArrayList(Application.OpenForms))
+                    if (f.Visible && f.Modal && seen.Add(f)) f.BeginInvoke(new Action(() => answer(f)));
+            };
+            timer.Start();
+            return timer;
+        }
+
+        /// <summary>The message of a MessageBox, else the window's title.</summary>
+        public static string Text(Form f)
+        {
+            FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return text != null ? (string)text.GetValue(f) : f.Text;
+        }
+
+        public static void Click(Form f, string button)
+        {
+            Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text == button);
+            if (b == null) throw new InvalidOperationException(f.Text + ": no button " + button + " in " + string.Join("|", f.Controls.OfType<Control>().Select(x => x.Text)));
+            b.PerformClick();
+        }
+
+        public static T Get<T>(object o, string field)
+        {
+            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+    }
+}
