@@ -125,6 +125,21 @@ namespace DBCheckTests
             Assert.True(form.IsDisposed);
         }
 
+        // J1: cancelling the login dialog ends the program without the reconciliation.
+        [Fact]
+        public void LoginDialogCancelled_EndsProgram()
+        {
+            List<string> fenster = new List<string>();
+            Ui.Run(() =>
+            {
+                using (Ui.Answer(f => { fenster.Add(f.Text); Ui.Click(f, "Abbrechen"); }))
+                {
+                    Application.Run(new DlgMain());
+                }
+            });
+            Assert.Equal(new[] { "Anmeldung" }, fenster);
+        }
+
         // J3: a picture file is shown, a file that no decoder reads empties the preview.
         [Fact]
         public void SelectingSurplusFile_ShowsItsPreview()
