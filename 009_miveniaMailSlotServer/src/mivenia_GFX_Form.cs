@@ -102,6 +102,8 @@ namespace mivenia.MailSlotServer
 			KeyDown += new System.Windows.Forms.KeyEventHandler(this.mivenia_GFX_Form_KeyDown);
 
 			Load += new System.EventHandler(this.Form_Load);
+			NetworkChange.NetworkAvailabilityChanged += NetworkChange_NetworkAvailabilityChanged;
+			IsOnline = NetworkInterface.GetIsNetworkAvailable();
 			RegisteredDecoders.Decoders.Insert(0, new RawDecoder());
 
 			_workerThread.DoWork +=
@@ -315,6 +317,8 @@ namespace mivenia.MailSlotServer
 		private void mivenia_GFX_Form_Closing(object sender, System.ComponentModel.CancelEventArgs e)
 		{
 			logger.Debug(">mivenia_GFX_Form_Closing");
+			if (_appIsShutDown)
+				return;
 
 			MessageBox.Show(this,
 				"Der gfx-Kernel kann nur von mivenia geschlossen werden."+Environment.NewLine
@@ -393,7 +397,7 @@ namespace mivenia.MailSlotServer
 
 		private void btnAbout_Click(object sender, System.EventArgs e)
 		{
-			DlgAboutBox Dialog = new DlgAboutBox(IsOnline,txtErr.Text);
+			com.mivenia.gfx.dialogs.DlgAbout Dialog = new com.mivenia.gfx.dialogs.DlgAbout(IsOnline);
 			Dialog.ShowDialog();
 		}
 
@@ -406,7 +410,8 @@ namespace mivenia.MailSlotServer
 		{
 			if (e.Button==System.Windows.Forms.MouseButtons.Left)
 			{
-				Diagnose Diagnose = new Diagnose(txtErr.Text);
+				var Diagnose = new com.mivenia.framework.common.logging.DlgDiagnose();
+				Diagnose.HinweisZumFehler = txtErr.Text;
 				Diagnose.ShowDialog();
 			}
 			else
@@ -489,7 +494,7 @@ namespace mivenia.MailSlotServer
 				SafeFileHandle slotHandle2 = new SafeFileHandle(slotHandle.DangerousGetHandle(), false);
 				using (FileStream slotStream= new FileStream(slotHandle2, FileAccess.Read))
 				{
-					using (StreamReader bin = new StreamReader(slotStream, System.Text.Encoding.Default))
+					using (StreamReader bin = new StreamReader(slotStream, System.Text.Encoding.GetEncoding(1252)))
 					{
 						Char[] data = new Char[nSize];
 						int nRead = bin.Read(data, 0, nSize);
@@ -631,8 +636,8 @@ namespace mivenia.MailSlotServer
 						{
 						// release handle
 						External.CloseHandle(hSlot);	
-						Application.Exit();
 						_appIsShutDown = true;
+						Application.Exit();
 						}
 						nRet = 10;
 						while (!MailSlot_WriteMessage(_pipeNameBack, strAns) && nRet > 0)
@@ -908,8 +913,8 @@ namespace mivenia.MailSlotServer
 			public void CopyTo (TiffTagExtended[] tags,
 				int index)
 			{
-				for (int cur = index; cur < Count; ++cur )
-					tags[cur] = (TiffTagExtended) InnerList[cur + index];
+				for (int cur = 0; cur < Count; ++cur )
+					tags[cur + index] = (TiffTagExtended) InnerList[cur];
 			}
 
 			public void Add (TiffTagExtended tag)
@@ -1558,14 +1563,14 @@ namespace mivenia.MailSlotServer
 				return IPCERROR;
 			string Colorcount = Args.Substring (0, idx);
 
-			double angle = double.Parse (rotValue);
+			double angle = double.Parse (rotValue, new CultureInfo("de-DE"));
 			int Colorcount_i = int.Parse(Colorcount);
 
 			try
 			{
 				OpenImage(FileNameSrc);
 				TransformImage(FileNameDst,new RotateCommand(angle));
-				rotateExifData(FileNameSrc,angle);
+				rotateExifData(FileNameDst,angle);
 				Reply = "Rotate done.";
 			}
 			catch(Exception excep)
@@ -1874,6 +1879,12 @@ namespace mivenia.MailSlotServer
 			if ( idx == -1 )
 				return IPCERROR;
 			string NavigationPoint = Args.Substring (0, idx);
+			if (text.Length == 0)
+			{
+				DiagnoseError("[Annotate] Keine Signatur angegeben.");
+				Reply = "ERROR# - Fehler beim Signieren. Details finden Sie in der Diagnose des Gfx-Kernels.";
+				return 0;
+			}
 			try
 				{
 				OpenImage (FileNameSrc);
@@ -1993,7 +2004,8 @@ namespace mivenia.MailSlotServer
 						break;
 				}
                 canvas.DrawText(textParams.Text, textParams.Position, textParams.Font, new SolidFill(textParams.Color), new SolidFill(BackgroundColor), format);
-                File.SetAttributes(FileNameDst, FileAttributes.Normal);
+                if (File.Exists(FileNameDst))
+                    File.SetAttributes(FileNameDst, FileAttributes.Normal);
 				_imageViewer.Save( FileNameDst, GetEncoder(_currentImageType));
 				}
 			catch(Exception excep)

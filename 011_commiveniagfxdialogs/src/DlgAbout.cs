@@ -1,3 +1,4 @@
+using DlgGfxMain = global::mivenia.MailSlotServer.mivenia_GFX_Form;
 #region
 
 using System;
@@ -7,8 +8,6 @@ using System.Reflection;
 using System.Windows.Forms;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui.XMessageBox;
-using com.mivenia.gfx.diagnose;
-using com.mivenia.gfx.license;
 using com.mivenia.metadata;
 
 #endregion
