@@ -44,7 +44,15 @@ namespace Atalasoft.Imaging.Drawing
         {
             using (var bmp = new Bitmap(1, 1))
             using (Graphics g = Graphics.FromImage(bmp))
-                return g.MeasureString(text, font);
+            using (Font f = Installed(font))
+                return g.MeasureString(text, f);
+        }
+
+        /// <summary>The font by its family name: libgdiplus measures and draws fonts of a PrivateFontCollection
+        /// at one size, whatever size they are given.</summary>
+        static Font Installed(Font font)
+        {
+            return new Font(font.FontFamily.Name, font.Size, font.Style, font.Unit);
         }
 
         /// <summary>Draws the text with its top left at the position, on the background fill (a transparent one leaves the picture).</summary>
@@ -53,12 +61,13 @@ namespace Atalasoft.Imaging.Drawing
             using (Graphics g = Graphics.FromImage(_image.Bitmap))
             using (Brush fg = fill.CreateBrush())
             using (Brush bg = background.CreateBrush())
+            using (Font f = Installed(font))
             {
                 g.TextRenderingHint = FontQuality == FontQuality.Default ? TextRenderingHint.SystemDefault : TextRenderingHint.AntiAlias;
                 g.TranslateTransform(position.X, position.Y);
                 g.RotateTransform((float)format.Angle);
-                g.FillRectangle(bg, new RectangleF(PointF.Empty, g.MeasureString(text, font)));
-                g.DrawString(text, font, fg, 0, 0);
+                g.FillRectangle(bg, new RectangleF(PointF.Empty, g.MeasureString(text, f)));
+                g.DrawString(text, f, fg, 0, 0);
             }
         }
     }
