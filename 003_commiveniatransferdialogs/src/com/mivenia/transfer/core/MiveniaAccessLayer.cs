@@ -176,9 +176,9 @@ namespace com.mivenia.transfer.core
                 {
                     string thisDll = System.Reflection.Assembly.GetExecutingAssembly().Location;
                     folderWithDll = Directory.GetParent(thisDll).ToString();
-                    if (File.Exists(folderWithDll + @"\" + MiveniaDll))
+                    if (File.Exists(Path.Combine(folderWithDll, MiveniaDll)))
                     {
-                        folderWithDll = folderWithDll + @"\" + MiveniaDll;
+                        folderWithDll = Path.Combine(folderWithDll, MiveniaDll);
                     }
                     else
                         // versuch 2: ApplicationSettings enthalten pixafepath
