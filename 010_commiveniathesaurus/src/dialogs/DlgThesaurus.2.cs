@@ -8,10 +8,8 @@ using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui.XMessageBox;
 using System.ComponentModel;
 using com.mivenia.thesaurus.com.mivenia.thesaurus;
-using com.mivenia.thesaurus.transfer.tools;
 using com.mivenia.framework.common;
 using com.mivenia.transfer.tools;
-using com.mivenia.spellcheck.core;
 using com.mivenia.thesaurus.tools;
 
 namespace com.mivenia.thesaurus.dialogs

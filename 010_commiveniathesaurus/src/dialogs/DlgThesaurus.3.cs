@@ -6,12 +6,10 @@ namespace com.mivenia.thesaurus.dialogs
     using System.Drawing;
     using System.IO;
     using System.Windows.Forms;
-    using com.mivenia.framework.common.extensions;
-    using com.mivenia.framework.common.extensionsUi;
-    using com.mivenia.framework.common.logging;
-    using com.mivenia.framework.common.ui.XMessageBox;
-    using com.mivenia.miveniaThesaurus;
-    using com.mivenia.thesaurus.core;
+    using global::com.mivenia.framework.common.logging;
+    using global::com.mivenia.framework.common.ui.XMessageBox;
+    using global::com.mivenia.miveniaThesaurus;
+    using global::com.mivenia.thesaurus.core;
     using ICSharpCode.SharpZipLib.Zip;
 
     public partial class DlgThesaurus : Form

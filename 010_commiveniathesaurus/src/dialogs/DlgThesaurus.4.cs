@@ -9,6 +9,7 @@ using com.mivenia.framework.common.ui;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.framework.common.logging;
 using com.mivenia.transfer.tools;
+using com.mivenia.gfx.dialogs;
 
 using System.IO;
 

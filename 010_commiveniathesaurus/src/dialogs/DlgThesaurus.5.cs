@@ -9,17 +9,9 @@ using System.Text;
 using System.Windows.Forms;
 
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.util;
 using com.mivenia.framework.common.ui;
-using com.mivenia.framework.common.ui.control;
-using com.mivenia.framework.common.ui.dialog;
-using com.mivenia.framework.common.ui.main;
-using com.mivenia.framework.common.ui.util;
 using com.mivenia.framework.common.ui.XMessageBox;
 
-using com.mivenia.thesaurus.control;
-using com.mivenia.thesaurus.util;
-using com.mivenia.thesaurus.ws_call;
 
 using com.mivenia.miveniaThesaurus;
 

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using com.mivenia.framework.common.logging;
 using XMessageBox = com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.thesaurus.core;
-using com.mivenia.thesaurus.core.resources;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -76,7 +75,7 @@ namespace com.mivenia.thesaurus.dialogs
                     }
                     catch (System.Exception e)
                     {
-                        MessageBox.Show(e.InnerException.Message);
+                        MessageBox.Show((e.InnerException ?? e).Message);
                         // The exception is passed on to the caller after the message, so
                         // _bAuthenticated stays false.
                         throw;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.thesaurus.com.mivenia.thesaurus;
-using com.mivenia.thesaurus.common;
 using com.mivenia.thesaurus.tools;
 using com.mivenia.transfer.tools;
 using ICSharpCode.SharpZipLib.Zip;
@@ -109,7 +108,7 @@ namespace com.mivenia.thesaurus.dialogs
 					    MatchesFilter(_filterBeschreibung, info.Description) &&
 					    MatchesFilter(_filterKategorie, info.Kategorie) )
 					{
-						if ( info.StructureType == StructureType.SchlagwortBaum )
+						if ( info.Type == StructureType.SchlagwortBaum )
 							yield return info;
 					}
 				}
@@ -125,7 +124,7 @@ namespace com.mivenia.thesaurus.dialogs
 					    MatchesFilter(_filterBeschreibung, info.Description) &&
 					    MatchesFilter(_filterKategorie, info.Kategorie) )
 					{
-						if ( info.StructureType == StructureType.OrtBaum )
+						if ( info.Type == StructureType.OrtBaum )
 							yield return info;
 					}
 				}
@@ -142,7 +141,7 @@ namespace com.mivenia.thesaurus.dialogs
 					    MatchesFilter(_filterBeschreibung, info.Description) &&
 					    MatchesFilter(_filterKategorie, info.Kategorie) )
 					{					
-						if ( info.StructureType == StructureType.KategorieBaum )
+						if ( info.Type == StructureType.KategorieBaum )
 							yield return info;
 					}
 				}
@@ -159,7 +158,7 @@ namespace com.mivenia.thesaurus.dialogs
 					    MatchesFilter(_filterBeschreibung, info.Description) &&
 					    MatchesFilter(_filterKategorie, info.Kategorie) )
 					{										
-						if ( info.StructureType == StructureType.SynonymketteSchlagwort )
+						if ( info.Type == StructureType.SynonymketteSchlagwort )
 							yield return info;
 					}
 				}
@@ -176,7 +175,7 @@ namespace com.mivenia.thesaurus.dialogs
 					    MatchesFilter(_filterBeschreibung, info.Description) &&
 					    MatchesFilter(_filterKategorie, info.Kategorie) )
 					{										
-						if ( info.StructureType == StructureType.SynonymketteOrt )
+						if ( info.Type == StructureType.SynonymketteOrt )
 							yield return info;
 					}
 				}
@@ -193,7 +192,7 @@ namespace com.mivenia.thesaurus.dialogs
 					    MatchesFilter(_filterBeschreibung, info.Description) &&
 					    MatchesFilter(_filterKategorie, info.Kategorie) )
 					{										
-						if ( info.StructureType == StructureType.SynonymketteKategorie )
+						if ( info.Type == StructureType.SynonymketteKategorie )
 							yield return info;
 					}
 				}

@@ -8,12 +8,7 @@ using System.IO.Compression;
 using System.Windows.Forms;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.sql;
-using com.mivenia.framework.common.ui.XListView;
 using com.mivenia.framework.common.ui.XMessageBox;
-using com.mivenia.framework.common.ui.XTreeView;
-using com.mivenia.thesaurus.utils;
-using Core = miveniaThesaurusCore.core;
 
 #endregion
 

@@ -4,13 +4,8 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using com.mivenia.thesaurus.com.mivenia.thesaurus;
-using com.mivenia.framework.common.lang;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui;
-using com.mivenia.framework.common.varia;
-using mivenia.thesaurus;
-using mivenia.thesaurus.thesaurusAPI;
-using mivenia.thesaurusCore.Schema;
 
 namespace com.mivenia.thesaurus.dialogs
 {
@@ -279,6 +274,8 @@ namespace com.mivenia.thesaurus.dialogs
         #endregion
 
         #region CachedFiles
+        private readonly List<StructureFileInfo> _lstCachedFiles = new List<StructureFileInfo>();
+
         private IEnumerable<StructureFileInfo> CachedFileInfos
         {
             get

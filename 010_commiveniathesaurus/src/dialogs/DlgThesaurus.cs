@@ -22,6 +22,13 @@ namespace com.mivenia.thesaurus.dialogs
     {
         #region fields
         /// <summary>
+        /// Selects which family of Mivenia32 calls the tree and synonym imports make.
+        /// </summary>
+        private enum Ordnungsbegriff {Orte, Schlagworte, Kategorien};
+        private delegate void SimulationDelegate(string wort, string parent, string wurzel);
+        private delegate void MethodStringDelegate(string text);
+
+        /// <summary>
         /// Maximum term lengths differ by tree type: 30 for categories, 60 for keywords and 65 for
         /// locations.
         /// </summary>
@@ -141,139 +148,9 @@ namespace com.mivenia.thesaurus.dialogs
 
         // controls
         private IContainer components;
-        private OpenFileDialog openFileDialog1;
-        private PictureBox btnAbout;
-        private TreeView _treeData;
-        private TabControl tabControl1;
-        private TabPage tabPageTree;
-        private TabPage tabPageText;
-        private TabPage tabPageReadData;
-        private TabPage tabPageImport;
-        private Button btnZurueck;
-        private Button _btnWeiter;
-        private Panel panel1;
-        private PictureBox pictureBox1;
-        private Label lblDescription;
-        private Label lblHeader;
-        private StatusStrip statusStrip1;
-        private ToolStripStatusLabel toolStripStatusFileName;
-        private Button _btnSelectAll;
-        private Button _btnSelectNone;
-        private CheckBox _chkSelectUnterbegriffe;
-        private ListBox _lstBoxAllItems;
-        private ListBox _lstBoxSelectedItems;
-        private CheckBox _chkShowSelectedOnly;
-        private ToolStripStatusLabel toolStripStatusSelektiert;
-        private GroupBox _goupActions;
-        private Button _btnExpandTree;
-        private Button _btnSaveSelection;
-        private Label _lblKeineDaten;
-        private Label _lblNullSelektion;
         private TabPage tabPageSimulationTab;
-        private TreeView _tvMivenia;
-        private Button _btnBaumAufbauen;
-        private ToolStripStatusLabel toolStripStatusSpacer1;
-        private ToolStripStatusLabel toolStripStatusSpacer2;
-        private ToolStripStatusLabel _toolstripStatuspixafeBaum;
-        private Button _btnFindNode;
-        private ContextMenuStrip _contextMenuStripTree;
-        private ToolStripMenuItem begriffHinzufügenToolStripMenuItem;
-        private ToolStripMenuItem gleicheEbeneToolStripMenuItem;
-        private ToolStripMenuItem untergeordnetToolStripMenuItem;
-        private ToolStripMenuItem begriffLöschenToolStripMenuItem;
-        private ToolStripMenuItem begriffUmbenennenToolStripMenuItem;
-        private ToolStripMenuItem googleToolStripMenuItem;
-        private Button _btnCollapseTree;
-        private Button _btnSimulateImport;
-        private ToolStripMenuItem verschiebenToolStripMenuItem;
-        private ToolStripMenuItem eineEbeneHöherToolStripMenuItem;
-        private ToolStripMenuItem andereStelleToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem1;
-        private Button _btnSaveMiveniaTree;
-        private ToolStripSeparator toolStripMenuItem2;
-        private ToolStripMenuItem synonymeSuchenToolStripMenuItem;
-        private ToolStripMenuItem rechtschreibkontrolleToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem3;
-        private PictureBox _btnSpellCheck;
-        private PictureBox _btnShowLexikon;
-        private ToolStripStatusLabel toolStripStatusCurrentTree;
-        private ToolStripStatusLabel toolStripStatusSpacer3;
-        private Panel panel2;
-        private Label label12;
-        private Label label4;
         private LinkLabel _linkGalvolioWebseiteThesaurus;
         private LinkLabel _linkGalvolioForumThesaurus;
-        private LinkLabel linkLabelThesaurus;
-        private Label label11;
-        private Label label10;
-        private BindingSource structureFileInfoBindingSource;
-        private GroupBox groupBox2;
-        private GroupBox groupLocalFileAccessParameters;
-        private ComboBox cbEncoding;
-        private Label label1;
-        private Label label2;
-        private TextBox txtSeparator;
-        private GroupBox groupRemoteFileAccessParameters;
-        private Label lblCountSDs;
-        private PictureBox btnRefreshClient;
-        private DataGridView dataGridView1;
-        private Label label3;
-        private ComboBox comboBox1;
-        private RadioButton radioButtonUseRemoteFile;
-        private RadioButton radioButtonUseLocalFile;
-        private Button _btnUploadSelection;
-        private TabPage tabPageImportParameters;
-        private GroupBox groupBox3;
-        private Label label13;
-        private Label label14;
-        private PictureBox _imgSchlagwortbaum;
-        private PictureBox _imgKetegorieSynonym;
-        private RadioButton radio_Synonym_Schlagwort;
-        private PictureBox _imgOrtSynonym;
-        private RadioButton radio_Synonym_Ort;
-        private PictureBox _imgSchlagwortSynonym;
-        private RadioButton radio_Synonym_Kategorie;
-        private PictureBox _imgOrtbaum;
-        private RadioButton radio_Import_Ortbaum;
-        private PictureBox _imgKategoriebaum;
-        private RadioButton radio_Import_Kategoriebaum;
-        private RadioButton radio_Import_Schlagwortbaum;
-        private Label _lblSelectd;
-        private Label label5;
-        private Label _lblZusammenfassung;
-        private ToolStripMenuItem begriffToolStripMenuItem;
-        private ToolStripMenuItem begriffsketteToolStripMenuItem;
-        private ToolStripMenuItem kopierenToolStripMenuItem;
-        private ToolStripMenuItem einfügenToolStripMenuItem;
-        private ToolStripSeparator toolStripMenuItem5;
-        private ToolStripMenuItem sortierenToolStripMenuItem;
-        private CheckBox _checkHinzuladen;
-        private ToolStripMenuItem aktuellenKnotenToolStripMenuItem;
-        private ToolStripMenuItem alleUntergeordnetenKnotenToolStripMenuItem;
-        private PictureBox btnFilter;
-        private Label lblCountCurrentView;
-        private PictureBox _btnSucheBegriff;
-        private Panel _panelFilterWarning;
-        private Panel _panelSuchBegriffWarning;
-        private SplitContainer splitContainer1;
-        private TreeView _treeData_2;
-        private PictureBox _btnTwoView;
-        private PictureBox _btnBaumUmstrukturieren;
-        private DataGridViewTextBoxColumn Kategorie;
-        private DataGridViewTextBoxColumn descriptionDataGridViewTextBoxColumn;
-        private DataGridViewTextBoxColumn countItemsDataGridViewTextBoxColumn;
-        private DataGridViewTextBoxColumn authorDataGridViewTextBoxColumn;
-        private DataGridViewTextBoxColumn datePublishedDataGridViewTextBoxColumn;
-        private ToolStripStatusLabel tsNetworkConnected;
-        private ToolStripStatusLabel tsNetworkDisconnected;
-        private ToolStripStatusLabel tsDiagnoseError;
-        private ToolStripStatusLabel tsDiagnoseWarning;
-        private ToolStripStatusLabel tsDiagnose;
-        private ToolStripMenuItem alleKnotenToolStripMenuItem;
-        private ToolStripStatusLabel tsStateOK;
-        private ToolStripStatusLabel tsStateWarning;
-        private ToolStripStatusLabel tsStateError;
-        private ToolStripStatusLabel toolbarButtonMessagebox;
 
         #endregion
 

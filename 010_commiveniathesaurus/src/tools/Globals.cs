@@ -1,6 +1,6 @@
 namespace com.mivenia.thesaurus.tools
 {
-    using com.mivenia.thesaurus.com.mivenia.thesaurus;
+    using global::com.mivenia.thesaurus.com.mivenia.thesaurus;
 
     using ICSharpCode.SharpZipLib.Zip;
 
