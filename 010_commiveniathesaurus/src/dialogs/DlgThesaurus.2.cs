@@ -502,9 +502,9 @@ namespace com.mivenia.thesaurus.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
-                if (e.KeyCode == Keys.Escape && ExitApplicationWithQuestion())
+                if (e.KeyCode == Keys.Escape)
                 {
-                    Application.Exit();
+                    Close();
                 }
                 if (e.KeyCode == Keys.F1)
                 {

@@ -84,6 +84,7 @@ namespace com.mivenia.thesaurus.dialogs
 				}
 				if (tabControl1.SelectedTab == tabPageTree)
 				{
+					_treeData.AllowDrop = _treeData_2.AllowDrop = true;
 					// Only adjusted when the visibility actually changes, so switching between two
 					// tabs that both show the group keeps the height stable.
 					if (!_goupActions.Visible)

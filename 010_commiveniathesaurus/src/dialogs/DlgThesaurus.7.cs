@@ -851,7 +851,7 @@ namespace com.mivenia.thesaurus.dialogs
 				var selectedNode = _currentTreeViewInContext.SelectedNode;
 				if ( selectedNode != null )
 				{
-					if ( ! IsDirectParentNode( selectedNode, _currentDraggedNode ) )
+					if ( ! IsDirectParentNode( selectedNode, _copiedTreenode ) )
 					{
 						var newNode = (TreeNode)_copiedTreenode.Clone();
 						selectedNode.Nodes.Add(newNode);

@@ -158,7 +158,7 @@ namespace com.mivenia.thesaurus.dialogs
 
         /// <summary>
         /// Wires the background workers, tree events, drag and drop, network and log-health events.
-        /// The three synonym workers get no completion handler. The three tree workers share
+        /// The three synonym workers and the three tree workers share
         /// ThreadReadSimulationBaumRunWorkerCompleted. The download, unzip, spell and file workers
         /// each have their own.
         /// </summary>
@@ -190,6 +190,7 @@ namespace com.mivenia.thesaurus.dialogs
                 _threadReadWortSynoyme.DoWork += ThreadReadWortSynonyme;
                 _threadReadWortSynoyme.WorkerSupportsCancellation = true;
                 _threadReadWortSynoyme.WorkerReportsProgress = true;
+                _threadReadWortSynoyme.RunWorkerCompleted += ThreadReadSimulationBaumRunWorkerCompleted;
 
                 _threadReadWortBaum.DoWork += ThreadReadWortbaum;
                 _threadReadWortBaum.WorkerSupportsCancellation = true;
@@ -199,6 +200,7 @@ namespace com.mivenia.thesaurus.dialogs
                 _threadReadKategorieSynoyme.DoWork += ThreadReadKategorieSynoymeDoWork;
                 _threadReadKategorieSynoyme.WorkerSupportsCancellation = true;
                 _threadReadKategorieSynoyme.WorkerReportsProgress = true;
+                _threadReadKategorieSynoyme.RunWorkerCompleted += ThreadReadSimulationBaumRunWorkerCompleted;
 
                 _threadReadKategorieBaum.DoWork += ThreadReadKategorieBaumDoWork;
                 _threadReadKategorieBaum.WorkerSupportsCancellation = true;
@@ -208,6 +210,7 @@ namespace com.mivenia.thesaurus.dialogs
                 _threadReadOrtSynoyme.DoWork += ThreadReadOrtSynoymeDoWork;
                 _threadReadOrtSynoyme.WorkerSupportsCancellation = true;
                 _threadReadOrtSynoyme.WorkerReportsProgress = true;
+                _threadReadOrtSynoyme.RunWorkerCompleted += ThreadReadSimulationBaumRunWorkerCompleted;
 
                 _threadReadOrtBaum.DoWork += ThreadReadOrtBaumDoWork;
                 _threadReadOrtBaum.WorkerSupportsCancellation = true;

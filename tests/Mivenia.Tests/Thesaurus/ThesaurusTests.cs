@@ -1,0 +1,226 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using com.mivenia.miveniaThesaurus;
+using com.mivenia.thesaurus.core;
+using com.mivenia.thesaurus.dialogs;
+using Xunit;
+
+namespace Mivenia.Tests.Thesaurus
+{
+    /// <summary>
+    /// Builds the archive stand-in (stubs/) into a temporary folder, installs it with the login
+    /// admin/geheim (all rights) and gast/gast (no rights), and puts picdb.dll beside the tests.
+    /// </summary>
+    public class ArchiveFixture
+    {
+        public readonly string Folder = Path.Combine(Path.GetTempPath(), "thesaurus-archive-" + Guid.NewGuid().ToString("N"));
+
+        public ArchiveFixture()
+        {
+            var root = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(root, "stubs", "install.sh")))
+                root = Path.GetDirectoryName(root.TrimEnd('/'));
+            Run("sh", Path.Combine(root, "stubs", "install.sh") + " " + Folder + " admin geheim");
+            Run(Path.Combine(Folder, "picdb-setup"), Folder + " gast gast \"\"");
+            // picdb.dll is looked up beside the assembly that imports it
+            File.Copy(Path.Combine(Folder, "picdb.dll"), Path.Combine(Path.GetDirectoryName(typeof(Mivenia32).Assembly.Location), "picdb.dll"), true);
+        }
+
+        private static void Run(string file, string args)
+        {
+            var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false });
+            p.WaitForExit();
+            Xunit.Assert.Equal(0, p.ExitCode);
+        }
+    }
+
+    public class ThesaurusTests : IClassFixture<ArchiveFixture>, IDisposable
+    {
+        private readonly DlgThesaurus _form;
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "thesaurus-test-" + Guid.NewGuid().ToString("N"));
+
+        public ThesaurusTests(ArchiveFixture archive)
+        {
+            Directory.CreateDirectory(_dir);
+            _form = new DlgThesaurus();
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+            Directory.Delete(_dir, true);
+        }
+
+        private object Call(string method, params object[] args)
+        {
+            var m = typeof(DlgThesaurus).GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public);
+            return m.Invoke(_form, args);
+        }
+
+        private T Field<T>(string name)
+        {
+            return (T)typeof(DlgThesaurus).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(_form);
+        }
+
+        private TreeView ReadCsv(params string[] lines)
+        {
+            var file = Path.Combine(_dir, "sd.csv");
+            File.WriteAllLines(file, lines);
+            Call("ReadSynchron", file);
+            return Field<TreeView>("_treeData");
+        }
+
+        private static IEnumerable<TreeNode> All(TreeNodeCollection nodes)
+        {
+            foreach (TreeNode n in nodes)
+            {
+                yield return n;
+                foreach (var c in All(n.Nodes))
+                    yield return c;
+            }
+        }
+
+        private static string Paths(TreeNodeCollection nodes)
+        {
+            return string.Join(",", All(nodes).Select(n => n.FullPath.Replace('\\', '/')));
+        }
+
+        private static TreeView ArchiveTree(Mivenia32.DbFunktion tree)
+        {
+            var tv = new TreeView();
+            Mivenia32.FillTree(ref tv, tree);
+            return tv;
+        }
+
+        [Fact]
+        public void Login_RefusesWrongPasswordAndKeepsRightOne()
+        {
+            Xunit.Assert.NotEqual(0, Mivenia32.ConnectToDb("admin", "falsch"));
+            _form.Authenticate("admin", "geheim");
+            Xunit.Assert.True(Field<bool>("_bAuthenticated"));
+        }
+
+        [Fact]
+        public void ReadCsv_BuildsTreeRenamesReusedTopNamesAndSkipsEmptyLines()
+        {
+            var tree = ReadCsv("Europa;Deutschland;Berlin", "Europa;Frankreich;Paris", ";;", "Berlin;Mitte");
+            Xunit.Assert.Equal(new[] { "Europa", "Berlin_1" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Xunit.Assert.Equal("Europa/Deutschland/Berlin", tree.Nodes[0].Nodes[0].Nodes[0].FullPath.Replace('\\', '/'));
+            Xunit.Assert.Equal(System.Drawing.Color.Red, tree.Nodes[1].ForeColor);
+            Xunit.Assert.Equal(4, Field<int>("_countLines"));
+        }
+
+        [Fact]
+        public void ImportTree_SelectedTermsArriveInArchive_AndRenameThere()
+        {
+            _form.Authenticate("admin", "geheim");
+            var tree = ReadCsv("Europa;Deutschland;Berlin", "Europa;Frankreich;Paris");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Call("ImportBaumIntoMivenia", null, null, Enum.Parse(typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic), "Orte"));
+            Mivenia32.commitChanges();
+            Xunit.Assert.Equal("Orte,Orte/Europa,Orte/Europa/Deutschland,Orte/Europa/Deutschland/Berlin",
+                               Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes));
+
+            Xunit.Assert.True(Mivenia32.Rename(Mivenia32.DbFunktion.DB_ORTBAUM, "Berlin", "Berlin-Mitte"));
+            Xunit.Assert.Contains("Orte/Europa/Deutschland/Berlin-Mitte", Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes));
+        }
+
+        [Fact]
+        public void ImportSynonyms_CommitsAfterwards()
+        {
+            _form.Authenticate("admin", "geheim");
+            var tree = ReadCsv("Auto;Wagen;Kraftfahrzeug");
+            foreach (var n in All(tree.Nodes))
+                n.Checked = true;
+            Call("ImportSynonymeIntoMivenia", null, null, Enum.Parse(typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic), "Schlagworte"));
+            // the terms of the synonym chain are in the archive now
+            var flat = Paths(ArchiveTree(Mivenia32.DbFunktion.WORTTYPBAUM).Nodes);
+            Xunit.Assert.Contains("Schlagworte/Auto", flat);
+            Xunit.Assert.Contains("Schlagworte/Kraftfahrzeug", flat);
+        }
+
+        [Fact]
+        public void RefusedRight_TreeImportFails()
+        {
+            Xunit.Assert.Equal(0, Mivenia32.ConnectToDb("gast", "gast"));
+            Xunit.Assert.False(Mivenia32.CurrentUserMayChangeOrtbaum);
+            Xunit.Assert.False(Mivenia32.OrtBaum("Rom", "Italien", "Orte"));
+            Xunit.Assert.DoesNotContain("Italien", Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes));
+        }
+
+        [Fact]
+        public void SaveSelection_WritesOneLinePerSelectedPath()
+        {
+            var tree = ReadCsv("Europa;Deutschland;Berlin", "Europa;Frankreich;Paris");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            var file = Path.Combine(_dir, "out.csv");
+            _form.SaveSelectionAs(file, false);
+            Xunit.Assert.Contains("Europa;Deutschland;Berlin", File.ReadAllLines(file));
+            Xunit.Assert.DoesNotContain("Europa;Frankreich;Paris", File.ReadAllLines(file));
+        }
+
+        [Fact]
+        public void SpellCheck_CorrectCaseSuggestionsSynonymsAndUserDictionary()
+        {
+            var userDictionary = Path.Combine(_dir, "user.txt");
+            using (var t = new MiveniaThesaurus("de_DE", userDictionary))
+            {
+                t.CurrentWord = "Haus";
+                Xunit.Assert.True(t.IsCorrect);
+                t.CurrentWord = "haus";
+                Xunit.Assert.False(t.IsCorrect);
+                Xunit.Assert.True(t.HasCorrectWord);
+                Xunit.Assert.Equal("Haus", t.CorrectWord);
+                t.CurrentWord = "Hauss";
+                Xunit.Assert.False(t.HasCorrectWord);
+                Xunit.Assert.Contains("Haus", t.Corrections);
+                Xunit.Assert.Equal(1, t.CountCorrect);
+                Xunit.Assert.Equal(1, t.CountWrongCase);
+                Xunit.Assert.Equal(1, t.CountWrong);
+
+                t.CurrentWord = "Haus";
+                var meanings = t.Meanings.ToList();
+                var found = false;
+                foreach (var synonym in t.AllSynonyms)
+                {
+                    Xunit.Assert.Contains(t.CurrentMeaning, meanings);
+                    found |= synonym == "Gebäude";
+                }
+                Xunit.Assert.True(found);
+
+                t.CurrentWord = "Miveniawort";
+                Xunit.Assert.False(t.IsCorrect);
+                Xunit.Assert.True(t.Add());
+                Xunit.Assert.True(t.IsCorrect);
+            }
+            using (var t = new MiveniaThesaurus("de_DE", userDictionary))
+            {
+                Xunit.Assert.Equal(new[] { "Miveniawort" }, t.UserDictionaryEntries);
+                t.SaveUserDictionary(new List<string>());
+                t.CurrentWord = "Miveniawort";
+                Xunit.Assert.False(t.IsCorrect);
+            }
+        }
+
+        [Fact]
+        public void SpellCheckTree_MarksCaseFixesAndUnknownTerms()
+        {
+            var tree = ReadCsv("Haus;garten;Gartn");
+            var thesaurus = Field<MiveniaThesaurus>("_thesaurus");
+            using (var progress = new DlgProgress(_form))
+            {
+                foreach (var n in All(tree.Nodes).ToList())
+                    Call("Spellcheck", null, null, n, thesaurus, progress);
+            }
+            var results = Field<System.Collections.IDictionary>("_spellResults");
+            Xunit.Assert.Equal(3, results.Count);
+            Xunit.Assert.Equal(1, thesaurus.CountWrongCase);
+            Xunit.Assert.Equal(1, thesaurus.CountWrong);
+        }
+    }
+}
