@@ -10,8 +10,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
 
 /// <summary>
-/// Installs the archive stand-in (stubs/install.sh) beside the test assemblies, with login
-/// admin/geheim and one picture imported by pixin.exe.
+/// The test archive with at least one picture imported by pixin.exe.
 /// </summary>
 public class BackupArchiv
 {
@@ -19,15 +18,11 @@ public class BackupArchiv
 
     public BackupArchiv()
     {
-        string bin = AppDomain.CurrentDomain.BaseDirectory;
-        string root = bin;
-        while (!File.Exists(Path.Combine(root, "stubs", "install.sh")))
-            root = Path.GetDirectoryName(root.TrimEnd('/'));
+        TestArchive.Install();
         string bild = Path.Combine(Path.GetTempPath(), "backup-test.jpg");
         File.WriteAllText(bild, "bild");
-        Starte("sh", $"\"{Path.Combine(root, "stubs", "install.sh")}\" \"{bin}\" admin geheim");
-        if (Directory.GetFiles(Path.Combine(bin, "archiv", "bilder")).Length == 0)
-            Starte(Path.Combine(bin, "pixin.exe"), $"-U admin -P geheim -f \"{bild}\"");
+        if (Directory.GetFiles(Path.Combine(TestArchive.Bin, "archiv", "bilder")).Length == 0)
+            Starte(Path.Combine(TestArchive.Bin, "pixin.exe"), $"-U admin -P geheim -f \"{bild}\"");
     }
 
     private static void Starte(string programm, string args)

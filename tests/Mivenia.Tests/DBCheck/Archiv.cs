@@ -16,34 +16,19 @@ using com.mivenia.administration.dbcheck.dialogs;
 namespace DBCheckTests
 {
     /// <summary>
-    /// The archive of the stand-in installation (stubs/install.sh) in the test output folder, with
-    /// its own HOME for the registry, and pictures imported with the stand-in pixin.exe.
+    /// The test archive (TestArchive), with pictures imported with the stand-in pixin.exe.
     /// </summary>
     static class Archiv
     {
         public const string User = "admin", Passwort = "geheim";
         public static readonly string Bin = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory);
         static readonly string Home = Path.Combine(Path.GetTempPath(), "dbcheck-tests-home");
-        static bool _installed;
 
         /// <summary>Installs the archive once and logs in.</summary>
         public static void Login()
         {
-            if (!_installed)
-            {
-                string root = Bin;
-                while (!File.Exists(Path.Combine(root, "stubs", "install.sh"))) root = Path.GetDirectoryName(root);
-                Run("sh", "\"" + Path.Combine(root, "stubs", "install.sh") + "\" \"" + Bin + "\" " + User + " " + Passwort);
-                // The test runner may load DBCheck from a shadow copy; picdb.dll is looked up beside it.
-                string exe = Path.GetDirectoryName(typeof(DlgMain).Assembly.Location);
-                if (!File.Exists(Path.Combine(exe, "picdb.dll"))) File.Copy(Path.Combine(Bin, "picdb.dll"), Path.Combine(exe, "picdb.dll"));
-                _installed = true;
-            }
-            // picdb.dll reads the registry of HOME when it opens the archive (first login).
-            string home = Environment.GetEnvironmentVariable("HOME");
-            Environment.SetEnvironmentVariable("HOME", Home);
-            try { Xunit.Assert.Equal(0, Anmelden()); }
-            finally { Environment.SetEnvironmentVariable("HOME", home); }
+            TestArchive.Install();
+            Xunit.Assert.Equal(0, Anmelden());
         }
 
         // Mono looks the library up when it compiles the caller: not in Login, before the copy.
@@ -91,7 +76,6 @@ namespace DBCheckTests
         {
             Directory.CreateDirectory(Home);
             ProcessStartInfo info = new ProcessStartInfo(programm, argumente) { UseShellExecute = false, RedirectStandardError = true };
-            info.EnvironmentVariables["HOME"] = Home;
             using (Process p = Process.Start(info))
             {
                 string fehler = p.StandardError.ReadToEnd();

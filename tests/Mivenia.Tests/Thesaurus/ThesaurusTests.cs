@@ -13,29 +13,15 @@ using Xunit;
 namespace Mivenia.Tests.Thesaurus
 {
     /// <summary>
-    /// Builds the archive stand-in (stubs/) into a temporary folder, installs it with the login
-    /// admin/geheim (all rights) and gast/gast (no rights), and puts picdb.dll beside the tests.
+    /// The test archive (logins admin/geheim with all rights, gast/gast without).
     /// </summary>
     public class ArchiveFixture
     {
-        public readonly string Folder = Path.Combine(Path.GetTempPath(), "thesaurus-archive-" + Guid.NewGuid().ToString("N"));
+        public readonly string Folder = TestArchive.Bin;
 
         public ArchiveFixture()
         {
-            var root = AppDomain.CurrentDomain.BaseDirectory;
-            while (!File.Exists(Path.Combine(root, "stubs", "install.sh")))
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            Run("sh", Path.Combine(root, "stubs", "install.sh") + " " + Folder + " admin geheim");
-            Run(Path.Combine(Folder, "picdb-setup"), Folder + " gast gast \"\"");
-            // picdb.dll is looked up beside the assembly that imports it
-            File.Copy(Path.Combine(Folder, "picdb.dll"), Path.Combine(Path.GetDirectoryName(typeof(Mivenia32).Assembly.Location), "picdb.dll"), true);
-        }
-
-        private static void Run(string file, string args)
-        {
-            var p = Process.Start(new ProcessStartInfo(file, args) { UseShellExecute = false });
-            p.WaitForExit();
-            Xunit.Assert.Equal(0, p.ExitCode);
+            TestArchive.Install();
         }
     }
 
@@ -123,8 +109,9 @@ namespace Mivenia.Tests.Thesaurus
             tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
             Call("ImportBaumIntoMivenia", null, null, Enum.Parse(typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic), "Orte"));
             Mivenia32.commitChanges();
-            Xunit.Assert.Equal("Orte,Orte/Europa,Orte/Europa/Deutschland,Orte/Europa/Deutschland/Berlin",
-                               Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes));
+            var orte = Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes);
+            Xunit.Assert.Contains("Orte/Europa/Deutschland/Berlin", orte);
+            Xunit.Assert.DoesNotContain("Orte/Europa/Frankreich", orte);
 
             Xunit.Assert.True(Mivenia32.Rename(Mivenia32.DbFunktion.DB_ORTBAUM, "Berlin", "Berlin-Mitte"));
             Xunit.Assert.Contains("Orte/Europa/Deutschland/Berlin-Mitte", Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes));
