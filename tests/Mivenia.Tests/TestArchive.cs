@@ -20,6 +20,8 @@ public static class TestArchive
             if (_installed) return;
             string root = Bin;
             while (!File.Exists(Path.Combine(root, "stubs", "install.sh"))) root = Path.GetDirectoryName(root.TrimEnd('/'));
+            string archive = Path.Combine(Bin, "archiv");
+            if (Directory.Exists(archive)) Directory.Delete(archive, true); // each run starts with an empty archive
             Run("sh", "\"" + Path.Combine(root, "stubs", "install.sh") + "\" \"" + Bin + "\" " + User + " " + Password);
             Run(Path.Combine(Bin, "picdb-setup"), "\"" + Bin + "\" gast gast \"\"");
             _installed = true;
