@@ -10,7 +10,6 @@ using System.Web;
 using System.Web.Services;
 using System.Windows.Forms;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.ui.ProgressPopup;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.query.core;
 using ICSharpCode.SharpZipLib.Zip;

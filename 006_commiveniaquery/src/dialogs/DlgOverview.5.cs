@@ -1,20 +1,9 @@
 using System.Collections.Generic;
 using System.Windows.Forms;
-using com.mivenia.servicereference;
-using com.mivenia.framework.common.xml;
 using System.Drawing.Printing;
 using com.mivenia.framework.common.ui;
-using com.mivenia.manager.objects;
-using com.mivenia.query.datamore.export;
-using com.mivenia.framework.common.utils;
-using com.mivenia.framework.common.exceptions;
-using com.mivenia.query.filesystem;
-using com.mivenia.framework.common.fileexchange;
-using com.mivenia.framework.common.utils.UI;
-using com.mivenia.query.configuration;
 using System.Collections;
 using Lassalle.Flow;
-using com.mivenia.framework.common.xsl;
 
 
 

@@ -4,16 +4,13 @@ using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using Lassalle.Flow;
-using com.mivenia.query.web.db;
 using System.Globalization;
 using System.Drawing;
 using Lassalle.Flow.Layout;
 using System.Drawing.Drawing2D;
 using com.mivenia.query.core;
 using System.Data.SqlClient;
-using com.mivenia.query.properties;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.database;
 using com.mivenia.framework.common;
 
 namespace com.mivenia.query.dialogs
@@ -111,7 +108,7 @@ namespace com.mivenia.query.dialogs
 				_canvas.ScrollbarsDisplayMode = ScrollbarsDisplayMode.WhenNeeded;
 				_canvas.LinkHandleSize = HandleSize.Small;
 
-				_canvas.DefNodeProp.AutoSize = AutoSize.Grow;
+				_canvas.DefNodeProp.AutoSize = Lassalle.Flow.AutoSize.Grow;
 				_canvas.DefNodeProp.Shape = new Shape(ShapeStyle.Rectangle, ShapeOrientation.Standard);
 				_canvas.DefNodeProp.Alignment = Alignment.MiddleCenter;
 				// The Rounded style set here replaces the Rectangle style from the Shape

@@ -555,7 +555,7 @@ namespace com.mivenia.query.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 bool changePossible = Mivenia32.CurrentUserMayChangeOrtbaum;
-                if (!changePossible) { this.Logger.Warn("Der aktuelle Benutzer verfügt nicht über das Recht, den Ortbaum zu verändern."); }
+                if (!changePossible) { Logger.Warn("Der aktuelle Benutzer verfügt nicht über das Recht, den Ortbaum zu verändern."); }
                 löschenToolStripMenuItem.Enabled = changePossible;
                 umbenennenToolStripMenuItem.Enabled = changePossible;
                 eineEbeneHöherToolStripMenuItem.Enabled = changePossible;
@@ -597,7 +597,7 @@ namespace com.mivenia.query.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 bool changePossible = Mivenia32.CurrentUserMayChangeSchlagwortbaum;
-                if (!changePossible) { this.Logger.Warn("Der aktuelle Benutzer verfügt nicht über das Recht, den Schlagwortbaum zu verändern."); }
+                if (!changePossible) { Logger.Warn("Der aktuelle Benutzer verfügt nicht über das Recht, den Schlagwortbaum zu verändern."); }
                 löschenToolStripMenuItem.Enabled = changePossible;
                 umbenennenToolStripMenuItem.Enabled = changePossible;
                 eineEbeneHöherToolStripMenuItem.Enabled = changePossible;
@@ -612,7 +612,7 @@ namespace com.mivenia.query.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 bool changePossible = Mivenia32.CurrentUserMayChangeKategoriebaum;
-                if (!changePossible) { this.Logger.Warn("Der aktuelle Benutzer verfügt nicht über das Recht, den Kategoriebaum zu verändern."); }
+                if (!changePossible) { Logger.Warn("Der aktuelle Benutzer verfügt nicht über das Recht, den Kategoriebaum zu verändern."); }
                 löschenToolStripMenuItem.Enabled = changePossible;
                 umbenennenToolStripMenuItem.Enabled = changePossible;
                 eineEbeneHöherToolStripMenuItem.Enabled = changePossible;
@@ -750,7 +750,7 @@ namespace com.mivenia.query.dialogs
         }
 
         /// <summary>
-        /// Term types: 1 keyword, 2 place, 3 category, 4 person.
+        /// Term types: keyword, place, category, person.
         /// </summary>
         private IEnumerable<Node> NodesSchlagwort
         {
@@ -758,7 +758,7 @@ namespace com.mivenia.query.dialogs
             {
                 foreach (Node node in _canvas.Nodes)
                 {
-                    if ((node is MiveniaNode) && ((node as MiveniaNode).Begriffstyp == 1))
+                    if ((node is MiveniaNode) && ((node as MiveniaNode).BType == BegriffsTyp.Schlagwort))
                     {
                         yield return node;
                     }
@@ -772,7 +772,7 @@ namespace com.mivenia.query.dialogs
             {
                 foreach (Node node in _canvas.Nodes)
                 {
-                    if ((node is MiveniaNode) && ((node as MiveniaNode).Begriffstyp == 2))
+                    if ((node is MiveniaNode) && ((node as MiveniaNode).BType == BegriffsTyp.Ort))
                     {
                         yield return node;
                     }
@@ -786,7 +786,7 @@ namespace com.mivenia.query.dialogs
             {
                 foreach (Node node in _canvas.Nodes)
                 {
-                    if ((node is MiveniaNode) && ((node as MiveniaNode).Begriffstyp == 3))
+                    if ((node is MiveniaNode) && ((node as MiveniaNode).BType == BegriffsTyp.Kategorie))
                     {
                         yield return node;
                     }
@@ -801,7 +801,7 @@ namespace com.mivenia.query.dialogs
             {
                 foreach (Node node in _canvas.Nodes)
                 {
-                    if ((node is MiveniaNode) && ((node as MiveniaNode).Begriffstyp == 4))
+                    if ((node is MiveniaNode) && ((node as MiveniaNode).BType == BegriffsTyp.Person))
                     {
                         yield return node;
                     }

@@ -11,7 +11,6 @@ using com.mivenia.query.lorneRaService;
 
 using com.mivenia.framework.common;
 using com.mivenia.query.core;
-using com.mivenia.query.param;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui;
 using com.mivenia.query.dialogs;
@@ -20,8 +19,6 @@ using Lassalle.Flow;
 using Lassalle.Flow.Layout.Tree;
 using Lassalle.Flow.Layout.Hierarchic;
 
-using CL = Lassalle.PrnFlow;
-using CSD = Lassalle.PrnFlow.ClassDiagram;
 
 using com.mivenia.framework.common.ui.XMessageBox;
 

@@ -12,14 +12,12 @@ using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.query.common;
 using com.mivenia.query.core;
-using com.mivenia.query.dialogs.editor;
 using com.mivenia.query.lorneRaService;
 using com.mivenia.query.tools;
 using com.mivenia.transfer.tools;
 using Lassalle.PrnFlow;
 using ICSharpCode.SharpZipLib.Zip;
 using LogManager = com.mivenia.framework.common.logging.LogManager;
-using TraceLevel = Lassalle.PrnFlow.TraceLevel;
 
 namespace com.mivenia.query.dialogs
 {

@@ -4,21 +4,13 @@ using System.Windows.Forms;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui;
-using com.mivenia.query.Properties;
-using com.mivenia.query.Utils;
 using com.mivenia.query.lorneRaService;
-using com.mivenia.query.pixanalyze.facade;
 using Lassalle.PrnFlow;
 
 namespace com.mivenia.query.dialogs
 {
 	public partial class DlgQuery : Form
 	{
-		#region Logger
-
-		private static readonly ILog Logger = LogManager.GetLogger(typeof(DlgQuery));
-
-		#endregion Logger
 		#region Klassenmethoden
 		/// <summary>
 		/// Lazy: each enumeration reads the current list and filter values again.
@@ -33,7 +25,7 @@ namespace com.mivenia.query.dialogs
 					foreach (var di in _lstFiles)
 					{
 						// All three filters must match.
-						if (MatchesFilter(_filterAutor, di.Author) && MatchesFilter(_filterAttribut, di.Attributes) && MatchesFilter(_filterBeschreibung, di.Description))
+						if (MatchesFilter(_filterAutor, di.Author) && MatchesFilter(_filterAttribut, di.Attribut) && MatchesFilter(_filterBeschreibung, di.Description))
 						{
 							yield return di;
 						}

@@ -6,7 +6,6 @@ using System.IO;
 using System.Windows.Forms;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
-using com.mivenia.framework.common.serializing;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.query.common;
 using com.mivenia.query.core;
