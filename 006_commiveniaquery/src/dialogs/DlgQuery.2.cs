@@ -12,6 +12,7 @@ using com.mivenia.query.lorneRaService;
 using com.mivenia.framework.common;
 using com.mivenia.query.core;
 using com.mivenia.framework.common.logging;
+using com.mivenia.gfx.dialogs;
 using com.mivenia.framework.common.ui;
 using com.mivenia.query.dialogs;
 
@@ -302,10 +303,7 @@ namespace com.mivenia.query.dialogs
                     catch (Exception ex)
                     {
                         Logger.Error(ex.Message);
-                        // ex.InnerException is read without a null check, so an exception without
-                        // an inner exception raises a NullReferenceException here instead of
-                        // showing the message.
-                        XMessageBox.Show(ex.InnerException.Message);
+                        XMessageBox.Show((ex.InnerException ?? ex).Message);
                         throw;
                     }
                 }

@@ -14,6 +14,7 @@ using com.mivenia.query.common;
 using com.mivenia.query.core;
 using com.mivenia.query.lorneRaService;
 using com.mivenia.query.tools;
+using com.mivenia.thesaurus.tools;
 using com.mivenia.transfer.tools;
 using Lassalle.PrnFlow;
 using ICSharpCode.SharpZipLib.Zip;

@@ -11,6 +11,7 @@ using com.mivenia.query.common;
 using com.mivenia.query.core;
 using com.mivenia.query.lorneRaService;
 using com.mivenia.query.tools;
+using com.mivenia.thesaurus.tools;
 using com.mivenia.transfer.tools;
 using ICSharpCode.SharpZipLib.Zip;
 

@@ -35,6 +35,18 @@ namespace com.mivenia.query.lorneRaService {
                         dateiName});
             return ((bool)(results[0]));
         }
+        
+        [System.Web.Services.Protocols.SoapDocumentMethodAttribute("http://mivenia.com/UploadFile", RequestNamespace="http://mivenia.com/", ResponseNamespace="http://mivenia.com/", Use=System.Web.Services.Description.SoapBindingUse.Literal, ParameterStyle=System.Web.Services.Protocols.SoapParameterStyle.Wrapped)]
+        public bool UploadFile(string dateiName, [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")] byte[] daten, string author, string description, string attribut, int countItems) {
+            object[] results = this.Invoke("UploadFile", new object[] {
+                        dateiName,
+                        daten,
+                        author,
+                        description,
+                        attribut,
+                        countItems});
+            return ((bool)(results[0]));
+        }
     }
     
     [System.SerializableAttribute()]

@@ -17,17 +17,19 @@ namespace com.mivenia.query.main {
         [STAThread]
         private static void Main(string[] args) {
             using (LogManager.GetTracer(Logger)) {
+                // A batch query runs without any window, so it needs no display.
+                if (args.Length > 0 && !(args.Length == 2 && !args[0].StartsWith("-"))) {
+                    LogManager.ReadLogSettings();
+                    Parser.Default.ParseArguments<QueryCmdLineOptions>(args)
+                        .WithParsed(options => new QueryConsole(options).Run());
+                    return;
+                }
+
                 Application.ThreadException += ApplicationThreadException;
                 AppDomain.CurrentDomain.UnhandledException += CurrentDomainUnhandledException;
                 Application.EnableVisualStyles();
                 Application.SetCompatibleTextRenderingDefault(false);
                 LogManager.ReadLogSettings();
-
-                if (args.Length > 0 && !(args.Length == 2 && !args[0].StartsWith("-"))) {
-                    Parser.Default.ParseArguments<QueryCmdLineOptions>(args)
-                        .WithParsed(options => new QueryConsole(options).Run());
-                    return;
-                }
 
                 var form = new DlgQuery();
 
