@@ -1018,6 +1018,7 @@ namespace com.mivenia.query.dialogs
                     // CloseApplication adds.
                     if (ExitApplicationWithQuestion())
                     {
+                        _exitConfirmed = true;
                         Application.Exit();
                     }
                 }
@@ -1041,7 +1042,7 @@ namespace com.mivenia.query.dialogs
 
                 // Return acts depending on the tab: on the parameter tab it substitutes, on the
                 // generated tab it executes.
-                if (e.KeyCode == Keys.Return)
+                if (e.KeyCode == Keys.Return && !e.Control)
                 {
                     if (tabQuery.SelectedTab == tabParameter)
                     {

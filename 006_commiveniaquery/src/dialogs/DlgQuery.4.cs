@@ -579,6 +579,8 @@ namespace com.mivenia.query.dialogs
 
       private void RadioButtonUseRemoteFileCheckedChanged(object sender, EventArgs e)
       {
+          if (!radioButtonUseRemoteFile.Checked)
+              return;
           // The remote parameters are enabled only if the server list loaded. On failure,
           // ResetRadioToLocal has already switched back to local mode.
           using (Suspender.ShowSandTimerAndSuspend(this))
@@ -659,6 +661,7 @@ namespace com.mivenia.query.dialogs
             if (CloseApplication())
             {
                Logger.Info("User selects to close.");
+               _exitConfirmed = true;
                Application.Exit();
             }
          }

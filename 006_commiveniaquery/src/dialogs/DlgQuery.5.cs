@@ -172,7 +172,7 @@ namespace com.mivenia.query.dialogs
                 {
                     // The export file name is fixed, so every export into the same folder targets
                     // the same file.
-                    string exportPath = folderBrowserDialog.SelectedPath + "\\lorneRa.txt";
+                    string exportPath = Path.Combine(folderBrowserDialog.SelectedPath, "lorneRa.txt");
                     if (File.Exists(exportPath))
                     {
                         if (XMessageBox.Show("Die Datei " + exportPath + " existiert bereits, möchten Sie diese überschreiben?", "Datei exportieren", MessageBoxButtons.YesNo, MessageBoxIcon.Question, true, "hauptmas.htm#Meldungen") == DialogResult.No)

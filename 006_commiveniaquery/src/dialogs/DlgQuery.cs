@@ -62,6 +62,7 @@ namespace com.mivenia.query.dialogs
 		private bool _txtResultsBusy = false;
 		private bool _bAuthenticated = false;
 		private bool _bMarkierungenBeibehalten = false;
+		private bool _exitConfirmed;
 		private static readonly ILog Logger = LogManager.GetLogger(System.Reflection.MethodBase.GetCurrentMethod().DeclaringType);
 
 		private IContainer components;
@@ -274,6 +275,10 @@ namespace com.mivenia.query.dialogs
 		{
 			using (LogManager.GetTracer(Logger))
 			{
+				if (_exitConfirmed)
+				{
+					return;
+				}
 				if (IsDirty)
 				{
 					Logger.Info("Ask to close application with changes...");
@@ -384,7 +389,9 @@ namespace com.mivenia.query.dialogs
 				}
 				if (bExit)
 				{
+					_exitConfirmed = true;
 					System.Windows.Forms.Application.Exit();
+					return;
 				}
 				LogManager.CheckLogfiles();
 
@@ -795,21 +802,17 @@ namespace com.mivenia.query.dialogs
 		{
 			using (LogManager.GetTracer(Logger))
 			{
-				// Ctrl+Enter generates and runs the query. If generation returns false, the
-				// parameters are filled in first when the parameter tab is active, and the query
-				// is executed in both branches.
+				// Ctrl+Enter generates and runs the query. If generation returns false because
+				// parameters are asked for, they are filled in first and the query is executed.
 				if (e.KeyCode == Keys.Return && e.Control)
 				{
 					if (GenerateSql())
 					{
 						ExecuteQuery();
 					}
-					else
+					else if (ParameterEingabe)
 					{
-						if (ParameterEingabe)
-						{
-							ParmeterEinsetzen();
-						}
+						ParmeterEinsetzen();
 						ExecuteQuery();
 					}
 				}

@@ -238,7 +238,7 @@ namespace com.mivenia.query.main
                 {
                     insert = "INSERT INTO T_MARKIERUNG SELECT ";
                 }
-                string anzahlBilder = bedingung.Substring(bedingung.LastIndexOf(' '));
+                string anzahlBilder = bedingung.LastIndexOf(' ') >= 0 ? bedingung.Substring(bedingung.LastIndexOf(' ')) : "";
                 if (bedingung.ToUpper().Contains("XLOGASC ") ||
                     bedingung.ToUpper().Contains("XLOGDESC "))
                 {
