@@ -175,6 +175,26 @@ namespace Mivenia.Tests.Query
         }
 
         [Fact]
+        public void AddedQueryIsKeptInTheFile()
+        {
+            using (DlgQuery form = Start())
+            using (new Dialogs(DialogResult.No))
+            {
+                string file = WritePql();
+                Call(form, "ReadFile", file);
+
+                Click(form, "_btnAddQuery");
+                Get<ComboBox>(form, "_cbStatements").Text = "Alle";
+                Get<TextBox>(form, "_txtBeschreibung").Text = "Alle Bilder";
+                Get<TextBox>(form, "_txtUserInput").Text = "select count(*) from BILD";
+                Click(form, "_btnSaveQuery");
+
+                Xunit.Assert.Equal(3, Get<ComboBox>(form, "_cbStatements").Items.Count);
+                Xunit.Assert.Contains("Alle;SELECT COUNT ( * ) FROM BILD;Alle Bilder", File.ReadAllLines(file));
+            }
+        }
+
+        [Fact]
         public void MarkingQueryWithATypedParameterMarksItsPictures()
         {
             using (DlgQuery form = Start())
@@ -192,6 +212,11 @@ namespace Mivenia.Tests.Query
                 Xunit.Assert.Contains("INSERT INTO MARKIERUNG", Get<TextBox>(form, "txtAnfrage").Text);
                 Xunit.Assert.Equal(2, Mivenia32.AnzahlMakiert);
                 Xunit.Assert.Contains("2 Bilder  markiert", Get<TextBox>(form, "_txtResult").Text);
+
+                Click(form, "_btnClearMarks");
+
+                Xunit.Assert.Equal(0, Mivenia32.AnzahlMakiert);
+                Xunit.Assert.Equal("Markierte Bilder: 0", Get<ToolStripStatusLabel>(form, "_tsMarkiert").Text);
                 form.IsDirty = false;
             }
         }
