@@ -11,8 +11,8 @@ using com.mivenia.query.lorneRaService;
 
 using com.mivenia.framework.common;
 using com.mivenia.query.core;
-using com.mivenia.query.param;
 using com.mivenia.framework.common.logging;
+using com.mivenia.gfx.dialogs;
 using com.mivenia.framework.common.ui;
 using com.mivenia.query.dialogs;
 
@@ -20,8 +20,6 @@ using Lassalle.Flow;
 using Lassalle.Flow.Layout.Tree;
 using Lassalle.Flow.Layout.Hierarchic;
 
-using CL = Lassalle.PrnFlow;
-using CSD = Lassalle.PrnFlow.ClassDiagram;
 
 using com.mivenia.framework.common.ui.XMessageBox;
 
@@ -305,10 +303,7 @@ namespace com.mivenia.query.dialogs
                     catch (Exception ex)
                     {
                         Logger.Error(ex.Message);
-                        // ex.InnerException is read without a null check, so an exception without
-                        // an inner exception raises a NullReferenceException here instead of
-                        // showing the message.
-                        XMessageBox.Show(ex.InnerException.Message);
+                        XMessageBox.Show((ex.InnerException ?? ex).Message);
                         throw;
                     }
                 }
@@ -1023,6 +1018,7 @@ namespace com.mivenia.query.dialogs
                     // CloseApplication adds.
                     if (ExitApplicationWithQuestion())
                     {
+                        _exitConfirmed = true;
                         Application.Exit();
                     }
                 }
@@ -1046,7 +1042,7 @@ namespace com.mivenia.query.dialogs
 
                 // Return acts depending on the tab: on the parameter tab it substitutes, on the
                 // generated tab it executes.
-                if (e.KeyCode == Keys.Return)
+                if (e.KeyCode == Keys.Return && !e.Control)
                 {
                     if (tabQuery.SelectedTab == tabParameter)
                     {

@@ -12,14 +12,13 @@ using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.query.common;
 using com.mivenia.query.core;
-using com.mivenia.query.dialogs.editor;
 using com.mivenia.query.lorneRaService;
 using com.mivenia.query.tools;
+using com.mivenia.thesaurus.tools;
 using com.mivenia.transfer.tools;
 using Lassalle.PrnFlow;
 using ICSharpCode.SharpZipLib.Zip;
 using LogManager = com.mivenia.framework.common.logging.LogManager;
-using TraceLevel = Lassalle.PrnFlow.TraceLevel;
 
 namespace com.mivenia.query.dialogs
 {
@@ -580,6 +579,8 @@ namespace com.mivenia.query.dialogs
 
       private void RadioButtonUseRemoteFileCheckedChanged(object sender, EventArgs e)
       {
+          if (!radioButtonUseRemoteFile.Checked)
+              return;
           // The remote parameters are enabled only if the server list loaded. On failure,
           // ResetRadioToLocal has already switched back to local mode.
           using (Suspender.ShowSandTimerAndSuspend(this))
@@ -660,6 +661,7 @@ namespace com.mivenia.query.dialogs
             if (CloseApplication())
             {
                Logger.Info("User selects to close.");
+               _exitConfirmed = true;
                Application.Exit();
             }
          }
