@@ -17,7 +17,6 @@ namespace com.mivenia.transfer.dialogs
    using com.mivenia.framework.common.ui.XMessageBox;
    using com.mivenia.metadata;
    using com.mivenia.transfer.core;
-   using com.mivenia.transfer.properties;
    using com.mivenia.transfer.tools;
 
    /// <summary>

@@ -11,23 +11,13 @@ using ICSharpCode.SharpZipLib.Zip;
 
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
-using Atalasoft.Imaging.Codec.Pdf;
-using Atalasoft.Imaging.Codec.Rtf;
-using Atalasoft.Imaging.Codec.Xps;
 
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.ui;
-using com.mivenia.framework.common.tools;
-using com.mivenia.framework.common.version;
-using com.mivenia.framework.common.gui;
 using com.mivenia.framework.common.logging;
-using com.mivenia.transfer.external;
-using com.mivenia.transfer.components;
 using com.mivenia.transfer.core;
-using com.mivenia.transfer.controls;
-using com.mivenia.diamond.service;
-using com.mivenia.diamond.service.data;
+using com.mivenia.gfx.dialogs;
 
 
 

@@ -15,15 +15,11 @@ using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.Codec.Tiff;
 using Atalasoft.Imaging.Drawing;
-using Atalasoft.Imaging.ImageProcessing.Color;
-using Atalasoft.Imaging.ImageProcessing.Transform;
 using Atalasoft.Imaging.Metadata;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.metadata;
-using com.mivenia.framework.common.ui.overlay;
-using Atalasoft.Imaging.ImageProcessing.Channel;
 using com.mivenia.transfer.tools;
 
 namespace com.mivenia.transfer.dialogs {
@@ -768,7 +764,7 @@ namespace com.mivenia.transfer.dialogs {
                                  Environment.NewLine +
                                  "Verschlüsselung, Kompression und Signatur wiederhergestellt.", "Voreinstellungen",
                                  MessageBoxButtons.OK, MessageBoxIcon.Information, true,
-                                 helpPage: @"melviLia.htm#Daten");
+                                 helpLink: @"melviLia.htm#Daten");
             }
         }
 

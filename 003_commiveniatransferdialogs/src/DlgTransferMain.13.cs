@@ -9,8 +9,6 @@ using System.Xml.XPath;
 using Atalasoft.Imaging;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.ImageProcessing;
-using Atalasoft.Imaging.ImageProcessing.Color;
-using Atalasoft.Imaging.ImageProcessing.Transform;
 using ICSharpCode.SharpZipLib.Zip;
 
 namespace com.mivenia.transfer.dialogs

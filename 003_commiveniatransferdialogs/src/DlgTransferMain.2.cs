@@ -4,27 +4,12 @@ using System.IO;
 using System.Threading;
 using System.Timers;
 using System.Windows.Forms;
-using com.mivenia.framework.common.dotnet.config;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui.XMessageBox;
-using com.mivenia.framework.common.ui.mru;
-using com.mivenia.framework.common.util.diskhelper;
-using com.mivenia.framework.common.util.file;
-using com.mivenia.framework.common.vo;
-using com.mivenia.framework.ssc.ui;
 using com.mivenia.metadata;
-using com.mivenia.metadata.entity;
-using com.mivenia.metadata.gpsqueryservice;
-using com.mivenia.metadata.wsclient.action;
-using com.mivenia.metadata.wsclient.dao;
-using com.mivenia.transfer.context;
-using com.mivenia.transfer.ftp;
-using com.mivenia.transfer.image;
-using com.mivenia.transfer.logging;
 using com.mivenia.transfer.tools;
 #region using directives
 
-using Atalasoft.Imaging.Codec.Zip;
 
 #endregion
 

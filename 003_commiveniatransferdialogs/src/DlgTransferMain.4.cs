@@ -8,16 +8,11 @@ using com.mivenia.framework.common.ui;
 using com.mivenia.metadata;
 using com.mivenia.transfer.core;
 using com.mivenia.transfer.dialogs;
-using com.mivenia.transfer.socialmedia;
-using com.mivenia.transfer.toolbox;
 using com.mivenia.transfer.tools;
-using com.mivenia.transfer.tools.lzo;
 
 using Microsoft.Win32;
 
-using com.mivenia.transfer.pixel;
 
-using Mivenia.Projekte;
 
 using System;
 using System.Collections;

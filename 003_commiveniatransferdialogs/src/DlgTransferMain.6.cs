@@ -2,7 +2,6 @@ namespace com.mivenia.transfer.dialogs
 {
     #region using
     using ICSharpCode.SharpZipLib.Zip;
-    using Atalasoft.dotImage.Lib;
     using Microsoft.Win32;
     using System;
     using System.ComponentModel;
@@ -11,18 +10,11 @@ namespace com.mivenia.transfer.dialogs
     using System.Windows.Forms;
     using System.Globalization;
     using com.mivenia.framework.common;
-    using com.mivenia.framework.common.crypto;
     using com.mivenia.framework.common.logging;
     using com.mivenia.framework.common.ui;
-    using com.mivenia.framework.common.ui.utils;
     using com.mivenia.transfer.core;
-    using Atalasoft.dotImage;
     using com.mivenia.metadata;
-    using com.mivenia.transfer.transfer;
-    using com.mivenia.transfer.transfer.cloud;
-    using com.mivenia.transfer.transfer.socialmedia;
     using com.mivenia.framework.common.ui.XMessageBox;
-    using com.mivenia.framework.common.ui.Vistagui.Common;
     
     #endregion
     
@@ -280,13 +272,13 @@ namespace com.mivenia.transfer.dialogs
             using (LogManager.GetTracer(Logger))
             {  
                 string caption = _imageList.GetCommentForImagefilename(path);
-                if (cbSocialMediaProvider.Text == TransferConst.Flickr)
+                if (cbSocialMediaProvider.Text == Flickr)
                 {
                    // Line breaks in the caption are replaced by spaces for Flickr only; other
                    // networks keep them.
                    caption = caption.Replace(Environment.NewLine, " ");
                 }
-                if (cbSocialMediaProvider.Text == TransferConst.Twitter)
+                if (cbSocialMediaProvider.Text == Twitter)
                 {
                     // check if file exists
                     if (String.IsNullOrEmpty(path) || !File.Exists(path))
@@ -545,7 +537,7 @@ namespace com.mivenia.transfer.dialogs
                 {
                     // Registry value names are 1-based: the variant at index 0 is stored under
                     // VarianteSettingKey + "1". A missing value falls back to "|||".
-                    SetVariantenStringForIndex(RegistryAccessor.HKCUReadString(this.MiveniaRegistryKey, this.VarianteSettingKey + (_countVarianten + 1).ToString(CultureInfo.InvariantCulture).Trim(), "|||"), _countVarianten);
+                    SetVariantenStringForIndex(RegistryAccessor.HKCUReadString(MiveniaRegistryKey, VarianteSettingKey + (_countVarianten + 1).ToString(CultureInfo.InvariantCulture).Trim(), "|||"), _countVarianten);
                     AddNewVariante();
                 }
             }

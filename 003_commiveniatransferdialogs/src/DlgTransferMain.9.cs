@@ -9,12 +9,9 @@ using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.Codec.Tiff;
 using Atalasoft.Imaging.Metadata;
 using com.mivenia.framework.common;
-using com.mivenia.framework.common.db.Transfer;
-using com.mivenia.framework.common.enums;
-using com.mivenia.framework.common.filters;
 using com.mivenia.framework.common.logging;
 using com.mivenia.framework.common.ui;
-using com.mivenia.transfer.export;
+using com.mivenia.framework.common.ui.XMessageBox;
 
 namespace com.mivenia.transfer.dialogs
 {
@@ -764,7 +761,7 @@ namespace com.mivenia.transfer.dialogs
                     || MelviLiaSettings.Instance.EmailAbsender == @"Ihr Name"
                     || MelviLiaSettings.Instance.EmailPasswort == @"geheim")
                 {
-                    XMessageBox.XMessageBox.Show("Es fehlen Einstellungen zum Versand von Emails" + Environment.NewLine +
+                    XMessageBox.Show("Es fehlen Einstellungen zum Versand von Emails" + Environment.NewLine +
                               "Bitte wechseln Sie in den Reiter Einstellungen und konfigurieren Sie die Einstellungen im Abschnitt Email",
                               "Einstellungen fehlen", MessageBoxButtons.OK, MessageBoxIcon.Warning, false, @"melviLia.htm#EinstellungenPT");
                     return;
@@ -882,7 +879,7 @@ namespace com.mivenia.transfer.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 if (
-                    XMessageBox.XMessageBox.Show(
+                    XMessageBox.Show(
                         "Hiermit werden der akutelle Email-Text, der Betreff und alle Empfänger gelöscht." +
                         Environment.NewLine + "Möchten Sie fortfahren?", "Email löschen",
                         MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, true, @"melviLia.htm#EMail") !=

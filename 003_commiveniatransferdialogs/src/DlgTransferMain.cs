@@ -11,16 +11,8 @@ using com.mivenia.transfer.tools;
 using com.mivenia.metadata;
 using Atalasoft.Imaging.Codec;
 using com.mivenia.transfer.dialogs;
-using com.mivenia.transfer.plugin;
-using com.mivenia.util.xmp;
-using com.mivenia.framework.common.tools.registry;
-using com.mivenia.framework.common.util.preferences;
-using com.mivenia.transfer.processingservice;
 using System.Threading;
-using com.mivenia.framework.common.security.crypt;
-using com.mivenia.util.zip;
 using System.Web.Services.Protocols;
-using transfer.webservice.socialmedia_services;
 
 namespace com.mivenia.transfer.dialogs
 {

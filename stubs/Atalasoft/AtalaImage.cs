@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Drawing.Imaging;
+using Atalasoft.Imaging.ColorManagement;
 using System.IO;
 using System.Runtime.InteropServices;
 using Atalasoft.Imaging.Codec;
@@ -19,6 +20,41 @@ namespace Atalasoft.Imaging
 
         internal AtalaImage(Bitmap bitmap) { Bitmap = bitmap; }
 
+        internal AtalaImage(Bitmap bitmap, PixelFormat format) { Bitmap = bitmap; PixelFormat = format; }
+
+        /// <summary>The pixel format the picture was converted to; Pixel32bppCmyk pictures keep their RGB
+        /// pixels here (System.Drawing holds no CMYK).</summary>
+        public PixelFormat PixelFormat { get; } = PixelFormat.Pixel24bppBgr;
+
+        public ColorProfile ColorProfile { get; set; }
+
+        public Dpi Resolution
+        {
+            get { return new Dpi((int)Bitmap.HorizontalResolution, (int)Bitmap.VerticalResolution, ResolutionUnit.DotsPerInch); }
+            set { Bitmap.SetResolution((float)value.X, (float)value.Y); }
+        }
+
+        /// <summary>A copy in the pixel format: 24 bit colour, 8 bit grey (palette of greys) or CMYK.</summary>
+        public AtalaImage GetChangedPixelFormat(PixelFormat format)
+        {
+            var bmp = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
+            bmp.SetResolution(Bitmap.HorizontalResolution, Bitmap.VerticalResolution);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                if (format == PixelFormat.Pixel8bppIndexed)
+                {
+                    var grey = new ColorMatrix(new[] { new[] { .299f, .299f, .299f, 0, 0 }, new[] { .587f, .587f, .587f, 0, 0 },
+                        new[] { .114f, .114f, .114f, 0, 0 }, new[] { 0f, 0, 0, 1, 0 }, new[] { 0f, 0, 0, 0, 1 } });
+                    var attributes = new ImageAttributes();
+                    attributes.SetColorMatrix(grey);
+                    g.DrawImage(Bitmap, new Rectangle(0, 0, Width, Height), 0, 0, Width, Height, GraphicsUnit.Pixel, attributes);
+                }
+                else
+                    g.DrawImage(Bitmap, new Rectangle(0, 0, Width, Height));
+            }
+            return new AtalaImage(bmp, format);
+        }
+
         internal Bitmap Bitmap { get; }
         public int Width { get { return Bitmap.Width; } }
         public int Height { get { return Bitmap.Height; } }
@@ -34,7 +70,7 @@ namespace Atalasoft.Imaging
 
         internal static int[] Pixels(Bitmap bmp)
         {
-            BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, PixelFormat.Format32bppArgb);
+            BitmapData data = bmp.LockBits(new Rectangle(0, 0, bmp.Width, bmp.Height), ImageLockMode.ReadOnly, System.Drawing.Imaging.PixelFormat.Format32bppArgb);
             try
             {
                 var px = new int[bmp.Width * bmp.Height];
@@ -53,5 +89,17 @@ namespace Atalasoft.Imaging
         }
 
         public void Dispose() { Bitmap.Dispose(); }
+    }
+
+    public enum PixelFormat { Pixel24bppBgr, Pixel8bppIndexed, Pixel32bppCmyk }
+
+    public enum ResolutionUnit { DotsPerInch, DotsPerCentimeter }
+
+    public struct Dpi
+    {
+        public Dpi(double x, double y, ResolutionUnit units) { X = x; Y = y; Units = units; }
+        public double X { get; }
+        public double Y { get; }
+        public ResolutionUnit Units { get; }
     }
 }

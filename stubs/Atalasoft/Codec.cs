@@ -58,6 +58,13 @@ namespace Atalasoft.Imaging.Codec
         }
     }
 
+    /// <summary>JPEG files only.</summary>
+    public class JpegDecoder : ImageDecoder
+    {
+        internal override ImageType Identify(byte[] b, string path) { return Jpeg.IsJpeg(b) ? ImageType.JPEG : ImageType.Unknown; }
+        internal override Bitmap Decode(string path) { return new GdiDecoder().Decode(path); }
+    }
+
     /// <summary>Camera RAW files, decoded by dcraw (Debian package dcraw) to a TIFF.</summary>
     public class RawDecoder : ImageDecoder
     {

@@ -26,10 +26,21 @@ namespace Atalasoft.Imaging.ImageProcessing
     public class ResampleCommand : ImageCommand
     {
         readonly int _size;
+        readonly Size _box;
         public ResampleCommand(int size) { _size = size; }
+        /// <summary>Resamples the picture to exactly the given size.</summary>
+        public ResampleCommand(Size size) { _box = size; }
+
+        public override string ToString() { return _size > 0 ? "ResampleCommand " + _size : "ResampleCommand " + _box.Width + "x" + _box.Height; }
 
         internal override Bitmap Apply(Bitmap src)
         {
+            if (_size == 0)
+            {
+                var bmp = Draw(_box.Width, _box.Height, g => g.DrawImage(src, 0, 0, _box.Width, _box.Height));
+                bmp.SetResolution(src.HorizontalResolution, src.VerticalResolution);
+                return bmp;
+            }
             double f = (double)_size / Math.Max(src.Width, src.Height);
             int w = (int)Math.Round(src.Width * f), h = (int)Math.Round(src.Height * f);
             return Draw(w, h, g => g.DrawImage(src, 0, 0, w, h));

@@ -18,9 +18,23 @@ namespace Atalasoft.Imaging.WinControls
         public Size Size { get; set; }
     }
 
-    public class WorkspaceViewer : Control
+    public class ImageViewer : Control
     {
-        AtalaImage _image;
+        protected AtalaImage _image;
+
+        public AtalaImage Image
+        {
+            get { return _image; }
+            set
+            {
+                lock (this) _image = value;
+                if (IsHandleCreated) BeginInvoke(new MethodInvoker(Invalidate));
+            }
+        }
+    }
+
+    public class WorkspaceViewer : ImageViewer
+    {
 
         public AutoZoomMode AutoZoom { get; set; }
         public bool Centered { get; set; }
@@ -32,16 +46,6 @@ namespace Atalasoft.Imaging.WinControls
         public bool SmoothScroll { get; set; }
         public double Zoom { get; set; }
         public bool Asynchronous { get; set; }
-
-        public AtalaImage Image
-        {
-            get { return _image; }
-            set
-            {
-                lock (this) _image = value;
-                if (IsHandleCreated) BeginInvoke(new MethodInvoker(Invalidate));
-            }
-        }
 
         public void Open(string fileName) { Image = new AtalaImage(fileName); }
 
