@@ -776,9 +776,9 @@ namespace com.mivenia.transfer.dialogs
                     // grid, so hidden filters never keep limiting the rows. Opening the panel
                     // changes no filter.
                     splitContainer2.Panel1Collapsed = true;
-                    _filterBereich = txtFilterGruppe.Text = "";
-                    _filterName = txtFilterTag.Text = "";
-                    _filterWert = txtFilterWert.Text = "";
+                    _filterBereich = txtFilterBereich.Text = "";
+                    _filterName = txtFilterName.Text = "";
+                    _filterWert = txtFilterInhalt.Text = "";
                     FillGrid();
                 }
             }

@@ -335,8 +335,7 @@ namespace com.mivenia.transfer.dialogs
                 {
                     // Entries are stored as bare file names, so the comparison is done on names
                     // only. Only the first transfer file with a matching name is removed per
-                    // entry. Note that LowerStringList holds lower-case values, so this comparison
-                    // is case-sensitive against them.
+                    // entry.
                     string sxEx = Path.GetFileName(siEx);
 
                     if (String.IsNullOrEmpty(sxEx))
@@ -626,6 +625,8 @@ namespace com.mivenia.transfer.dialogs
                 Clear();
                 // This throws if the working folder read from the registry is missing or empty.
                 string[] files = System.IO.Directory.GetFiles(ArbeitsVerzeichnis);
+                // Originals and thumbnails are paired by index: list them by name, as Windows does.
+                Array.Sort(files, StringComparer.OrdinalIgnoreCase);
                 BuildUpList(files);
             }
         }
@@ -1140,10 +1141,9 @@ namespace com.mivenia.transfer.dialogs
                     return;
                 }
 
-                // Both paths are lower-cased because LowerStringList stores its entries in lower
-                // case, and Contains and Remove only match that form.
-                string originalFormatedPath = System.IO.Path.Combine(directory, originalFilename).ToLower();
-                string newFormatedPath = System.IO.Path.Combine(directory, formatedFilename).ToLower();
+                // LowerStringList compares ignoring case, so the paths keep their case.
+                string originalFormatedPath = System.IO.Path.Combine(directory, originalFilename);
+                string newFormatedPath = System.IO.Path.Combine(directory, formatedFilename);
 
                 if (FilesForTransfer.Contains(originalFormatedPath))
                 {
@@ -1198,7 +1198,7 @@ namespace com.mivenia.transfer.dialogs
                         Logger.Error("Kein Verzeichnis zu " + rawFilePath);
                         return false;
                     }
-                    string newRawFile = Path.Combine(verzeichnisFormatted, rawFileName).ToLower();
+                    string newRawFile = Path.Combine(verzeichnisFormatted, rawFileName);
                     File.Copy(rawFilePath, newRawFile);
                     File.SetAttributes(newRawFile, FileAttributes.Normal);
                     _lstFormattedImages.Add(newRawFile);
@@ -1218,7 +1218,7 @@ namespace com.mivenia.transfer.dialogs
                     if (originalImagePathExtension != imageAtFormattedDirectoryExtension)
                     {
 						string fn = Path.GetFileNameWithoutExtension(formatedFilepath);
-                        formatedFilepath = Path.Combine(verzeichnisFormatted, fn + originalImagePathExtension).ToLower();
+                        formatedFilepath = Path.Combine(verzeichnisFormatted, fn + originalImagePathExtension);
                     }
 
                     // ^^^ Ende // Änderung zu 7.11
@@ -1409,17 +1409,15 @@ namespace com.mivenia.transfer.dialogs
                         return;
                     }
 
-                    // Every entry is stored in lower case and duplicates are rejected, so the list
-                    // behaves like a set that ignores case.
-                    string sl = s.ToLower();
-
-                    if (_lst.Contains(sl))
+                    // Every entry is stored as given and duplicates are rejected ignoring case, so
+                    // the list behaves like a set that ignores case and names existing files.
+                    if (Contains(s))
                     {
-                        Logger.Warn("String schon in der Liste: " + sl);
+                        Logger.Warn("String schon in der Liste: " + s);
                         return;
                     }
 
-                    _lst.Add(sl);
+                    _lst.Add(s);
                 }
             }
 
@@ -1433,15 +1431,15 @@ namespace com.mivenia.transfer.dialogs
                         return;
                     }
 
-                    string sl = s.ToLower();
+                    int index = _lst.FindIndex(x => String.Equals(x, s, StringComparison.OrdinalIgnoreCase));
 
-                    if (!_lst.Contains(sl))
+                    if (index < 0)
                     {
-                        Logger.Warn("String nicht in der Liste: " + sl);
+                        Logger.Warn("String nicht in der Liste: " + s);
                         return;
                     }
 
-                    _lst.Remove(sl);
+                    _lst.RemoveAt(index);
                 }
             }
 
@@ -1453,7 +1451,7 @@ namespace com.mivenia.transfer.dialogs
             public bool Contains(string s)
             {
                 // Throws on null, unlike Add and Remove, which only log.
-                return _lst.Contains(s.ToLower());
+                return _lst.Exists(x => String.Equals(x, s.ToLower(), StringComparison.OrdinalIgnoreCase));
             }
 
             public int Count
