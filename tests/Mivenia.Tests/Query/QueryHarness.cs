@@ -36,19 +36,12 @@ namespace Mivenia.Tests.Query
         {
             if (_installed)
                 return;
-            string root = Bin;
-            while (!File.Exists(Path.Combine(root, "stubs", "install.sh")))
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            Run("sh", Path.Combine(root, "stubs", "install.sh") + " " + Bin + " " + User + " " + Password);
+            TestArchive.Install();
             string jpg = Path.Combine(Bin, "temp", "query.jpg");
             using (var bitmap = new Bitmap(8, 8))
                 bitmap.Save(jpg, ImageFormat.Jpeg);
             foreach (string args in new[] { "-o " + Berlin + " -d 01.06.2019", "-o " + Berlin + " -d 01.06.2020", "-o " + Paris + " -d 02.06.2020", "-o " + Land })
                 Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Password + " " + args + " -f \"" + jpg + "\"");
-            // The runner may shadow-copy Query.exe; its DllImports look for picdb.dll beside that copy.
-            string shadow = Path.GetDirectoryName(typeof (DlgQuery).Assembly.Location);
-            if (shadow != Bin.TrimEnd('/'))
-                File.Copy(Path.Combine(Bin, "picdb.dll"), Path.Combine(shadow, "picdb.dll"), true);
             _installed = true;
         }
 
