@@ -19,8 +19,8 @@ namespace Mivenia.Tests.Query
     /// </summary>
     public static class QueryHarness
     {
-        public const string User = "query";
-        public const string Password = "geheim";
+        public const string User = TestArchive.User;
+        public const string Password = TestArchive.Password;
         public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
         private static bool _installed;
 
