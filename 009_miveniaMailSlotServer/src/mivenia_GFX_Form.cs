@@ -432,9 +432,9 @@ namespace mivenia.MailSlotServer
 		{
 			logger.Debug("Problem: "+text);
 
-			if (txtErr.InvokeRequired)
+			if (InvokeRequired)
 			{
-				txtErr.BeginInvoke(new SetTextDelegate(DiagnoseError),new object[] {text});
+				BeginInvoke(new SetTextDelegate(DiagnoseError),new object[] {text});
 				return;
 			}
 			this.btnError.Visible = true;
@@ -455,9 +455,9 @@ namespace mivenia.MailSlotServer
 		{
 			try
 			{
-				if (txtErr.InvokeRequired)
+				if (InvokeRequired)
 				{
-					txtErr.BeginInvoke(new SetBoolDelegate(ShowWorking),new object[] {work});
+					BeginInvoke(new SetBoolDelegate(ShowWorking),new object[] {work});
 					return;
 				}
 				imgWorking.Visible = work;

@@ -82,9 +82,15 @@ namespace Mailslot
             string dir = Folder(name);
             if (!Directory.Exists(dir))
                 return new SafeFileHandle(new IntPtr(-1), true);
-            var fs = new FileStream(NewMessage(dir), FileMode.CreateNew, FileAccess.Write);
-            // The caller wraps the handle in a non-owning stream and never closes it: keep the stream alive with it.
-            lock (Sync) Writers.Add(fs);
+            var fs = new FileStream(NewMessage(dir), FileMode.CreateNew, FileAccess.Write, FileShare.ReadWrite | FileShare.Delete);
+            // The caller wraps the handle in a non-owning stream and never closes it: the stream lives until the
+            // next message is opened (the caller has written the last one by then).
+            lock (Sync)
+            {
+                Writers.ForEach(w => w.Dispose());
+                Writers.Clear();
+                Writers.Add(fs);
+            }
             return fs.SafeFileHandle;
         }
 
@@ -133,7 +139,10 @@ namespace Mailslot
                 string file = Messages(dir).FirstOrDefault();
                 if (file == null) continue;
                 Thread.Sleep(20);
-                string text = encoding.GetString(File.ReadAllBytes(file));
+                string text;
+                using (var fs = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete))
+                using (var reader = new StreamReader(fs, encoding))
+                    text = reader.ReadToEnd();
                 File.Delete(file);
                 return text;
             }
@@ -153,6 +162,8 @@ namespace Mailslot
             }
             string back = @"\\.\mailslot\BACK\" + args[0];
             Directory.CreateDirectory(Mailslots.Folder(back));
+            for (int i = 0; i < 100 && !Directory.Exists(Mailslots.Folder(@"\\.\mailslot\" + args[0])); i++)
+                Thread.Sleep(100);
             Mailslots.Post(@"\\.\mailslot\" + args[0], args[1], Encoding.GetEncoding(1252));
             string answer = Mailslots.Receive(back, 1000 * (args.Length > 2 ? int.Parse(args[2]) : 60), new UTF8Encoding(false));
             Console.WriteLine(answer ?? "(keine Antwort)");
