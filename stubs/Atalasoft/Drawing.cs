@@ -42,10 +42,13 @@ namespace Atalasoft.Imaging.Drawing
 
         public static SizeF CalculateTextSize(string text, Font font)
         {
-            using (var bmp = new Bitmap(1, 1))
-            using (Graphics g = Graphics.FromImage(bmp))
-            using (Font f = Installed(font))
-                return g.MeasureString(text, f);
+            return WinControls.UiThread.Run(() =>
+            {
+                using (var bmp = new Bitmap(1, 1))
+                using (Graphics g = Graphics.FromImage(bmp))
+                using (Font f = Installed(font))
+                    return g.MeasureString(text, f);
+            });
         }
 
         /// <summary>The font by its family name: libgdiplus measures and draws fonts of a PrivateFontCollection
@@ -57,6 +60,11 @@ namespace Atalasoft.Imaging.Drawing
 
         /// <summary>Draws the text with its top left at the position, on the background fill (a transparent one leaves the picture).</summary>
         public void DrawText(string text, Point position, Font font, Fill fill, Fill background, TextFormat format)
+        {
+            WinControls.UiThread.Run(() => { Draw(text, position, font, fill, background, format); return 0; });
+        }
+
+        void Draw(string text, Point position, Font font, Fill fill, Fill background, TextFormat format)
         {
             using (Graphics g = Graphics.FromImage(_image.Bitmap))
             using (Brush fg = fill.CreateBrush())

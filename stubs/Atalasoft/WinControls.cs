@@ -1,6 +1,8 @@
 // Stand-in for the imaging SDK's viewer control (Atalasoft.Imaging.WinControls.WorkspaceViewer): holds the
 // current picture, applies commands to it, saves it and shows it fitted into the control. Own code.
+using System;
 using System.Drawing;
+using System.Threading;
 using System.Windows.Forms;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.ImageProcessing;
@@ -18,9 +20,36 @@ namespace Atalasoft.Imaging.WinControls
         public Size Size { get; set; }
     }
 
+    /// <summary>The thread of the viewer: libgdiplus (pango) text is not thread-safe, so text work done from
+    /// another thread while the viewer's thread paints runs on the viewer's thread.</summary>
+    internal static class UiThread
+    {
+        static SynchronizationContext _context;
+        static int _id;
+
+        internal static void Capture()
+        {
+            _context = new WindowsFormsSynchronizationContext();
+            _id = Thread.CurrentThread.ManagedThreadId;
+        }
+
+        internal static T Run<T>(Func<T> work)
+        {
+            if (_context == null || Thread.CurrentThread.ManagedThreadId == _id)
+                return work();
+            T result = default(T);
+            Exception failure = null;
+            _context.Send(_ => { try { result = work(); } catch (Exception e) { failure = e; } }, null);
+            if (failure != null) throw failure;
+            return result;
+        }
+    }
+
     public class WorkspaceViewer : Control
     {
         AtalaImage _image;
+
+        public WorkspaceViewer() { UiThread.Capture(); }
 
         public AutoZoomMode AutoZoom { get; set; }
         public bool Centered { get; set; }

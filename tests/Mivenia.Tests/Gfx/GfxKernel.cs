@@ -22,6 +22,12 @@ namespace Mivenia.Tests.Gfx
         public readonly string Dir = Path.Combine(Path.GetTempPath(), "gfxtest-" + Guid.NewGuid().ToString("N"));
         private readonly string _name = "gfxtest" + Guid.NewGuid().ToString("N");
 
+        static GfxKernel()
+        {
+            // each kernel's worker keeps a pool thread for good; later kernels must not wait for one
+            System.Threading.ThreadPool.SetMinThreads(100, 100);
+        }
+
         public GfxKernel()
         {
             Directory.CreateDirectory(Dir);

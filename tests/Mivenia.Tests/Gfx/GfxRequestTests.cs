@@ -9,6 +9,7 @@ using Xunit;
 namespace Mivenia.Tests.Gfx
 {
     /// <summary>The image requests mivenia posts to the kernel's mailslot, answered on the BACK slot.</summary>
+    [Collection("Gfx")]
     public class GfxRequestTests
     {
         const string Exif = "Canon#EOS 5D#NEIN#JA##2.8#1/200#50#200##L#17.05.2024#10:11:12#";

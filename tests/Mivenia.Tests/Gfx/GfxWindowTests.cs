@@ -8,6 +8,7 @@ using Xunit;
 namespace Mivenia.Tests.Gfx
 {
     /// <summary>What the user does in the kernel window and its about box.</summary>
+    [Collection("Gfx")]
     public class GfxWindowTests
     {
         [Fact]
