@@ -2,7 +2,6 @@
 // current picture, applies commands to it, saves it and shows it fitted into the control. Own code.
 using System;
 using System.Drawing;
-using System.Threading;
 using System.Windows.Forms;
 using Atalasoft.Imaging.Codec;
 using Atalasoft.Imaging.ImageProcessing;
@@ -24,22 +23,18 @@ namespace Atalasoft.Imaging.WinControls
     /// another thread while the viewer's thread paints runs on the viewer's thread.</summary>
     internal static class UiThread
     {
-        static SynchronizationContext _context;
-        static int _id;
+        static Control _viewer;
 
-        internal static void Capture()
-        {
-            _context = new WindowsFormsSynchronizationContext();
-            _id = Thread.CurrentThread.ManagedThreadId;
-        }
+        internal static void Capture(Control viewer) { _viewer = viewer; }
 
         internal static T Run<T>(Func<T> work)
         {
-            if (_context == null || Thread.CurrentThread.ManagedThreadId == _id)
+            Control viewer = _viewer;
+            if (viewer == null || viewer.IsDisposed || !viewer.IsHandleCreated || !viewer.InvokeRequired)
                 return work();
             T result = default(T);
             Exception failure = null;
-            _context.Send(_ => { try { result = work(); } catch (Exception e) { failure = e; } }, null);
+            viewer.Invoke(new MethodInvoker(() => { try { result = work(); } catch (Exception e) { failure = e; } }));
             if (failure != null) throw failure;
             return result;
         }
@@ -49,7 +44,7 @@ namespace Atalasoft.Imaging.WinControls
     {
         AtalaImage _image;
 
-        public WorkspaceViewer() { UiThread.Capture(); }
+        public WorkspaceViewer() { UiThread.Capture(this); }
 
         public AutoZoomMode AutoZoom { get; set; }
         public bool Centered { get; set; }

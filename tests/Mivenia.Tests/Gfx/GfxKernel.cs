@@ -42,6 +42,23 @@ namespace Mivenia.Tests.Gfx
             }
         }
 
+        /// <summary>Runs a test's windows on a thread of their own: a quit that an earlier test left on the
+        /// runner's thread would end their modal loops at once.</summary>
+        public static void OnOwnThread(Action test)
+        {
+            Exception failure = null;
+            var thread = new System.Threading.Thread(() =>
+            {
+                try { test(); }
+                catch (Exception ex) { failure = ex; }
+            });
+            thread.SetApartmentState(System.Threading.ApartmentState.STA);
+            thread.Start();
+            thread.Join();
+            if (failure != null)
+                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(failure).Throw();
+        }
+
         public string Request(string message)
         {
             Mailslots.Post(@"\\.\mailslot\" + _name, message, Encoding.GetEncoding(1252));
