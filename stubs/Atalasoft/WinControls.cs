@@ -1,5 +1,6 @@
 // Stand-in for the imaging SDK's viewer control (Atalasoft.Imaging.WinControls.WorkspaceViewer): holds the
 // current picture, applies commands to it, saves it and shows it fitted into the control. Own code.
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 using Atalasoft.Imaging.Codec;
@@ -33,8 +34,31 @@ namespace Atalasoft.Imaging.WinControls
         }
     }
 
+    /// <summary>The thread of the viewer: libgdiplus (pango) text is not thread-safe, so text work done from
+    /// another thread while the viewer's thread paints runs on the viewer's thread.</summary>
+    internal static class UiThread
+    {
+        static Control _viewer;
+
+        internal static void Capture(Control viewer) { _viewer = viewer; }
+
+        internal static T Run<T>(Func<T> work)
+        {
+            Control viewer = _viewer;
+            if (viewer == null || viewer.IsDisposed || !viewer.IsHandleCreated || !viewer.InvokeRequired)
+                return work();
+            T result = default(T);
+            Exception failure = null;
+            viewer.Invoke(new MethodInvoker(() => { try { result = work(); } catch (Exception e) { failure = e; } }));
+            if (failure != null) throw failure;
+            return result;
+        }
+    }
+
     public class WorkspaceViewer : ImageViewer
     {
+
+        public WorkspaceViewer() { UiThread.Capture(this); }
 
         public AutoZoomMode AutoZoom { get; set; }
         public bool Centered { get; set; }
