@@ -12,6 +12,8 @@ using com.mivenia.framework.common.ui.XMessageBox;
 using Xunit;
 using Assert = Xunit.Assert;
 
+namespace FrameworkTests;
+
 public class MessageBoxTests : IDisposable
 {
     public void Dispose() { XMessageBox.UnSuppressAllMessages(); }
