@@ -10,7 +10,7 @@
 // StructureFileInfo, namespace http://mivenia.com/) with the fields the clients read. Uploads are kept
 // with Approved false; the vendor approves a file by setting Approved to true in index.xml.
 // Any host name is served, so requests sent through it as a proxy are answered too.
-//   mono WebService.exe <folder> [prefix]     (prefix default http://*:80/)
+//   mono WebService.exe <folder> [prefix]     (prefix default http://*:80/; runs until stopped)
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -46,11 +46,9 @@ namespace WebService
                 Console.Error.WriteLine("WebService.exe <folder> [prefix, e.g. http://*:80/]");
                 Environment.Exit(2);
             }
-            var server = new VendorServer(args[0]);
-            server.Start(args.Length > 1 ? args[1] : "http://*:80/");
-            Console.WriteLine("Serving " + Path.GetFullPath(args[0]) + "; Enter ends.");
-            Console.ReadLine();
-            server.Dispose();
+            new VendorServer(args[0]).Start(args.Length > 1 ? args[1] : "http://*:80/");
+            Console.WriteLine("Serving " + Path.GetFullPath(args[0]) + " (Ctrl+C ends)");
+            Thread.Sleep(Timeout.Infinite);
         }
 
         public void Start(string prefix)
