@@ -351,7 +351,6 @@ namespace com.mivenia.transfer.core
         {
             using (LogManager.GetTracer(Logger))
             {
-                Int64 nIsRaw64 = 0;
                 // Every string argument is marshalled as an ANSI string in both directions, so
                 // characters outside the system code page do not survive the round trip.
                 return getPicAttr(path, ref schlagworte, ref kategorien, ref orte,
@@ -364,7 +363,7 @@ namespace com.mivenia.transfer.core
                                   ref iptcCounty, ref iptcCode, ref iptcCopyright,
                                   ref origfilename, ref iso, ref iptcUrgency,
                                   ref bytes, ref id, ref src, ref magAlb, ref diaBild, ref mark, ref order, ref countDubletten,
-                                  ref idWebuser, ref nIsRaw, ref idGruppe, ref isSpecial, ref favorit, ref nIsRaw64);
+                                  ref idWebuser, ref nIsRaw, ref idGruppe, ref isSpecial, ref favorit, ref hasGPSData);
             }
 
         }
