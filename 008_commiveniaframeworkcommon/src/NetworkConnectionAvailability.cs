@@ -80,7 +80,15 @@ namespace com.mivenia.framework.common
                 // status of the roundtrip and signals the waiter object.
                 pingSender.PingCompleted += PingSenderPingCompleted;
 
-                pingSender.SendAsync("www.mivenia.example", timeout, buffer, options, waiter);
+                try
+                {
+                    pingSender.SendAsync("www.mivenia.example", timeout, buffer, options, waiter);
+                }
+                catch (Exception)
+                {
+                    // Mono resolves the host name at once and throws when it cannot: offline.
+                    IsOnline = false;
+                }
             }
         }
 

@@ -16,7 +16,8 @@ using com.mivenia.transfer.tools;
 using Microsoft.Office.Core;
 using Application = System.Windows.Forms.Application;
 using Microsoft.Win32;
-using mivenia.powerpoint.core;
+using com.mivenia.transfer.core;
+using com.mivenia.gfx.dialogs;
 using com.mivenia.framework.common;
 using com.mivenia.framework.common.logging;
 using System.ComponentModel;
@@ -44,6 +45,7 @@ namespace com.mivenia.powerpoint.dialogs
         private long _progressScale = 1L;
         private long _progressScaleGesamt = 1L;
         private static bool _processingCancelled;
+        private bool _pixinFailed;
 
         private ToolTip _formTooltips;
         private BackgroundWorker _backgroundWorkerFileWalk;
@@ -255,6 +257,9 @@ namespace com.mivenia.powerpoint.dialogs
                     Logger.Error("Problem bei der Verarbeitung: " + e.Error.Message);
                     MessageBox.Show(e.Error.Message);
                 }
+                else if (_pixinFailed)
+                    XMessageBox.Show("Der Import wurde nach einem Fehler von pixin.exe abgebrochen.", "Powerpoint Import",
+                        MessageBoxButtons.OK, MessageBoxIcon.Error);
                 else if (_processingCancelled)
                     XMessageBox.Show("Der Import wurde auf Benutzerwunsch abgebrochen.", "Powerpoint Import",
                         MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -690,8 +695,8 @@ namespace com.mivenia.powerpoint.dialogs
                     // This counting pass only sets the progress maximum for FileWalk. It must use
                     // the same pattern and the same subfolder rule, or the step count would pass
                     // the maximum. In .NET a three-letter pattern such as *.ppt also matches
-                    // longer extensions such as .pptx.
-                    string[] files = Directory.GetFiles(_mFileCountPath, "*.ppt");
+                    // longer extensions such as .pptx; Mono does not, hence *.ppt*.
+                    string[] files = Directory.GetFiles(_mFileCountPath, "*.ppt*");
                     string[] dirs = Directory.GetDirectories(_mFileCountPath);
 
                     _mCountFiles += files.Length;
@@ -1247,7 +1252,7 @@ namespace com.mivenia.powerpoint.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
-                string[] files = Directory.GetFiles(path, @"*.ppt");
+                string[] files = Directory.GetFiles(path, @"*.ppt*");
 
                 try
                 {
@@ -1384,7 +1389,7 @@ namespace com.mivenia.powerpoint.dialogs
                     }
                     catch (Exception ex)
                     {
-                        MessageBox.Show(ex.InnerException.Message);
+                        MessageBox.Show((ex.InnerException ?? ex).Message);
                         throw;
                     }
                 }
@@ -1410,8 +1415,9 @@ namespace com.mivenia.powerpoint.dialogs
                 int totalSlideDiaCount = 0;
                 
                 // The first out value counts the selected presentations and the second the slides;
-                // both are used here only for the log and for the overall progress maximum.
-                if (GetCountPraesentationenToImport(out totalSlideDiaCount, out totalSlideCount))
+                // both are used here only for the log and for the overall progress maximum. A file
+                // that cannot be opened leaves them 0; its own import below reports it.
+                GetCountPraesentationenToImport(out totalSlideDiaCount, out totalSlideCount);
                 {
                     Logger.Info("Es werden " + totalSlideDiaCount + " Foliensätze und insgesamt " + totalSlideCount + " Folien importiert.");
                     SetProgressMaxGesamt(totalSlideDiaCount);
@@ -1522,7 +1528,7 @@ namespace com.mivenia.powerpoint.dialogs
                         // Each slide image goes to the temp folder as s1.jpg, s2.jpg and so on, so
                         // every presentation overwrites the images of the one before. This only
                         // works because pixin is awaited before the next slide is exported.
-                        string pfad = _tmpPath + @"\s" + i + ".jpg";
+                        string pfad = Path.Combine(_tmpPath, "s" + i + ".jpg");
                         // For the -f argument every backslash is doubled, e.g. C:\tmp\s3.jpg is
                         // passed as C:\\tmp\\s3.jpg. The export call itself gets the plain path.
                         string convertedPath = pfad.Replace(@"\", @"\\");
@@ -1596,6 +1602,7 @@ namespace com.mivenia.powerpoint.dialogs
                         aProcess.WaitForExit();
                         if (aProcess.ExitCode != 0)
                         {
+                            _pixinFailed = true;
                             _backgroundWorkerImportPpt.CancelAsync();
                         }
                     }
@@ -1639,6 +1646,7 @@ namespace com.mivenia.powerpoint.dialogs
                         aProcess.WaitForExit();
                         if (aProcess.ExitCode != 0)
                         {
+                            _pixinFailed = true;
                             _backgroundWorkerImportPpt.CancelAsync();
                         }
                     }
@@ -1674,6 +1682,7 @@ namespace com.mivenia.powerpoint.dialogs
                 // The flag is static and set by CheckUserCancelation. It has to be cleared before
                 // each run so that the completion message reflects this run only.
                 _processingCancelled = false;
+                _pixinFailed = false;
                 _importStatus.Praesentationen = false;
                 _backgroundWorkerImportPpt.RunWorkerAsync();
                 // This runs right after the worker starts, but BtnWeiterClick sets CanImport to
@@ -2000,8 +2009,8 @@ namespace com.mivenia.powerpoint.dialogs
             {
                 if (e.KeyCode == Keys.Escape)
                 {
-                    if (ExitApplicationWithQuestion())
-                        Application.Exit();
+                    // Closing asks the exit question.
+                    Close();
                 }
                 if (e.KeyCode == Keys.F1)
                 {
@@ -2091,8 +2100,8 @@ namespace com.mivenia.powerpoint.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
-                if (ExitApplicationWithQuestion())
-                    Application.Exit();
+                // Closing asks the exit question.
+                Close();
             }
         }
 
@@ -2177,7 +2186,6 @@ namespace com.mivenia.powerpoint.dialogs
                 // Authentication
                 KeyPreview = true;
                 KeyDown += DlgPptKeyDown;
-                Closing += DlgPptClosing;
                 bool bQuit = false;
                 // The authentication dialog is shown again until login succeeds or the user
                 // cancels it.
@@ -2194,7 +2202,9 @@ namespace com.mivenia.powerpoint.dialogs
                 if (bQuit)
                 {
                     Application.Exit();
+                    return;
                 }
+                Closing += DlgPptClosing;
 
                 // initialisieren
                 grid.InitTable();
@@ -2216,6 +2226,7 @@ namespace com.mivenia.powerpoint.dialogs
                 if (!CheckPowerpoint())
                 {
                     Application.Exit();
+                    return;
                 }
                 ApplyToolTips();
             }

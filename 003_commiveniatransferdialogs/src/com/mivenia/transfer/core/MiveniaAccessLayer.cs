@@ -49,7 +49,10 @@ namespace com.mivenia.transfer.core
         {
             Schlagworte,
             Orte,
-            Kategorien
+            Kategorien,
+            // the names the PowerPoint importer uses for the keyword and the category tree
+            HoleAlleSchlagworte = Schlagworte,
+            HoleArchivegliederung = Kategorien
         };
 
         #region extern function imports ---------------------------------------------------------------
@@ -84,21 +87,21 @@ namespace com.mivenia.transfer.core
         /// <param name="values">angeginanderger tilda (~) separierter string</param>
         /// <param name="prefix">suchfilter (trifft auf am anfang des strings zu)</param>
         [DllImport(MiveniaDll, SetLastError = true, EntryPoint = "getWortList")]
-        private static extern int GetWortList([MarshalAs(UnmanagedType.AnsiBStr)]ref string values, string prefix);
+        private static extern int GetWortList([MarshalAs(UnmanagedType.LPStr)]ref string values, string prefix);
         [DllImport(MiveniaDll, SetLastError = true, EntryPoint = "getOrtList")]
-        private static extern int GetOrtList([MarshalAs(UnmanagedType.AnsiBStr)]ref string values, string prefix);
+        private static extern int GetOrtList([MarshalAs(UnmanagedType.LPStr)]ref string values, string prefix);
 
         /// <summary>
         /// holt alle kategorien fuer zuordnungen
         /// </summary>
         [DllImport(MiveniaDll, SetLastError = true, EntryPoint = "getKategorienListFlat")]
-        private static extern int GetKategorienList([MarshalAs(UnmanagedType.AnsiBStr)]ref string values, string prefix);
+        private static extern int GetKategorienList([MarshalAs(UnmanagedType.LPStr)]ref string values, string prefix);
         [DllImport(MiveniaDll, SetLastError = true, EntryPoint = "getKategoriebaum")]
-        private static extern int GetKategoriebaum([MarshalAs(UnmanagedType.AnsiBStr)]ref string values, string prefix);
+        private static extern int GetKategoriebaum([MarshalAs(UnmanagedType.LPStr)]ref string values, string prefix);
         [DllImport(MiveniaDll, SetLastError = true, EntryPoint = "getOrtbaum")]
-        private static extern int GetOrtbaum([MarshalAs(UnmanagedType.AnsiBStr)]ref string values, string prefix);
+        private static extern int GetOrtbaum([MarshalAs(UnmanagedType.LPStr)]ref string values, string prefix);
         [DllImport(MiveniaDll, SetLastError = true, EntryPoint = "getWortbaum")]
-        private static extern int GetWortbaum([MarshalAs(UnmanagedType.AnsiBStr)]ref string values, string prefix);
+        private static extern int GetWortbaum([MarshalAs(UnmanagedType.LPStr)]ref string values, string prefix);
 
         [DllImport(MiveniaDll, SetLastError = true, EntryPoint = "getPicAttr")]
         public static extern int getPicAttr(
@@ -176,9 +179,9 @@ namespace com.mivenia.transfer.core
                 {
                     string thisDll = System.Reflection.Assembly.GetExecutingAssembly().Location;
                     folderWithDll = Directory.GetParent(thisDll).ToString();
-                    if (File.Exists(folderWithDll + @"\" + MiveniaDll))
+                    if (File.Exists(Path.Combine(folderWithDll, MiveniaDll)))
                     {
-                        folderWithDll = folderWithDll + @"\" + MiveniaDll;
+                        folderWithDll = Path.Combine(folderWithDll, MiveniaDll);
                     }
                     else
                         // versuch 2: ApplicationSettings enthalten pixafepath
