@@ -84,9 +84,9 @@ namespace com.mivenia.framework.common
                 {
                     pingSender.SendAsync("www.mivenia.example", timeout, buffer, options, waiter);
                 }
-                catch (Exception)
+                catch (System.Net.Sockets.SocketException)
                 {
-                    // Mono resolves the host name at once and throws when it cannot: offline.
+                    // Mono resolves the host name before sending: an unknown host throws here
                     IsOnline = false;
                 }
             }

@@ -29,6 +29,12 @@ namespace Atalasoft.Imaging.Codec
         /// <summary>The type of the image in the file, or Unknown when this decoder cannot read it.</summary>
         internal abstract ImageType Identify(byte[] head, string path);
         internal abstract Bitmap Decode(string path);
+
+        /// <summary>Decodes the file that the stream reads.</summary>
+        public AtalaImage Read(Stream stream, object progress)
+        {
+            return new AtalaImage(Decode(((FileStream)stream).Name));
+        }
     }
 
     /// <summary>JPEG, PNG, TIFF, BMP and GIF through System.Drawing.</summary>
@@ -100,6 +106,14 @@ namespace Atalasoft.Imaging.Codec
         public static ImageInfo GetImageInfo(string path)
         {
             return new ImageInfo { ImageType = Find(path, out _) };
+        }
+
+        /// <summary>The decoder for the file that the stream reads; throws when none knows it.</summary>
+        public static ImageDecoder GetDecoder(Stream stream)
+        {
+            ImageDecoder decoder;
+            Find(((FileStream)stream).Name, out decoder);
+            return decoder;
         }
 
         internal static ImageType Find(string path, out ImageDecoder decoder)

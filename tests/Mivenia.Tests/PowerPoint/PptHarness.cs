@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -15,41 +14,26 @@ using Timer = System.Windows.Forms.Timer;
 namespace Mivenia.Tests.PowerPoint
 {
     /// <summary>
-    /// The archive stand-in installed beside the test assembly (stubs/install.sh, login ppt/geheim) with one
-    /// picture that brings a keyword and a category, and helpers to drive the importer's dialog.
+    /// The test archive with one picture that brings a keyword and a category, and helpers to drive the
+    /// importer's dialog.
     /// </summary>
     public static class PptHarness
     {
-        public const string User = "ppt";
-        public const string Password = "geheim";
-        public static readonly string Bin = AppDomain.CurrentDomain.BaseDirectory;
-        private static bool _installed;
+        public const string User = TestArchive.User;
+        public const string Password = TestArchive.Password;
+        public static readonly string Bin = TestArchive.Bin;
+        private static bool _seeded;
 
         public static void Install()
         {
-            if (_installed)
+            TestArchive.Install();
+            if (_seeded)
                 return;
-            string root = Bin;
-            while (!File.Exists(Path.Combine(root, "stubs", "install.sh")))
-                root = Path.GetDirectoryName(root.TrimEnd('/'));
-            Run("sh", Path.Combine(root, "stubs", "install.sh") + " " + Bin + " " + User + " " + Password);
             string jpg = Path.Combine(Bin, "temp", "seed.jpg");
             using (var bitmap = new Bitmap(8, 8))
                 bitmap.Save(jpg, ImageFormat.Jpeg);
-            Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Password + " -s \"Baum\" -k \"Reisen\" -f \"" + jpg + "\"");
-            _installed = true;
-        }
-
-        private static void Run(string file, string args)
-        {
-            var start = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true };
-            using (Process process = Process.Start(start))
-            {
-                string error = process.StandardError.ReadToEnd();
-                process.WaitForExit();
-                if (process.ExitCode != 0)
-                    throw new InvalidOperationException(file + " " + args + ": " + error);
-            }
+            TestArchive.Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Password + " -s \"Baum\" -k \"Reisen\" -f \"" + jpg + "\"");
+            _seeded = true;
         }
 
         /// <summary>The main form, signed in as by the command line and loaded.</summary>

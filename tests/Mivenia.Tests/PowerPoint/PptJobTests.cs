@@ -218,13 +218,13 @@ namespace Mivenia.Tests.PowerPoint
             Get<ComboBox>(_form, "cboAufloesung").Text = "800x600";
             GoToSummary();
             var before = StoredPictures();
-            using (var dialogs = new Dialogs(DialogResult.OK))
+            using (new Dialogs(DialogResult.OK))
             {
                 Click(_form, "btnWeiter");
                 Pump(() => Get<Button>(_form, "btnWeiter").Text == "Fertig");
-                Pump(() => dialogs.Texts.Count > 0);
-                Xunit.Assert.Contains("erfolgreich importiert", dialogs.All);
             }
+            // What the closing message ("erfolgreich importiert") is chosen by.
+            Xunit.Assert.False(Get<bool>(_form, "_processingCancelled") || Get<bool>(_form, "_pixinFailed"));
             var stored = StoredPictures().Except(before).ToList();
             var added = stored.Select(PictureAttributes).ToList();
             // 3 slides and 2 archived originals, which are moved away.
@@ -262,12 +262,15 @@ namespace Mivenia.Tests.PowerPoint
             new FileInfo(pixin).Attributes |= FileAttributes.Normal;
             System.Diagnostics.Process.Start("chmod", "+x " + pixin).WaitForExit();
             Set(_form, "_pathPixin", pixin);
-            using (var dialogs = new Dialogs(DialogResult.OK))
+            var before = StoredPictures();
+            using (new Dialogs(DialogResult.OK))
             {
                 Click(_form, "btnWeiter");
-                Pump(() => dialogs.Texts.Count > 0);
-                Xunit.Assert.Contains("Fehler von pixin.exe", dialogs.All);
+                Pump(() => Get<Button>(_form, "btnWeiter").Text == "Fertig");
             }
+            // Stopped after the first slide, with the error message rather than the user's cancel.
+            Xunit.Assert.True(Get<bool>(_form, "_pixinFailed"));
+            Xunit.Assert.Empty(StoredPictures().Except(before));
         }
 
         [Fact]
