@@ -49,7 +49,10 @@ namespace com.mivenia.transfer.core
         {
             Schlagworte,
             Orte,
-            Kategorien
+            Kategorien,
+            // the names the PowerPoint importer uses for the keyword and the category tree
+            HoleAlleSchlagworte = Schlagworte,
+            HoleArchivegliederung = Kategorien
         };
 
         #region extern function imports ---------------------------------------------------------------
