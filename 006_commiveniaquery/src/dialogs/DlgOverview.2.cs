@@ -676,8 +676,9 @@ namespace com.mivenia.query.dialogs
                 }
                 else
                 {
-                    // Without clear, the first real term is always selected, whatever begriff is.
-                    toolStripComboBoxFavoriten.SelectedIndex = 1; // 0 ist leer und wird als invisibel empfunden
+                    // Without clear, the first real term is selected whatever begriff is, or the
+                    // blank entry when the list is empty.
+                    toolStripComboBoxFavoriten.SelectedIndex = toolStripComboBoxFavoriten.Items.Count > 1 ? 1 : 0; // 0 ist leer und wird als invisibel empfunden
                 }
 
                 return j > 0;
@@ -731,7 +732,7 @@ namespace com.mivenia.query.dialogs
                 }
                 else
                 {
-                    toolStripComboBoxFavoriten.SelectedIndex = 1; // 0 ist leer und wird als invisibel empfunden
+                    toolStripComboBoxFavoriten.SelectedIndex = toolStripComboBoxFavoriten.Items.Count > 1 ? 1 : 0; // 0 ist leer und wird als invisibel empfunden
                 }
 
                 return j > 0;

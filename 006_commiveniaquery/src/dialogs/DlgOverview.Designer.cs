@@ -558,7 +558,7 @@ namespace com.mivenia.query.dialogs
             // 
             toolStripComboBoxFavoriten.DropDownStyle = ComboBoxStyle.DropDownList;
             toolStripComboBoxFavoriten.Name = "toolStripComboBoxFavoriten";
-            toolStripComboBoxFavoriten.Size = new Size(200, 25);
+            toolStripComboBoxFavoriten.Size = new Size(150, 25);
             // 
             // personenToolStripMenuItemPersonen
             // 
@@ -828,11 +828,12 @@ namespace com.mivenia.query.dialogs
             // 
             // _trackStufe1
             // 
+            _trackStufe1.AutoSize = false;
             _trackStufe1.Location = new Point(8, 214);
             _trackStufe1.Maximum = 100;
             _trackStufe1.Minimum = 1;
             _trackStufe1.Name = "_trackStufe1";
-            _trackStufe1.Size = new Size(140, 45);
+            _trackStufe1.Size = new Size(140, 24);
             _trackStufe1.TickStyle = TickStyle.None;
             _trackStufe1.Value = 30;
             // 
@@ -860,11 +861,12 @@ namespace com.mivenia.query.dialogs
             // 
             // _trackBarStufeN
             // 
+            _trackBarStufeN.AutoSize = false;
             _trackBarStufeN.Location = new Point(8, 266);
             _trackBarStufeN.Maximum = 10;
             _trackBarStufeN.Minimum = 1;
             _trackBarStufeN.Name = "_trackBarStufeN";
-            _trackBarStufeN.Size = new Size(140, 45);
+            _trackBarStufeN.Size = new Size(140, 24);
             _trackBarStufeN.TickStyle = TickStyle.None;
             _trackBarStufeN.Value = 1;
             // 
@@ -885,11 +887,12 @@ namespace com.mivenia.query.dialogs
             // 
             // _trackKnoten
             // 
+            _trackKnoten.AutoSize = false;
             _trackKnoten.Location = new Point(8, 318);
             _trackKnoten.Maximum = 10;
             _trackKnoten.Minimum = 1;
             _trackKnoten.Name = "_trackKnoten";
-            _trackKnoten.Size = new Size(140, 45);
+            _trackKnoten.Size = new Size(140, 24);
             _trackKnoten.TickStyle = TickStyle.None;
             _trackKnoten.Value = 1;
             _trackKnoten.Scroll += TrackKnotenScroll;
@@ -904,11 +907,12 @@ namespace com.mivenia.query.dialogs
             // 
             // _trackKanten
             // 
+            _trackKanten.AutoSize = false;
             _trackKanten.Location = new Point(8, 370);
             _trackKanten.Maximum = 10;
             _trackKanten.Minimum = 1;
             _trackKanten.Name = "_trackKanten";
-            _trackKanten.Size = new Size(140, 45);
+            _trackKanten.Size = new Size(140, 24);
             _trackKanten.TickStyle = TickStyle.None;
             _trackKanten.Value = 1;
             _trackKanten.Enabled = false;

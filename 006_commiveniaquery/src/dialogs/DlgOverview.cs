@@ -584,10 +584,9 @@ namespace com.mivenia.query.dialogs
                 // Eine ':' Ebene Höher ist nur dann wenn der Knoten nicht bereits
                 // sichtbar top-leve ist, d.h. direkterChild der Wurzel ist.
                 bool isHigherPossible = ((clickedNode.Parent != null) && (clickedNode.Parent.Parent != null));
-                // This overrides the rights-based value set by the caller; a top-level node never
-                // allows moving up, but without the right to change the tree a deeper node still
-                // does.
-                eineEbeneHöherToolStripMenuItem.Enabled = isHigherPossible;
+                // Combined with the rights-based value set by the caller: a top-level node never
+                // allows moving up, and a deeper node only with the right to change the tree.
+                eineEbeneHöherToolStripMenuItem.Enabled &= isHigherPossible;
                 this.contextMenuStripTree.Show(tv, clickPoint);
             }
         }
