@@ -38,7 +38,7 @@ namespace Atalasoft.Imaging
         public AtalaImage GetChangedPixelFormat(PixelFormat format)
         {
             var bmp = new Bitmap(Width, Height, System.Drawing.Imaging.PixelFormat.Format24bppRgb);
-            bmp.SetResolution(Bitmap.HorizontalResolution, Bitmap.VerticalResolution);
+            if (Bitmap.HorizontalResolution > 0) bmp.SetResolution(Bitmap.HorizontalResolution, Bitmap.VerticalResolution); // a JPEG without density reads 0 dpi
             using (Graphics g = Graphics.FromImage(bmp))
             {
                 if (format == PixelFormat.Pixel8bppIndexed)

@@ -188,7 +188,14 @@ namespace Atalasoft.Imaging.Codec
             p.Param[0] = new EncoderParameter(System.Drawing.Imaging.Encoder.Quality, (long)Quality);
             var ms = new MemoryStream();
             bmp.Save(ms, codec, p);
-            byte[] b = WithMarkers(ms.ToArray());
+            byte[] j = ms.ToArray();
+            if (j[3] == 0xE0 && j[6] == (byte)'J' && bmp.HorizontalResolution > 0)
+            {
+                // libgdiplus writes no density into the JFIF marker: the picture's resolution in dots per inch
+                int x = (int)Math.Round(bmp.HorizontalResolution), y = (int)Math.Round(bmp.VerticalResolution);
+                j[13] = 1; j[14] = (byte)(x >> 8); j[15] = (byte)x; j[16] = (byte)(y >> 8); j[17] = (byte)y;
+            }
+            byte[] b = WithMarkers(j);
             s.Write(b, 0, b.Length);
         }
 

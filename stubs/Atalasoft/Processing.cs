@@ -38,7 +38,7 @@ namespace Atalasoft.Imaging.ImageProcessing
             if (_size == 0)
             {
                 var bmp = Draw(_box.Width, _box.Height, g => g.DrawImage(src, 0, 0, _box.Width, _box.Height));
-                bmp.SetResolution(src.HorizontalResolution, src.VerticalResolution);
+                if (src.HorizontalResolution > 0) bmp.SetResolution(src.HorizontalResolution, src.VerticalResolution); // a JPEG without density reads 0 dpi
                 return bmp;
             }
             double f = (double)_size / Math.Max(src.Width, src.Height);
