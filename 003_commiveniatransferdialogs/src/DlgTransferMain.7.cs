@@ -145,6 +145,8 @@ namespace com.mivenia.transfer.dialogs
                     // for the originals and not the last variant's values.
                     _imageList.Dateiformat = comboDateiformat.Text;
                     _imageList.Dateigroesse = comboDateigroesse.Text;
+                    _farbraumConvert = ConvertStringToFarbraum(comboFarbraum.Text);
+                    _imageList.Farbraum = _farbraumConvert;
                     _imageList.Verschluesseln = chkCrypt.Checked;
                     _imageList.OriginalDateinamenVerwenden = chkUseOriginalFileNames.Checked;
                     UseCompression = chkKomprimiert.Checked;

@@ -181,5 +181,56 @@ namespace Mivenia.Tests.Transfer
                 Assert.NotEqual(255, c.R);
             }
         }
+    
+
+        [Fact]
+        public void PaiExportWritesTheDescriptionBesideTheUnformattedPicture()
+        {
+            LeererArbeitsordner();
+            string bild = Bild("-s \"Hafen\"");
+            Melvilia(form =>
+            {
+                C<ComboBox>(form, "comboDateiformat").SelectedItem = "PNG";
+                C<RadioButton>(form, "rbDatenbankExport").Checked = true;
+                C<TextBox>(form, "txtExportDateisystemPfad").Text = Ziel;
+                Uebertragen(form, "btnExportToFilesystem");
+            });
+            Assert.Equal(File.ReadAllBytes(bild), File.ReadAllBytes(Path.Combine(Ziel, Path.GetFileName(bild))));
+            string pai = Directory.GetFiles(Ziel, "*.pai").Single();
+            Assert.Contains("Hafen", File.ReadAllText(pai));
+        }
+
+        [Fact]
+        public void VariantsGoIntoTheArchiveAndTheNextTransferKeepsItsOwnColours()
+        {
+            LeererArbeitsordner();
+            Bild();
+            string bilder = Path.Combine(TestArchive.Bin, "archiv", "bilder");
+            string[] vorher = Directory.GetFiles(bilder);
+            Melvilia(form =>
+            {
+                C<ComboBox>(form, "_cbDateiGroesseVariante1").SelectedItem = "Original";
+                C<ComboBox>(form, "_cbDateFormatVariante1").SelectedItem = "PNG";
+                C<ComboBox>(form, "cbFarbraumVariante1").SelectedItem = "Graustufen";
+                C<TextBox>(form, "txtWortVariante1").Text = "Variantenwort";
+                C<TextBox>(form, "txtSchlagwortOriginal").Text = "Originalwort";
+                C<ComboBox>(form, "comboFarbraum").SelectedItem = "Original";
+                Ui.WhenShown<XMessageBoxForm>(f => Ui.Answer(f, DialogResult.Yes));
+                Ui.Click(C<Button>(form, "btnCreateVariants"));
+                Warten(() => form.Enabled && form.StatusMessage.Contains("Varianten erfolgreich"));
+
+                C<ComboBox>(form, "comboDateiformat").SelectedItem = "PNG";
+                C<ComboBox>(form, "comboDateigroesse").SelectedItem = "Original";
+                C<RadioButton>(form, "rdEinfacherDateiExport").Checked = true;
+                C<TextBox>(form, "txtExportDateisystemPfad").Text = Ziel;
+                Uebertragen(form, "btnExportToFilesystem");
+            });
+            string variante = Directory.GetFiles(bilder).Except(vorher).Single();
+            Assert.EndsWith(".png", variante);
+            Assert.Contains("Variantenwort", MiveniaAccessLayer.Schlagworte);
+            Assert.Contains("Originalwort", MiveniaAccessLayer.Schlagworte);
+            using (var bild = new Bitmap(Directory.GetFiles(Ziel).Single()))
+                Assert.NotEqual(bild.GetPixel(10, 10).R, bild.GetPixel(10, 10).G);
+        }
     }
 }
