@@ -72,9 +72,7 @@ namespace com.mivenia.transfer.dialogs
                 // the last of them. The folder text is set before any font is listed.
                 txtSignaturText.Text = RegistryAccessor.HKCUReadString(MiveniaRegistryKey, SigTextKey, "");
 
-                // The path is lowercased, like the default folder and the font names. Windows
-                // paths are case-insensitive, so Directory.Exists is not affected.
-                string fontsPath = RegistryAccessor.HKCUReadString(MiveniaRegistryKey, SigFontPathKey, "").ToLower();
+                string fontsPath = RegistryAccessor.HKCUReadString(MiveniaRegistryKey, SigFontPathKey, "");
                 if (string.IsNullOrEmpty(fontsPath))
                 {
                     //default sonst
@@ -206,15 +204,14 @@ namespace com.mivenia.transfer.dialogs
             {
                 cbFont.Items.Clear();
                 // Only the top level of the folder is searched. A three-letter extension pattern
-                // such as "*.ttf" also matches longer extensions that begin with .ttf. Names are
-                // lowercased, so the stored font name is lower case too.
+                // such as "*.ttf" also matches longer extensions that begin with .ttf.
                 string[] fonts = Directory.GetFiles(pfad, "*.ttf");
                 foreach (string font in fonts)
                 {
                     string fileName = Path.GetFileName(font);
                     if (fileName != null)
                     {
-                        cbFont.Items.Add(fileName.ToLower());
+                        cbFont.Items.Add(fileName);
                     }
                 }
             }
@@ -258,9 +255,9 @@ namespace com.mivenia.transfer.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 // Falls back to the Fonts folder beside the System folder, e.g.
-                // C:\Windows\System32 gives c:\windows\fonts.
+                // C:\Windows\System32 gives C:\Windows\Fonts.
                 DirectoryInfo systemdir = Directory.GetParent(Environment.GetFolderPath(Environment.SpecialFolder.System));
-                txtVerzeichnisFonts.Text = Path.Combine(systemdir.FullName, "Fonts").ToLower();
+                txtVerzeichnisFonts.Text = Path.Combine(systemdir.FullName, "Fonts");
             }
         }
 
@@ -410,8 +407,6 @@ namespace com.mivenia.transfer.dialogs
                 if (fbd.ShowDialog() == DialogResult.OK)
                 {
                     txtVerzeichnisFonts.Text = fbd.SelectedPath;
-                    // The chosen path is taken as returned and not lowercased, unlike the default
-                    // and loaded paths.
                     FillFontsToCombo(txtVerzeichnisFonts.Text);
                     EnableOK();
                 }

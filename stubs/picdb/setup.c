@@ -5,7 +5,7 @@
  *
  * HKCU ...\PictureDB\picdb: Programmverzeichnis = the folder, TempDir = <folder>/temp, AI_Webuser
  * "0", AI_EXIF "ja", AI_Datum, AI_Beschreibung, AI_Kategorien, AI_Orte, AI_Personen,
- * AI_Schlagworte ""; HKLM SOFTWARE\mivenia: Programmverzeichnis = the folder. Other values of
+ * AI_Schlagworte "", SigFontPath = the DejaVu TrueType folder; HKLM SOFTWARE\mivenia: Programmverzeichnis = the folder. Other values of
  * these keys are kept. The archive is <folder>/archiv; an existing one is kept. Without rights
  * given the login gets all four CLASSIC-USR-* rights ("" gives none); an existing login gets the
  * new password and rights. */
@@ -105,10 +105,10 @@ int main(int argc, char **argv)
     const char *hkcu[] = {"Programmverzeichnis", dir, "TempDir", temp, "AI_Webuser", "0",
                           "AI_EXIF", "ja", "AI_Datum", "", "AI_Beschreibung", "",
                           "AI_Kategorien", "", "AI_Orte", "", "AI_Personen", "",
-                          "AI_Schlagworte", ""};
+                          "AI_Schlagworte", "", "SigFontPath", "/usr/share/fonts/truetype/dejavu"};
     const char *hklm[] = {"Programmverzeichnis", dir};
     snprintf(key, sizeof key, "%s" PD_KEY, getenv("HOME") ? getenv("HOME") : "");
-    if (reg_set(key, hkcu, 10)) {
+    if (reg_set(key, hkcu, 11)) {
         perror(key);
         return 1;
     }

@@ -110,7 +110,7 @@ namespace Mivenia.Tests.Transfer
         /// <summary>A control of the dialog by its field name.</summary>
         private static T C<T>(Form form, string name) where T : Control
         {
-            return (T)typeof(DlgTransferMain).GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
+            return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
         }
 
         /// <summary>Clicks a transfer button, confirms the summary and waits for the end of the job.</summary>
@@ -231,6 +231,42 @@ namespace Mivenia.Tests.Transfer
             Assert.Contains("Originalwort", MiveniaAccessLayer.Schlagworte);
             using (var bild = new Bitmap(Directory.GetFiles(Ziel).Single()))
                 Assert.NotEqual(bild.GetPixel(10, 10).R, bild.GetPixel(10, 10).G);
+        }
+    
+
+        [Fact]
+        public void TheSignatureIsDrawnOnThePictures()
+        {
+            LeererArbeitsordner();
+            Bild();
+            Melvilia(form =>
+            {
+                Ui.WhenShown<DlgSignatur>(dlg =>
+                {
+                    C<TextBox>(dlg, "txtSignaturText").Text = "Anna";
+                    C<ComboBox>(dlg, "cbFont").SelectedItem = "DejaVuSans-Bold.ttf";
+                    C<TextBox>(dlg, "txtSizePercent").Text = "80";
+                    C<RadioButton>(dlg, "rdPostion").Checked = true;
+                    C<CheckBox>(dlg, "chkGravity5").Checked = true;
+                    C<Button>(dlg, "btnOK").PerformClick();
+                });
+                C<CheckBox>(form, "chkSignImages").Checked = true;
+                Assert.True(C<CheckBox>(form, "chkSignImages").Checked);
+                C<ComboBox>(form, "comboDateiformat").SelectedItem = "PNG";
+                C<ComboBox>(form, "comboDateigroesse").SelectedItem = "Original";
+                C<ComboBox>(form, "comboFarbraum").SelectedItem = "Original";
+                C<TextBox>(form, "txtExportDateisystemPfad").Text = Ziel;
+                Uebertragen(form, "btnExportToFilesystem");
+                C<CheckBox>(form, "chkSignImages").Checked = false;
+            });
+            using (var bild = new Bitmap(Directory.GetFiles(Ziel).Single()))
+            {
+                int signiert = 0;
+                for (int x = 0; x < bild.Width; x++)
+                    for (int y = 0; y < bild.Height; y++)
+                        if (bild.GetPixel(x, y).R < 128) signiert++;
+                Assert.True(signiert > 0);
+            }
         }
     }
 }
