@@ -6,6 +6,8 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using com.mivenia.framework.common;
+using com.mivenia.framework.common.logging;
+using com.mivenia.gfx.dialogs;
 using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.transfer.core;
 using com.mivenia.transfer.dialogs;
@@ -56,7 +58,7 @@ namespace Mivenia.Tests.Transfer
         }
 
         /// <summary>Starts melviLia on a thread of its own, runs <paramref name="job"/> once it is shown, then closes it (answering Yes).</summary>
-        private static void Melvilia(Action<DlgTransferMain> job)
+        private static void Melvilia(Action<DlgTransferMain> job, Action<XMessageBoxForm> meldung = null)
         {
             Exception fehler = null;
             var thread = new Thread(() =>
@@ -69,6 +71,7 @@ namespace Mivenia.Tests.Transfer
                     var form = new DlgTransferMain();
                     SynchronizationContext.SetSynchronizationContext(new FormContext(form));
                     form.Authenticate(TestArchive.User, TestArchive.Password);
+                    if (meldung != null) Ui.WhenShown(meldung);
                     form.Shown += (s, e) =>
                     {
                         try { job(form); }
@@ -108,7 +111,7 @@ namespace Mivenia.Tests.Transfer
         }
 
         /// <summary>A control of the dialog by its field name.</summary>
-        private static T C<T>(Form form, string name) where T : Control
+        private static T C<T>(Form form, string name) where T : class
         {
             return (T)form.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(form);
         }
@@ -267,6 +270,99 @@ namespace Mivenia.Tests.Transfer
                         if (bild.GetPixel(x, y).R < 128) signiert++;
                 Assert.True(signiert > 0);
             }
+        }
+    
+
+        [Fact]
+        public void TheSettingsTabStoresItsValuesEncryptedAndLoadsThemAgain()
+        {
+            LeererArbeitsordner();
+            Bild();
+            Melvilia(form =>
+            {
+                TabControl tabs = C<TabControl>(form, "tabModes");
+                tabs.SelectedTab = C<TabPage>(form, "tabSettings");
+                object einstellungen = C<PropertyGrid>(form, "propertySettings").SelectedObject;
+                System.ComponentModel.TypeDescriptor.GetProperties(einstellungen)["DatenPassPhase"].SetValue(einstellungen, "Ein neuer Satz");
+            });
+            string gespeichert = RegistryAccessor.HKCUReadString(Picdb, "melviLia_DatenCryptKey");
+            Assert.False(string.IsNullOrEmpty(gespeichert));
+            Assert.DoesNotContain("neuer", gespeichert);
+            Melvilia(form => Assert.Equal("Ein neuer Satz", ((MelviLiaSettings)C<PropertyGrid>(form, "propertySettings").SelectedObject).DatenPassPhase));
+        }
+
+        [Fact]
+        public void ClosingStoresTheSettingsAndTheHiddenMessages()
+        {
+            LeererArbeitsordner();
+            Bild();
+            Melvilia(form =>
+            {
+                C<TextBox>(form, "txtExportDateisystemPfad").Text = Ziel;
+                C<RadioButton>(form, "rdDimension").Checked = true;
+                XMessageBox.SuppressMessage("Probe", "Ausgeblendet", MessageResult.Ok, MessageBoxButtons.OK, "Information");
+            });
+            XMessageBox.UnSuppressAllMessages();
+            Melvilia(form =>
+            {
+                Assert.Equal(Ziel, C<TextBox>(form, "txtExportDateisystemPfad").Text);
+                Assert.True(C<RadioButton>(form, "rdDimension").Checked);
+                Assert.True(C<ToolStripItem>(form, "toolbarButtonMessagebox").Visible);
+            });
+        }
+
+        [Fact]
+        public void AboutDiagnoseAndHiddenMessagesOpenFromTheToolbar()
+        {
+            LeererArbeitsordner();
+            Bild();
+            Melvilia(form =>
+            {
+                Ui.WhenShown<DlgAbout>(f => f.Close());
+                Ui.Click(C<Button>(form, "btnAbout"));
+                Ui.WhenShown<DlgDiagnose>(f => f.Close());
+                C<ToolStripItem>(form, "tsDiagnose").PerformClick();
+                Ui.WhenShown<XMessageBoxManager>(f => f.Close());
+                C<ToolStripItem>(form, "toolbarButtonMessagebox").PerformClick();
+            });
+        }
+    
+
+        [Fact]
+        public void AnEmptyWorkingFolderEndsTheProgramWithAMessage()
+        {
+            LeererArbeitsordner();
+            string titel = null;
+            bool gezeigt = false;
+            Melvilia(form => gezeigt = form.Visible, f =>
+            {
+                titel = f.Text;
+                Ui.WhenShown<XMessageBoxForm>(g => Ui.Answer(g, DialogResult.Yes), g => g != f); // "beenden?" as the program ends
+                Ui.Answer(f, DialogResult.OK);
+            });
+            Assert.Equal("Keine Bilder", titel);
+            Assert.False(gezeigt);
+        }
+
+        [Fact]
+        public void AnExistingFileIsReplacedOnlyWithOverwriteTicked()
+        {
+            LeererArbeitsordner();
+            string name = Path.GetFileName(Bild());
+            string ziel = Path.Combine(Ziel, name);
+            File.WriteAllText(ziel, "alt");
+            Melvilia(form =>
+            {
+                C<ComboBox>(form, "comboDateiformat").SelectedItem = "Original";
+                C<RadioButton>(form, "rdEinfacherDateiExport").Checked = true;
+                C<TextBox>(form, "txtExportDateisystemPfad").Text = Ziel;
+                C<CheckBox>(form, "chkOverwrite").Checked = false;
+                Uebertragen(form, "btnExportToFilesystem");
+                Assert.Equal("alt", File.ReadAllText(ziel));
+                C<CheckBox>(form, "chkOverwrite").Checked = true;
+                Uebertragen(form, "btnExportToFilesystem");
+            });
+            Assert.NotEqual("alt", File.ReadAllText(ziel));
         }
     }
 }
