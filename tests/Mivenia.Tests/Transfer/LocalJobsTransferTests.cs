@@ -364,5 +364,27 @@ namespace Mivenia.Tests.Transfer
             });
             Assert.NotEqual("alt", File.ReadAllText(ziel));
         }
+    
+
+        [Fact]
+        public void CompressionPacksThePicturesUnderTheirOriginalNamesIntoOneZip()
+        {
+            LeererArbeitsordner();
+            string bild = Path.GetFileName(Bild());
+            Melvilia(form =>
+            {
+                C<ComboBox>(form, "comboDateiformat").SelectedItem = "Original";
+                C<RadioButton>(form, "rdEinfacherDateiExport").Checked = true;
+                C<CheckBox>(form, "chkUseOriginalFileNames").Checked = true;
+                C<CheckBox>(form, "chkKomprimiert").Checked = true;
+                C<TextBox>(form, "txtExportDateisystemPfad").Text = Ziel;
+                Uebertragen(form, "btnExportToFilesystem");
+                C<CheckBox>(form, "chkKomprimiert").Checked = false;
+                C<CheckBox>(form, "chkUseOriginalFileNames").Checked = false;
+            });
+            Assert.EndsWith("Bilder.zip", Directory.GetFiles(Ziel).Single());
+            using (var zip = new ICSharpCode.SharpZipLib.Zip.ZipFile(Path.Combine(Ziel, "Bilder.zip")))
+                Assert.Equal(MiveniaAccessLayer.GetImageOrigfileName(bild), Path.GetFileName(zip.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Single().Name));
+        }
     }
 }
