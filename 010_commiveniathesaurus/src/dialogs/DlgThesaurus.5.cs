@@ -556,9 +556,8 @@ namespace com.mivenia.thesaurus.dialogs
 		{
 			get
 			{
-				// Checked nodes are collected first, then each one is expanded to its leaves; a
-				// checked parent with checked children therefore yields the same leaf lines more
-				// than once.
+				// Checked nodes are collected first; each one without checked sub-terms gives the
+				// line of its path, so every selected path is written once.
 				List<TreeNode> markierteElemente = new List<TreeNode>();
 
 				foreach (TreeNode n in _treeData.Nodes)
@@ -570,15 +569,12 @@ namespace com.mivenia.thesaurus.dialogs
 				// enumerates; SaveSelectionAs must finish writing before the tree changes.
 				foreach (TreeNode n in markierteElemente)
 				{
-					List<TreeNode> lstLeaves = new List<TreeNode>();
-					GetLeaves(n, lstLeaves);
+					if (HasSelectedSubNodes(n))
+						continue;
 
-					foreach (TreeNode leaf in lstLeaves)
-					{
-						string line = "";
-						GetLineForCsv(leaf, ref line);
-						yield return line;
-					}
+					string line = "";
+					GetLineForCsv(n, ref line);
+					yield return line;
 				}
 			}
 		}
@@ -601,15 +597,12 @@ namespace com.mivenia.thesaurus.dialogs
 				for (int i = 0; i < _markierteElemente.Count; i++)
 				{
 					TreeNode n = _markierteElemente[i];
-					List<TreeNode> lstLeaves = new List<TreeNode>();
-					GetLeaves(n, lstLeaves);
+					if (HasSelectedSubNodes(n))
+						continue;
 
-					foreach (TreeNode leaf in lstLeaves)
-					{
-						string line = "";
-						GetLine(leaf, ref line);
-						yield return line;
-					}
+					string line = "";
+					GetLine(n, ref line);
+					yield return line;
 				} // end for
 			}
 		}

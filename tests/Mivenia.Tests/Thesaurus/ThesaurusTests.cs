@@ -151,6 +151,27 @@ namespace Mivenia.Tests.Thesaurus
             Xunit.Assert.DoesNotContain("Europa;Frankreich;Paris", File.ReadAllLines(file));
         }
 
+        /// <summary>Signs in and runs the form's Load, which wires the tree's check handler.</summary>
+        private void LoadForm()
+        {
+            _form.Authenticate("admin", "geheim");
+            Call("DlgThesaurusLoad", _form, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void Selection_ChecksParentsButListsAndSavesOnlyTheCheckedPathOnce()
+        {
+            LoadForm();
+            var tree = ReadCsv("A;B;C", "A;B;D");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Xunit.Assert.True(tree.Nodes[0].Checked);
+            Call("GetSelection");
+            Xunit.Assert.Equal(new[] { "A <- B <- C" }, Field<ListBox>("_lstBoxSelectedItems").Items.Cast<string>());
+            var file = Path.Combine(_dir, "out.csv");
+            _form.SaveSelectionAs(file, false);
+            Xunit.Assert.Equal(new[] { "A;B;C" }, File.ReadAllLines(file));
+        }
+
         [Fact]
         public void SpellCheck_CorrectCaseSuggestionsSynonymsAndUserDictionary()
         {
