@@ -287,6 +287,7 @@ namespace com.mivenia.thesaurus.dialogs
                                 continue;
                             }
                             progress.ProgressText = preWord + " -> " + pixWord;
+                            var child = pixWord;
                             if (_bSimulation)
                             {
                                 SimulationBegriffsBaum(pixWord, preWord, wurzelStr);
@@ -301,6 +302,7 @@ namespace com.mivenia.thesaurus.dialogs
                                             {
                                                 var czPixWordKorrig = CorrectWrongChars(pixWord);
                                                 var czTrunc = TruncateUmlaute(czPixWordKorrig, MaxLenSchlagwort);
+                                                child = czTrunc;
                                                 if (!Mivenia32.WortBaum(czTrunc, preWord, wurzelStr))
                                                 {
                                                     Logger.Warn("Das Schlagwort " + czTrunc + " konnte nicht in den Schlagwortbaum aufgenommen werden.");
@@ -309,6 +311,7 @@ namespace com.mivenia.thesaurus.dialogs
                                             else
                                             {
                                                 var czPixWordKorrigiert = CorrectWrongChars(pixWord);
+                                                child = czPixWordKorrigiert;
                                                 if (!Mivenia32.WortBaum(czPixWordKorrigiert, preWord, wurzelStr))
                                                 {
                                                     Logger.Warn("Das Schlagwort " + czPixWordKorrigiert + " konnte nicht in den Schlagwortbaum aufgenommen werden.");
@@ -322,6 +325,7 @@ namespace com.mivenia.thesaurus.dialogs
                                             {
                                                 var czPixWordKorrig = CorrectWrongChars(pixWord);
                                                 var czTrunc = TruncateUmlaute(czPixWordKorrig, MaxLenOrt);
+                                                child = czTrunc;
                                                 if (!Mivenia32.OrtBaum(czTrunc, preWord, wurzelStr))
                                                 {
                                                     Logger.Warn("Der Ort " + czTrunc + " konnte nicht in den Ortbaum aufgenommen werden.");
@@ -330,6 +334,7 @@ namespace com.mivenia.thesaurus.dialogs
                                             else
                                             {
                                                 var czPixWordKorrigiert = CorrectWrongChars(pixWord);
+                                                child = czPixWordKorrigiert;
                                                 if (!Mivenia32.OrtBaum(czPixWordKorrigiert, preWord, wurzelStr))
                                                 {
                                                     Logger.Warn("Der Ort " + czPixWordKorrigiert + " konnte nicht in den Ortbaum aufgenommen werden.");
@@ -343,6 +348,7 @@ namespace com.mivenia.thesaurus.dialogs
                                             {
                                                 var tmpPixWord = CorrectWrongChars(pixWord);
                                                 var czTrunc = TruncateUmlaute(tmpPixWord, MaxLenKategorie);
+                                                child = czTrunc;
                                                 if (
                                                     !Mivenia32.KategorieBaum(czTrunc, preWord,
                                                         wurzelStr))
@@ -353,6 +359,7 @@ namespace com.mivenia.thesaurus.dialogs
                                             else
                                             {
                                                 var czPixWordKorrigiert = CorrectWrongChars(pixWord);
+                                                child = czPixWordKorrigiert;
                                                 if (
                                                     !Mivenia32.KategorieBaum(czPixWordKorrigiert, preWord,
                                                         wurzelStr))
@@ -364,10 +371,9 @@ namespace com.mivenia.thesaurus.dialogs
                                         break;
                                 }
                             }
-                            // preWord is set to the raw word, not the corrected or truncated one.
-                            // The next link therefore looks up the parent by its name as it
-                            // appears in the file.
-                            preWord = pixWord;
+                            // preWord is set to the word as it went to mivenia, corrected and
+                            // truncated, so the next link finds its parent under that name.
+                            preWord = child;
                         }
                         progress.PerformStep();
                     }
@@ -502,6 +508,7 @@ namespace com.mivenia.thesaurus.dialogs
                     progress.Maximum = _countSelected;
                     progress.AbbruchMethode = ThreadsAbbrechen;
 
+                    var maxLen = beg == Ordnungsbegriff.Orte ? MaxLenOrt : beg == Ordnungsbegriff.Kategorien ? MaxLenKategorie : MaxLenSchlagwort;
                     //import csv lines
                     foreach (var line in SelectedCsvLines)
                     {
@@ -519,9 +526,8 @@ namespace com.mivenia.thesaurus.dialogs
                         // give 3 + 2 + 1 = 6 connections. Pairs are never made backwards.
                         for (int i = 0; i < words.Length; i++)
                         {
-                            // mainWord is passed as it stands. Only the synonym is corrected and
-                            // truncated.
-                            var mainWord = words[i];
+                            // mainWord is corrected and truncated as the synonym is.
+                            var mainWord = TruncateUmlaute(CorrectWrongChars(words[i]), maxLen);
                             if (mainWord.Length <= 0)
                             {
                                 continue;

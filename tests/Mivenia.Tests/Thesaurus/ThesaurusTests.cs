@@ -132,6 +132,26 @@ namespace Mivenia.Tests.Thesaurus
         }
 
         [Fact]
+        public void Import_CorrectedTermsKeepTheirNameAsParentAndAsSynonym()
+        {
+            LoadForm();
+            var tree = ReadCsv("Asien;Ja#pan;Tokio", "Rad#;Fahrrad;Velo");
+            var begriff = typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic);
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Call("ImportBaumIntoMivenia", null, null, Enum.Parse(begriff, "Orte"));
+            var orte = Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes);
+            Xunit.Assert.Contains("Orte/Asien/Ja?pan/Tokio", orte);
+            Xunit.Assert.DoesNotContain("Ja#pan", orte);
+
+            tree.Nodes[0].Checked = false;
+            tree.Nodes[1].Nodes[0].Nodes[0].Checked = true;
+            Call("ImportSynonymeIntoMivenia", null, null, Enum.Parse(begriff, "Schlagworte"));
+            var worte = Paths(ArchiveTree(Mivenia32.DbFunktion.WORTTYPBAUM).Nodes);
+            Xunit.Assert.Contains("Schlagworte/Rad?", worte);
+            Xunit.Assert.DoesNotContain("Rad#", worte);
+        }
+
+        [Fact]
         public void RefusedRight_TreeImportFails()
         {
             Xunit.Assert.Equal(0, Mivenia32.ConnectToDb("gast", "gast"));
