@@ -139,6 +139,8 @@ namespace com.mivenia.thesaurus.dialogs
                 }
                 else
                 {
+                    // no worker starts, so its completion cannot reset the simulation flag
+                    _bSimulation = false;
                     Logger.Warn("Kennung und/oder Passwort falsch - Kennung " + _user);
                     XMessageBox.XMessageBox.Show("Kennung und/oder Passwort falsch", "mivenia Anmeldung",
                                                  MessageBoxButtons.OK, MessageBoxIcon.Information, false);
@@ -184,6 +186,8 @@ namespace com.mivenia.thesaurus.dialogs
                 }
                 else
                 {
+                    // no worker starts, so its completion cannot reset the simulation flag
+                    _bSimulation = false;
                     Logger.Warn("Kennung und/oder Passwort falsch - Kennung " + _user);
                     XMessageBox.XMessageBox.Show("Kennung und/oder Passwort falsch", "mivenia Anmeldung",
                                                  MessageBoxButtons.OK, MessageBoxIcon.Information, false);
@@ -229,6 +233,8 @@ namespace com.mivenia.thesaurus.dialogs
                 }
                 else
                 {
+                    // no worker starts, so its completion cannot reset the simulation flag
+                    _bSimulation = false;
                     Logger.Warn("Kennung und/oder Passwort falsch - Kennung " + _user);
                     XMessageBox.XMessageBox.Show("Kennung und/oder Passwort falsch", "mivenia Anmeldung",
                                                  MessageBoxButtons.OK, MessageBoxIcon.Information, false);

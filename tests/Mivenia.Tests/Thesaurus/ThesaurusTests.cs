@@ -152,6 +152,30 @@ namespace Mivenia.Tests.Thesaurus
         }
 
         [Fact]
+        public void FailedConnectOfSimulation_LeavesNextImportReal()
+        {
+            var setup = Path.Combine(TestArchive.Bin, "picdb-setup");
+            TestArchive.Run(setup, "\"" + TestArchive.Bin + "\" planer eins");
+            LoadForm();
+            _form.Authenticate("planer", "eins");
+            var tree = ReadCsv("Europa;Spanien;Madrid");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Field<RadioButton>("radio_Import_Ortbaum").Checked = true;
+            Call("BtnBaumAufbauenClick", null, EventArgs.Empty);
+
+            // the password changes meanwhile: the simulation cannot connect
+            TestArchive.Run(setup, "\"" + TestArchive.Bin + "\" planer zwei");
+            Ui.WhenShown<com.mivenia.framework.common.ui.XMessageBox.XMessageBoxForm>(f => Ui.Answer(f, DialogResult.OK));
+            Call("BtnSimulateImportClick", null, EventArgs.Empty);
+
+            // the next "mivenia Import": connect, then its worker
+            TestArchive.Run(setup, "\"" + TestArchive.Bin + "\" planer eins");
+            Xunit.Assert.Equal(0, Mivenia32.ConnectToDb("planer", "eins"));
+            Call("ImportBaumIntoMivenia", null, null, Enum.Parse(typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic), "Orte"));
+            Xunit.Assert.Contains("Orte/Europa/Spanien/Madrid", Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes));
+        }
+
+        [Fact]
         public void RefusedRight_TreeImportFails()
         {
             Xunit.Assert.Equal(0, Mivenia32.ConnectToDb("gast", "gast"));
