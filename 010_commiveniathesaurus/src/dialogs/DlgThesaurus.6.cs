@@ -342,8 +342,10 @@ namespace com.mivenia.thesaurus.dialogs
             {
                 HideImages();
                 // The tree radios clear the target tree, because its contents belong to the
-                // previously chosen tree type. The synonym radios leave it as it is.
+                // previously chosen tree type, and the simulation waits until it is built again.
+                // The synonym radios leave it as it is.
                 _tvMivenia.Nodes.Clear();
+                _btnSimulateImport.Enabled = false;
                 _imgSchlagwortbaum.Visible = true;
                 // Values set by the radios: keyword tree 0, place tree 1, category tree 2, keyword
                 // synonyms 3, place synonyms 4, category synonyms 5.
@@ -362,6 +364,7 @@ namespace com.mivenia.thesaurus.dialogs
             {
                 HideImages();
                 _tvMivenia.Nodes.Clear();
+                _btnSimulateImport.Enabled = false;
                 _imgKategoriebaum.Visible = true;
                 IdStrukturdefinitionsTyp = 2;
                 EnableSimulation(true);
@@ -376,6 +379,7 @@ namespace com.mivenia.thesaurus.dialogs
             {
                 HideImages();
                 _tvMivenia.Nodes.Clear();
+                _btnSimulateImport.Enabled = false;
                 _imgOrtbaum.Visible = true;
                 IdStrukturdefinitionsTyp = 1;
                 EnableSimulation(true);

@@ -176,6 +176,20 @@ namespace Mivenia.Tests.Thesaurus
         }
 
         [Fact]
+        public void OtherTreeType_SimulationWaitsForTheTreeToBeBuilt()
+        {
+            LoadForm();
+            var tree = ReadCsv("Europa;Polen;Krakau");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Field<RadioButton>("radio_Import_Ortbaum").Checked = true;
+            Call("BtnBaumAufbauenClick", null, EventArgs.Empty);
+            Xunit.Assert.True(Field<Button>("_btnSimulateImport").Enabled);
+            Field<RadioButton>("radio_Import_Kategoriebaum").Checked = true;
+            Xunit.Assert.Empty(Field<TreeView>("_tvMivenia").Nodes);
+            Xunit.Assert.False(Field<Button>("_btnSimulateImport").Enabled);
+        }
+
+        [Fact]
         public void RefusedRight_TreeImportFails()
         {
             Xunit.Assert.Equal(0, Mivenia32.ConnectToDb("gast", "gast"));
