@@ -132,6 +132,64 @@ namespace Mivenia.Tests.Thesaurus
         }
 
         [Fact]
+        public void Import_CorrectedTermsKeepTheirNameAsParentAndAsSynonym()
+        {
+            LoadForm();
+            var tree = ReadCsv("Asien;Ja#pan;Tokio", "Rad#;Fahrrad;Velo");
+            var begriff = typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic);
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Call("ImportBaumIntoMivenia", null, null, Enum.Parse(begriff, "Orte"));
+            var orte = Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes);
+            Xunit.Assert.Contains("Orte/Asien/Ja?pan/Tokio", orte);
+            Xunit.Assert.DoesNotContain("Ja#pan", orte);
+
+            tree.Nodes[0].Checked = false;
+            tree.Nodes[1].Nodes[0].Nodes[0].Checked = true;
+            Call("ImportSynonymeIntoMivenia", null, null, Enum.Parse(begriff, "Schlagworte"));
+            var worte = Paths(ArchiveTree(Mivenia32.DbFunktion.WORTTYPBAUM).Nodes);
+            Xunit.Assert.Contains("Schlagworte/Rad?", worte);
+            Xunit.Assert.DoesNotContain("Rad#", worte);
+        }
+
+        [Fact]
+        public void FailedConnectOfSimulation_LeavesNextImportReal()
+        {
+            var setup = Path.Combine(TestArchive.Bin, "picdb-setup");
+            TestArchive.Run(setup, "\"" + TestArchive.Bin + "\" planer eins");
+            LoadForm();
+            _form.Authenticate("planer", "eins");
+            var tree = ReadCsv("Europa;Spanien;Madrid");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Field<RadioButton>("radio_Import_Ortbaum").Checked = true;
+            Call("BtnBaumAufbauenClick", null, EventArgs.Empty);
+
+            // the password changes meanwhile: the simulation cannot connect
+            TestArchive.Run(setup, "\"" + TestArchive.Bin + "\" planer zwei");
+            Ui.WhenShown<com.mivenia.framework.common.ui.XMessageBox.XMessageBoxForm>(f => Ui.Answer(f, DialogResult.OK));
+            Call("BtnSimulateImportClick", null, EventArgs.Empty);
+
+            // the next "mivenia Import": connect, then its worker
+            TestArchive.Run(setup, "\"" + TestArchive.Bin + "\" planer eins");
+            Xunit.Assert.Equal(0, Mivenia32.ConnectToDb("planer", "eins"));
+            Call("ImportBaumIntoMivenia", null, null, Enum.Parse(typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic), "Orte"));
+            Xunit.Assert.Contains("Orte/Europa/Spanien/Madrid", Paths(ArchiveTree(Mivenia32.DbFunktion.ORTBAUM).Nodes));
+        }
+
+        [Fact]
+        public void OtherTreeType_SimulationWaitsForTheTreeToBeBuilt()
+        {
+            LoadForm();
+            var tree = ReadCsv("Europa;Polen;Krakau");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Field<RadioButton>("radio_Import_Ortbaum").Checked = true;
+            Call("BtnBaumAufbauenClick", null, EventArgs.Empty);
+            Xunit.Assert.True(Field<Button>("_btnSimulateImport").Enabled);
+            Field<RadioButton>("radio_Import_Kategoriebaum").Checked = true;
+            Xunit.Assert.Empty(Field<TreeView>("_tvMivenia").Nodes);
+            Xunit.Assert.False(Field<Button>("_btnSimulateImport").Enabled);
+        }
+
+        [Fact]
         public void RefusedRight_TreeImportFails()
         {
             Xunit.Assert.Equal(0, Mivenia32.ConnectToDb("gast", "gast"));
@@ -149,6 +207,27 @@ namespace Mivenia.Tests.Thesaurus
             _form.SaveSelectionAs(file, false);
             Xunit.Assert.Contains("Europa;Deutschland;Berlin", File.ReadAllLines(file));
             Xunit.Assert.DoesNotContain("Europa;Frankreich;Paris", File.ReadAllLines(file));
+        }
+
+        /// <summary>Signs in and runs the form's Load, which wires the tree's check handler.</summary>
+        private void LoadForm()
+        {
+            _form.Authenticate("admin", "geheim");
+            Call("DlgThesaurusLoad", _form, EventArgs.Empty);
+        }
+
+        [Fact]
+        public void Selection_ChecksParentsButListsAndSavesOnlyTheCheckedPathOnce()
+        {
+            LoadForm();
+            var tree = ReadCsv("A;B;C", "A;B;D");
+            tree.Nodes[0].Nodes[0].Nodes[0].Checked = true;
+            Xunit.Assert.True(tree.Nodes[0].Checked);
+            Call("GetSelection");
+            Xunit.Assert.Equal(new[] { "A <- B <- C" }, Field<ListBox>("_lstBoxSelectedItems").Items.Cast<string>());
+            var file = Path.Combine(_dir, "out.csv");
+            _form.SaveSelectionAs(file, false);
+            Xunit.Assert.Equal(new[] { "A;B;C" }, File.ReadAllLines(file));
         }
 
         [Fact]
