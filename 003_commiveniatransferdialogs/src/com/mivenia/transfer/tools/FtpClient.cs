@@ -66,20 +66,22 @@ namespace com.mivenia.transfer.tools
 
         public string[] GetFileList()
         {
-            return List().Where(e => !e.Value).Select(e => e.Key).ToArray();
+            return List().Where(e => e.Value >= 0).Select(e => e.Key).ToArray();
         }
 
         public string[] GetDirectories()
         {
-            return List().Where(e => e.Value).Select(e => e.Key).ToArray();
+            return List().Where(e => e.Value < 0).Select(e => e.Key).ToArray();
         }
 
+        /// <summary>
+        /// Size from the folder's listing: servers refuse SIZE in the ASCII mode that Mono's
+        /// FtpWebRequest leaves it in.
+        /// </summary>
         public long GetFileSize(string fileName)
         {
-            using (var response = Request(PathOf(fileName), WebRequestMethods.Ftp.GetFileSize, null))
-            {
-                return response.ContentLength;
-            }
+            foreach (var entry in List().Where(e => e.Key == fileName && e.Value >= 0)) return entry.Value;
+            throw new RemoteFilesystemException("Datei nicht gefunden: " + fileName);
         }
 
         public void Upload(string localPath)
@@ -111,11 +113,11 @@ namespace com.mivenia.transfer.tools
         }
 
         /// <summary>
-        /// Names of the current folder, each with true for a folder (Unix or DOS listing).
+        /// Names of the current folder, each with its size or -1 for a folder (Unix or DOS listing).
         /// </summary>
-        private IEnumerable<KeyValuePair<string, bool>> List()
+        private IEnumerable<KeyValuePair<string, long>> List()
         {
-            var entries = new List<KeyValuePair<string, bool>>();
+            var entries = new List<KeyValuePair<string, long>>();
             using (var response = Request(_currentDirectory, WebRequestMethods.Ftp.ListDirectoryDetails, null))
             using (var reader = new StreamReader(response.GetResponseStream()))
             {
@@ -126,7 +128,9 @@ namespace com.mivenia.transfer.tools
                     if (parts.Length < 4) continue;
                     string name = parts[parts.Length - 1];
                     bool folder = char.IsDigit(line[0]) ? parts[2] == "<DIR>" : line[0] == 'd';
-                    if (name != "." && name != "..") entries.Add(new KeyValuePair<string, bool>(name, folder));
+                    long size;
+                    long.TryParse(parts[char.IsDigit(line[0]) ? 2 : 4], out size);
+                    if (name != "." && name != "..") entries.Add(new KeyValuePair<string, long>(name, folder ? -1 : size));
                 }
             }
             return entries;

@@ -1,0 +1,115 @@
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using com.mivenia.framework.common;
+using com.mivenia.framework.common.ui.XMessageBox;
+using com.mivenia.transfer.dialogs;
+using com.mivenia.transfer.tools;
+using Xunit;
+using Assert = Xunit.Assert;
+
+namespace Mivenia.Tests.Transfer9
+{
+    /// <summary>
+    /// melviLia's FTP tab against a local FTP server (Debian python3-pyftpdlib).
+    /// </summary>
+    public class TransferTestsFtp
+    {
+        private static Process FtpServer(out string root, out int port)
+        {
+            root = Path.Combine(TestArchive.Bin, "ftp");
+            if (Directory.Exists(root)) Directory.Delete(root, true);
+            Directory.CreateDirectory(root);
+            port = TransferWindow.FreePort();
+            MelviLiaSettings.Instance.FtpPort = port;
+            return TransferWindow.Server(port, "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d \"" + root + "\" -u mivenia -P ftpgeheim");
+        }
+
+        [Fact]
+        public void FtpJobConnectsByTheAddressBookCreatesAFolderUploadsDeletesAndDisconnects()
+        {
+            string root;
+            int port;
+            using (Process server = FtpServer(out root, out port))
+            {
+                try
+                {
+                    using (var w = new TransferWindow())
+                    {
+                        w.Tab("tabFTP");
+                        RegistryAccessor.HKCUWrite(TransferWindow.Picdb, "melviLia_AdressbuchFTP1", "127.0.0.1|mivenia|" + Crypter.Instance.EncryptString("ftpgeheim"));
+                        var client = w.Field<FtpClient>("_ftpClient");
+                        w.On(() => Ui.WhenShown<DlgFTPAdressbuch>(d => Ui.Answer(d, DialogResult.OK)));
+                        w.Click("btnAdressBuchFTP");
+                        w.WaitFor(() => client.IsConnected);
+                        Assert.Equal("127.0.0.1", w.On(() => w.Field<TextBox>("_txtFtpServer").Text));
+
+                        w.On(() => Ui.WhenShown<DlgAddFolder>(d => { d.Controls.OfType<TextBox>().Single().Text = "Bilder"; Ui.Answer(d, DialogResult.OK); }));
+                        w.Click("_btnCreateDirectoryFTP");
+                        w.WaitFor(() => w.Field<TreeView>("_treeFTP").Nodes[0].Nodes.Count == 1);
+                        Assert.True(Directory.Exists(Path.Combine(root, "Bilder")));
+
+                        w.On(() => { var tree = w.Field<TreeView>("_treeFTP"); tree.SelectedNode = tree.Nodes[0].Nodes[0]; });
+                        w.Answer(DialogResult.Yes);
+                        w.Click("_btnUploadFTP");
+                        w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                        Assert.Equal(2, Directory.GetFiles(Path.Combine(root, "Bilder")).Length);
+                        var list = w.Field<ListBox>("listFilesFTP");
+                        Assert.Equal(2, w.On(() => list.Items.Count));
+
+                        // files first, then the emptied folder
+                        w.On(() => list.SelectedIndices.Add(0));
+                        long size = new FileInfo(Directory.GetFiles(Path.Combine(root, "Bilder")).OrderBy(f => f).First()).Length;
+                        Assert.Equal("Größe: " + size + " Byte", w.On(() => w.Dlg.StatusMessage2));
+                        w.On(() => list.SelectedIndices.Add(1));
+                        w.Answer(DialogResult.Yes);
+                        w.On(() => Ui.Click(w.Field<Control>("_btnDeleteRemoteFileFTP")));
+                        Assert.Empty(Directory.GetFiles(Path.Combine(root, "Bilder")));
+                        w.Answer(DialogResult.Yes);
+                        w.On(() => Ui.Click(w.Field<Control>("_btnDeleteRemoteFileFTP")));
+                        Assert.False(Directory.Exists(Path.Combine(root, "Bilder")));
+
+                        w.Click("btnCancelConnectionFTP");
+                        w.WaitFor(() => !client.IsConnected);
+                    }
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void AWrongFtpPasswordIsRefusedAndLeavesTheTabDisconnected()
+        {
+            string root;
+            int port;
+            using (Process server = FtpServer(out root, out port))
+            {
+                try
+                {
+                    using (var w = new TransferWindow())
+                    {
+                        w.Tab("tabFTP");
+                        w.Set("_txtFtpServer", "127.0.0.1");
+                        w.Set("_txtFtpUserKennung", "mivenia");
+                        w.Set("_txtFtpUserPasswort", "falsch");
+                        string message = null;
+                        w.On(() => Ui.WhenShown<XMessageBoxForm>(f => { message = f.MessageText; Ui.Answer(f, DialogResult.OK); }));
+                        w.Click("btnConnectFTPServer");
+                        w.WaitFor(() => message != null);
+                        Assert.Contains("Problem beim FTP Zugriff", message);
+                        Assert.False(w.Field<FtpClient>("_ftpClient").IsConnected);
+                        Assert.True(w.On(() => w.Field<Control>("btnConnectFTPServer").Visible));
+                    }
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+    }
+}
