@@ -326,10 +326,8 @@ namespace com.mivenia.framework.common
 
                 mail.Priority = _priority;
                 mail.Subject = !string.IsNullOrEmpty(_subject) ? _subject : "mivenia Bilder";
-                if (!string.IsNullOrEmpty(_body))
-                {
-                    mail.Body = _body;
-                }
+                // an empty body, not none: Mono cannot send attachments without a body
+                mail.Body = _body ?? string.Empty;
                 
                 mail.IsBodyHtml = false;
 

@@ -120,6 +120,11 @@ namespace Mivenia.Tests.Transfer9
         /// <summary>Starts Debian's python3 with a module (the local FTP or SMTP server); waits for its port.</summary>
         public static Process Server(int port, string arguments)
         {
+            return Server("127.0.0.1", port, arguments);
+        }
+
+        public static Process Server(string host, int port, string arguments)
+        {
             var p = Process.Start(new ProcessStartInfo("/usr/bin/python3", arguments) { UseShellExecute = false, RedirectStandardError = true, RedirectStandardOutput = true });
             p.ErrorDataReceived += (s, e) => { };
             p.BeginErrorReadLine();
@@ -127,7 +132,7 @@ namespace Mivenia.Tests.Transfer9
             p.BeginOutputReadLine();
             for (int i = 0; i < 100; i++)
             {
-                try { using (new TcpClient("127.0.0.1", port)) return p; }
+                try { using (new TcpClient(host, port)) return p; }
                 catch (SocketException) { Thread.Sleep(100); }
             }
             throw new TimeoutException("server on port " + port + " did not start");
