@@ -188,8 +188,6 @@ namespace com.mivenia.transfer.dialogs
             // precedence over the default decoders when a file is opened.
             RegisteredDecoders.Decoders.Insert(0, new Atalasoft.Imaging.Codec.RawDecoder());
             RegisteredDecoders.Decoders.Insert(0, new JpegDecoder());
-            // The cloud client is set to use its mock.
-            _cloudClient.UseMock = true;
             // Handlers are attached last, after all fields and controls are initialised;
             // FormMainLoad itself is attached here, so it runs only because this happens in the
             // constructor.

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using com.mivenia.transfer.dialogs;
+using com.mivenia.transfer.tools;
+using Xunit;
+using Assert = Xunit.Assert;
+
+namespace Mivenia.Tests.Transfer9
+{
+    /// <summary>
+    /// melviLia's cloud and social-media tabs through the CloudCom stand-in, which keeps each
+    /// provider's and user's files in a local folder.
+    /// </summary>
+    public class TransferTestsCloud
+    {
+        private static string Account(string provider, string user)
+        {
+            string account = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "mivenia", "CloudCom", provider, user);
+            if (Directory.Exists(account)) Directory.Delete(account, true);
+            File.Delete(account + ".authorized");
+            return account;
+        }
+
+        /// <summary>Signs in on the stand-in's page: reads the code from the page the dialog names and types it.</summary>
+        private static void SignIn(DlgBrowser browser)
+        {
+            string page = File.ReadAllText(new Uri(browser.Controls.OfType<LinkLabel>().Single().Text).LocalPath);
+            int start = page.IndexOf("<b>") + 3;
+            browser.Controls.OfType<TextBox>().Single().Text = page.Substring(start, page.IndexOf("</b>") - start);
+            Ui.Answer(browser, DialogResult.OK);
+        }
+
+        [Fact]
+        public void CloudJobConnectsWithTheCodeCreatesAFolderUploadsDeletesAndForgetsTheCredentials()
+        {
+            string account = Account("DropBox", "anna");
+            using (var w = new TransferWindow())
+            {
+                w.Tab("tabCloud");
+                var client = w.Field<IRemoteFilesystem>("_cloudClient");
+                w.On(() => w.Field<ComboBox>("cbCloudProvider").SelectedItem = "DropBox");
+                w.Click("btnAuthenticateUserCloud");
+                w.Set("txtEnterCurrentCloudUser", "anna");
+                w.Click("btnAcceptCloudUser");
+                w.On(() => Ui.WhenShown<DlgBrowser>(SignIn));
+                w.Click("btnConnectCloud");
+                w.WaitFor(() => client.IsConnected && w.Field<TreeView>("_treeCloud").Nodes.Count == 1);
+
+                w.On(() => Ui.WhenShown<DlgAddFolder>(d => { d.Controls.OfType<TextBox>().Single().Text = "Bilder 2020"; Ui.Answer(d, DialogResult.OK); }));
+                w.Click("_btnCreateDirectoryCloud");
+                w.WaitFor(() => w.Field<TreeView>("_treeCloud").Nodes[0].Nodes.Count == 1);
+                string folder = Path.Combine(account, "Bilder 2020");
+                Assert.True(Directory.Exists(folder));
+
+                w.On(() => { var tree = w.Field<TreeView>("_treeCloud"); tree.SelectedNode = tree.Nodes[0].Nodes[0]; });
+                w.Answer(DialogResult.Yes);
+                w.Click("_btnUploadCloud");
+                w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                Assert.Equal(new[] { "xEins.jpg", "xZwei.jpg" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+                var list = w.Field<ListBox>("listFilesCloud");
+                Assert.Equal(2, w.On(() => list.Items.Count));
+
+                w.On(() => { list.SelectedIndices.Add(0); list.SelectedIndices.Add(1); });
+                w.Answer(DialogResult.Yes);
+                w.On(() => Ui.Click(w.Field<Control>("_btnDeleteRemoteFileCloud")));
+                Assert.Empty(Directory.GetFiles(folder));
+                w.Answer(DialogResult.Yes);
+                w.On(() => Ui.Click(w.Field<Control>("_btnDeleteRemoteFileCloud")));
+                Assert.False(Directory.Exists(folder));
+
+                w.Answer(DialogResult.Yes);
+                w.Dlg.BeginInvoke((Action)(() => typeof(Control).GetMethod("OnMouseDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(w.Field<Control>("btnCancelConnectionCloud"), new object[] { new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0) })));
+                w.WaitFor(() => !File.Exists(account + ".authorized"));
+                Assert.False(client.IsConnected);
+            }
+        }
+    }
+}
