@@ -78,5 +78,29 @@ namespace Mivenia.Tests.Transfer9
                 Assert.False(client.IsConnected);
             }
         }
+    
+        [Fact]
+        public void SocialMediaJobPostsEachPictureWithItsCaption()
+        {
+            string account = Account("Facebook", "anna");
+            com.mivenia.transfer.dialogs.MelviLiaSettings.Instance.SocialMediaFacebookClientId = "app";
+            com.mivenia.transfer.dialogs.MelviLiaSettings.Instance.SocialMediaFacebookClientSecret = "secret";
+            using (var w = new TransferWindow())
+            {
+                w.Tab("tabSocialMedia");
+                w.On(() => w.Field<ComboBox>("cbSocialMediaProvider").SelectedItem = "Facebook");
+                w.Click("_btnAuthenticateUserSocialMedia");
+                w.Set("txtEnterCurrentSocialMediaUser", "anna");
+                w.Click("btnAcceptSocialMediaUser");
+                w.On(() => Ui.WhenShown<DlgBrowser>(SignIn));
+                w.Click("_btnConnectSocialMedia");
+                var client = w.Field<IRemoteFilesystem>("_socialMediaClient");
+                w.WaitFor(() => client.IsConnected);
+                w.Answer(DialogResult.Yes);
+                w.Click("_btnUploadSocialMedia");
+                w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                Assert.Equal(new[] { "xEins.jpg", "xEins.jpg.txt", "xZwei.jpg", "xZwei.jpg.txt" }, Directory.GetFiles(account).Select(Path.GetFileName).OrderBy(n => n));
+            }
+        }
     }
 }
