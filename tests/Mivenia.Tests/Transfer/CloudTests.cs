@@ -102,5 +102,30 @@ namespace Mivenia.Tests.Transfer9
                 Assert.Equal(new[] { "xEins.jpg", "xEins.jpg.txt", "xZwei.jpg", "xZwei.jpg.txt" }, Directory.GetFiles(account).Select(Path.GetFileName).OrderBy(n => n));
             }
         }
+
+        [Fact]
+        public void PaiExportUploadsPictureThumbnailAndDescriptionToTheCloud()
+        {
+            string account = Account("DropBox", "bert");
+            string bild = null;
+            using (var w = new TransferWindow(() => bild = Mivenia.Tests.Transfer.LocalJobsTransferTests.Bild("-s \"Hafen\"")))
+            {
+                w.On(() => w.Dlg.Authenticate(TestArchive.User, TestArchive.Password));
+                w.Tab("tabCloud");
+                w.On(() => w.Field<ComboBox>("cbCloudProvider").SelectedItem = "DropBox");
+                w.Click("btnAuthenticateUserCloud");
+                w.Set("txtEnterCurrentCloudUser", "bert");
+                w.Click("btnAcceptCloudUser");
+                w.On(() => Ui.WhenShown<DlgBrowser>(SignIn));
+                w.Click("btnConnectCloud");
+                w.WaitFor(() => w.Field<IRemoteFilesystem>("_cloudClient").IsConnected && w.Field<TreeView>("_treeCloud").Nodes.Count == 1);
+                w.Answer(DialogResult.Yes);
+                w.Click("_btnUploadCloudPAI");
+                w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                Assert.Equal(File.ReadAllBytes(bild), File.ReadAllBytes(Path.Combine(account, Path.GetFileName(bild))));
+                Assert.True(File.Exists(Path.Combine(account, "t" + Path.GetFileNameWithoutExtension(bild))));
+                Assert.Contains("Hafen", File.ReadAllText(Directory.GetFiles(account, "*.pai").Single()));
+            }
+        }
     }
 }

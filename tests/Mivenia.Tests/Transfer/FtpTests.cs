@@ -111,5 +111,39 @@ namespace Mivenia.Tests.Transfer9
                 }
             }
         }
+
+        [Fact]
+        public void PaiExportUploadsPictureThumbnailAndDescription()
+        {
+            string root;
+            int port;
+            using (Process server = FtpServer(out root, out port))
+            {
+                try
+                {
+                    string bild = null;
+                    using (var w = new TransferWindow(() => bild = Mivenia.Tests.Transfer.LocalJobsTransferTests.Bild("-s \"Hafen\"")))
+                    {
+                        w.On(() => w.Dlg.Authenticate(TestArchive.User, TestArchive.Password));
+                        w.Tab("tabFTP");
+                        w.Set("_txtFtpServer", "127.0.0.1");
+                        w.Set("_txtFtpUserKennung", "mivenia");
+                        w.Set("_txtFtpUserPasswort", "ftpgeheim");
+                        w.Click("btnConnectFTPServer");
+                        w.WaitFor(() => w.Field<FtpClient>("_ftpClient").IsConnected);
+                        w.Answer(DialogResult.Yes);
+                        w.Click("_btnUploadFTPPAI");
+                        w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                        Assert.Equal(File.ReadAllBytes(bild), File.ReadAllBytes(Path.Combine(root, Path.GetFileName(bild))));
+                        Assert.True(File.Exists(Path.Combine(root, "t" + Path.GetFileNameWithoutExtension(bild))));
+                        Assert.Contains("Hafen", File.ReadAllText(Directory.GetFiles(root, "*.pai").Single()));
+                    }
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
     }
 }

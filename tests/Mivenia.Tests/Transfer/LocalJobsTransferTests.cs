@@ -26,7 +26,7 @@ namespace Mivenia.Tests.Transfer
         private static readonly string Ziel = Path.Combine(TestArchive.Bin, "export");
 
         /// <summary>Imports a picture with pixin.exe and puts it into TempDir as the main program does; returns its TempDir path.</summary>
-        private static string Bild(string optionen = "")
+        internal static string Bild(string optionen = "")
         {
             const int breite = 64, hoehe = 48;
             string datei = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".jpg");

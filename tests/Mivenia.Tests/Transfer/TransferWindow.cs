@@ -22,13 +22,15 @@ namespace Mivenia.Tests.Transfer9
         public DlgTransferMain Dlg;
         private readonly Thread _thread;
 
-        public TransferWindow()
+        /// <param name="pictures">fills the emptied working folder instead of the two plain pictures</param>
+        public TransferWindow(Action pictures = null)
         {
             TestArchive.Install();
             string temp = RegistryAccessor.HKCUReadString(Picdb, "TempDir");
             Directory.CreateDirectory(temp);
             foreach (string f in Directory.GetFiles(temp)) File.Delete(f);
-            foreach (string name in new[] { "Eins", "Zwei" })
+            if (pictures != null) pictures();
+            else foreach (string name in new[] { "Eins", "Zwei" })
             {
                 using (var bmp = new System.Drawing.Bitmap(64, 48))
                 {
