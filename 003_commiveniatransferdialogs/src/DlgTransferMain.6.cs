@@ -135,9 +135,13 @@ namespace com.mivenia.transfer.dialogs
                     _lstSocialMediaProviderForMultiPost.Add(selProv);
                 }
 
+                UseCompression = false;
+                UseEncryption = false;
+                UseOrigfilenames = false;
                 if (ZusammenfassendeMeldung("Posting in mehrere soziale Netzwerke", false, false))
                 {
                     // we use the same methods (preprocessor and transmitter) just like the uploader 
+                    _imageList.CountTransmissionErrors = 0;
                     _imageList.Verschluesseln = false;
                     _imageList.PaiExport = false;
                     _imageList.OriginalDateinamenVerwenden = false;

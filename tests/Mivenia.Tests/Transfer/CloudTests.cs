@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.transfer.dialogs;
 using com.mivenia.transfer.tools;
 using Xunit;
@@ -125,6 +126,49 @@ namespace Mivenia.Tests.Transfer9
                 Assert.Equal(File.ReadAllBytes(bild), File.ReadAllBytes(Path.Combine(account, Path.GetFileName(bild))));
                 Assert.True(File.Exists(Path.Combine(account, "t" + Path.GetFileNameWithoutExtension(bild))));
                 Assert.Contains("Hafen", File.ReadAllText(Directory.GetFiles(account, "*.pai").Single()));
+            }
+        }
+
+        /// <summary>Facebook signed in through the tab (user anna), Twitter by its keys.</summary>
+        private static void ConnectFacebookAndTwitter(TransferWindow w)
+        {
+            var settings = com.mivenia.transfer.dialogs.MelviLiaSettings.Instance;
+            settings.SocialMediaFacebookClientId = settings.SocialMediaTwitterConsumerKey = "app";
+            settings.SocialMediaFacebookClientSecret = settings.SocialMediaTwitterConsumerSecret = "secret";
+            settings.SocialMediaTwitterAccessToken = "zwitscher";
+            settings.SocialMediaTwitterAccessTokenSecret = "geheim";
+            w.Tab("tabSocialMedia");
+            w.On(() => w.Field<ComboBox>("cbSocialMediaProvider").SelectedItem = "Facebook");
+            w.Click("_btnAuthenticateUserSocialMedia");
+            w.Set("txtEnterCurrentSocialMediaUser", "anna");
+            w.Click("btnAcceptSocialMediaUser");
+            w.On(() => Ui.WhenShown<DlgBrowser>(SignIn));
+            w.Click("_btnConnectSocialMedia");
+            w.WaitFor(() => w.Field<IRemoteFilesystem>("_socialMediaClient").IsConnected);
+        }
+
+        [Fact]
+        public void CrossPostingAfterACompressedJobPostsThePicturesToEachNetwork()
+        {
+            string facebook = Account("Facebook", "anna"), twitter = Account("Twitter", "zwitscher");
+            using (var w = new TransferWindow())
+            {
+                ConnectFacebookAndTwitter(w);
+                w.On(() => w.Field<CheckBox>("chkKomprimiert").Checked = true);
+                w.Answer(DialogResult.Yes);
+                w.Click("_btnUploadSocialMedia");
+                w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                Directory.Delete(facebook, true);
+
+                w.On(() => Ui.WhenShown<XMessageBoxForm>(f =>
+                {
+                    Ui.Answer(f, DialogResult.Yes);
+                    Ui.WhenShown<DlgSelectSocialMediaProviders>(d => { Ui.Answer(d, DialogResult.OK); w.Answer(DialogResult.Yes); });
+                }));
+                w.Click("_btnDistributeSocialMedia");
+                w.WaitFor(() => w.Status.Contains("mehrere soziale Netzerke abgeschlossen"));
+                foreach (string account in new[] { facebook, twitter })
+                    Assert.Equal(new[] { "xEins.jpg", "xEins.jpg.txt", "xZwei.jpg", "xZwei.jpg.txt" }, Directory.GetFiles(account).Select(Path.GetFileName).OrderBy(n => n));
             }
         }
     }
