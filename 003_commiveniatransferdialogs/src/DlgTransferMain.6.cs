@@ -376,9 +376,9 @@ namespace com.mivenia.transfer.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
-            // The social media UI is reset only when _cloudClient reports a connection. Otherwise
+            // The social media UI is reset only when _socialMediaClient reports a connection. Otherwise
             // nothing changes.
-            if (_cloudClient.IsConnected)
+            if (_socialMediaClient.IsConnected)
                 {
                     ResetSocialNetworkConnection();
                 }			

@@ -171,5 +171,21 @@ namespace Mivenia.Tests.Transfer9
                     Assert.Equal(new[] { "xEins.jpg", "xEins.jpg.txt", "xZwei.jpg", "xZwei.jpg.txt" }, Directory.GetFiles(account).Select(Path.GetFileName).OrderBy(n => n));
             }
         }
+
+        [Fact]
+        public void AToolErrorWhilePostingOffersToConnectAgain()
+        {
+            string facebook = Account("Facebook", "anna");
+            using (var w = new TransferWindow())
+            {
+                ConnectFacebookAndTwitter(w);
+                File.Delete(facebook + ".authorized"); // the network no longer knows the app
+                w.Answer(DialogResult.Yes);
+                w.Click("_btnUploadSocialMedia");
+                w.WaitFor(() => w.Status.Contains("Kein Bild hochgeladen") || w.Status.Contains("erfolgreich"));
+                Assert.True(w.On(() => w.Field<Control>("_btnConnectSocialMedia").Visible));
+                Assert.False(w.On(() => w.Field<Control>("_btnCancelConnectionSocialMedia").Visible));
+            }
+        }
     }
 }
