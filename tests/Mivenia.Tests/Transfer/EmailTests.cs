@@ -80,5 +80,36 @@ namespace Mivenia.Tests.Transfer9
                 w.WaitFor(() => w.Status == "Fehler beim EMailversand.");
             }
         }
+
+        [Fact]
+        public void ZippedMailCarriesTheImagesInOneArchive()
+        {
+            string server = "127.0.0." + new Random().Next(2, 250);
+            string maildir = Path.Combine(TestArchive.Bin, "maildir");
+            if (Directory.Exists(maildir)) Directory.Delete(maildir, true);
+            using (Process smtp = TransferWindow.Server(server, 25, "-m aiosmtpd -n -l " + server + ":25 -c aiosmtpd.handlers.Mailbox \"" + maildir + "\""))
+            {
+                try
+                {
+                    using (var w = MailWindow(server))
+                    {
+                        w.Set("txtAn", "anna@mivenia.test");
+                        w.On(() => w.Field<CheckBox>("chkKomprimiert").Checked = true);
+                        w.Answer(DialogResult.Yes);
+                        w.Click("_btnSenden");
+                        w.WaitFor(() => w.Status.Contains("erfolgreich verschickt"));
+                    }
+                    string mail = File.ReadAllText(Directory.GetFiles(Path.Combine(maildir, "new")).Single());
+                    int start = mail.IndexOf("\n\n", mail.IndexOf("filename=Bilder_")) + 2;
+                    byte[] zip = Convert.FromBase64String(mail.Substring(start, mail.IndexOf("\n\n", start) - start));
+                    using (var archive = new ICSharpCode.SharpZipLib.Zip.ZipFile(new MemoryStream(zip)))
+                        Assert.Equal(new[] { "xEins.jpg", "xZwei.jpg" }, archive.Cast<ICSharpCode.SharpZipLib.Zip.ZipEntry>().Select(e => e.Name).OrderBy(n => n));
+                }
+                finally
+                {
+                    smtp.Kill();
+                }
+            }
+        }
     }
 }
