@@ -16,14 +16,15 @@ namespace Mivenia.Tests.Transfer9
     /// </summary>
     public class TransferTestsFtp
     {
-        private static Process FtpServer(out string root, out int port)
+        /// <param name="before">python run before the server starts (e.g. to slow it down)</param>
+        private static Process FtpServer(out string root, out int port, string before = null)
         {
             root = Path.Combine(TestArchive.Bin, "ftp");
             if (Directory.Exists(root)) Directory.Delete(root, true);
             Directory.CreateDirectory(root);
             port = TransferWindow.FreePort();
             MelviLiaSettings.Instance.FtpPort = port;
-            return TransferWindow.Server(port, "-m pyftpdlib -i 127.0.0.1 -p " + port + " -w -d \"" + root + "\" -u mivenia -P ftpgeheim");
+            return TransferWindow.Server(port, (before == null ? "-m pyftpdlib" : "-c \"" + before + "; import pyftpdlib.__main__ as m; m.main()\"") + " -i 127.0.0.1 -p " + port + " -w -d \"" + root + "\" -u mivenia -P ftpgeheim");
         }
 
         [Fact]
@@ -137,6 +138,40 @@ namespace Mivenia.Tests.Transfer9
                         Assert.Equal(File.ReadAllBytes(bild), File.ReadAllBytes(Path.Combine(root, Path.GetFileName(bild))));
                         Assert.True(File.Exists(Path.Combine(root, "t" + Path.GetFileNameWithoutExtension(bild))));
                         Assert.Contains("Hafen", File.ReadAllText(Directory.GetFiles(root, "*.pai").Single()));
+                    }
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+
+        [Fact]
+        public void CancelDuringTheUploadLeavesTheRemainingPicturesUnsent()
+        {
+            string root;
+            int port;
+            // each upload takes a second
+            using (Process server = FtpServer(out root, out port, "import time, pyftpdlib.handlers as h; s = h.FTPHandler.ftp_STOR; h.FTPHandler.ftp_STOR = lambda self, f, mode='w': (time.sleep(1), s(self, f, mode))[1]"))
+            {
+                try
+                {
+                    using (var w = new TransferWindow())
+                    {
+                        w.Tab("tabFTP");
+                        w.Set("_txtFtpServer", "127.0.0.1");
+                        w.Set("_txtFtpUserKennung", "mivenia");
+                        w.Set("_txtFtpUserPasswort", "ftpgeheim");
+                        w.Click("btnConnectFTPServer");
+                        w.WaitFor(() => w.Field<FtpClient>("_ftpClient").IsConnected);
+                        w.Answer(DialogResult.Yes);
+                        w.Click("_btnUploadFTP");
+                        w.WaitFor(() => w.Status.StartsWith("Transfer von"));
+                        w.On(() => w.Field<ToolStripItem>("_tsCancelThread").PerformClick());
+                        w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                        Assert.Single(Directory.GetFiles(root));
+                        Assert.Equal(1, w.On(() => w.Field<ListBox>("listFilesFTP").Items.Count));
                     }
                 }
                 finally
