@@ -76,9 +76,9 @@ namespace com.mivenia.framework.common
                     {
                         foreach (string s in address.Split(';'))
                         {
-                            if (IsEmail(s))
+                            if (IsEmail(s.Trim()))
                             {
-                                lst.Add(s);
+                                lst.Add(s.Trim());
                             }
                             else
                             {

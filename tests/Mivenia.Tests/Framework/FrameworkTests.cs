@@ -180,7 +180,7 @@ public class EmailTests
         Email.Mailserver = "127.0.0.1";
         Email.UseSsl = false;
         Email.DefaultSenderEmailAddress = "absender@example.com";
-        var mail = new Email { To = "anna@example.com", Subject = "Bilder", Body = "Anbei" };
+        var mail = new Email { To = "anna@example.com; bob@example.com", Subject = "Bilder", Body = "Anbei" };
         mail.AddAttachment(attachment);
         bool sent = mail.Send();
         server.Join(10000);
@@ -188,6 +188,7 @@ public class EmailTests
 
         Assert.True(sent);
         Assert.Contains("RCPT TO:<anna@example.com>", received);
+        Assert.Contains("RCPT TO:<bob@example.com>", received);
         Assert.Contains("bild1.jpg", received);
     }
 
