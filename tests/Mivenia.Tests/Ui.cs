@@ -1,6 +1,8 @@
 using System;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
+using Timer = System.Windows.Forms.Timer;
 using System.Windows.Forms;
 using Xunit;
 
@@ -51,5 +53,46 @@ public static class Ui
     public static void Click(Control control)
     {
         typeof(Control).GetMethod("OnClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(control, new object[] { EventArgs.Empty });
+    }
+
+    /// <summary>Runs the message loop until <paramref name="done"/> holds (at most <paramref name="seconds"/>).</summary>
+    public static void Pump(Func<bool> done, int seconds)
+    {
+        DateTime end = DateTime.Now.AddSeconds(seconds);
+        while (!done())
+        {
+            if (DateTime.Now > end)
+                throw new TimeoutException();
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        Application.DoEvents();
+    }
+
+    public static T Get<T>(object target, string name)
+    {
+        Type type = target.GetType();
+        FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
+        if (field != null)
+            return (T) field.GetValue(target);
+        return (T) type.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target, null);
+    }
+
+    public static void Set(object target, string name, object value)
+    {
+        target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+    }
+
+    public static object Call(object target, string name, params object[] args)
+    {
+        return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
+            .Invoke(target, args);
+    }
+
+    /// <summary>Clicks a button of the form, named as its field, as the user does.</summary>
+    public static void Click(Form form, string button)
+    {
+        Get<Button>(form, button).PerformClick();
+        Application.DoEvents();
     }
 }

@@ -22,16 +22,7 @@ public class BackupArchiv
         string bild = Path.Combine(Path.GetTempPath(), "backup-test.jpg");
         File.WriteAllText(bild, "bild");
         if (Directory.GetFiles(Path.Combine(TestArchive.Bin, "archiv", "bilder")).Length == 0)
-            Starte(Path.Combine(TestArchive.Bin, "pixin.exe"), $"-U admin -P geheim -f \"{bild}\"");
-    }
-
-    private static void Starte(string programm, string args)
-    {
-        using (var p = Process.Start(new ProcessStartInfo(programm, args) { UseShellExecute = false }))
-        {
-            p.WaitForExit();
-            Xunit.Assert.Equal(0, p.ExitCode);
-        }
+            TestArchive.Run(Path.Combine(TestArchive.Bin, "pixin.exe"), $"-U admin -P geheim -f \"{bild}\"");
     }
 }
 

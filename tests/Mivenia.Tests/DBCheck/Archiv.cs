@@ -28,6 +28,7 @@ namespace DBCheckTests
         public static void Login()
         {
             TestArchive.Install();
+            Directory.CreateDirectory(Home);
             Xunit.Assert.Equal(0, Anmelden());
         }
 
@@ -50,7 +51,7 @@ namespace DBCheckTests
         {
             string datei = Bild(Path.Combine(Home, "import.png"), farbe);
             string[] vorher = Gespeichert();
-            Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Passwort + " -f \"" + datei + "\" " + string.Join(" ", optionen));
+            TestArchive.Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Passwort + " -f \"" + datei + "\" " + string.Join(" ", optionen));
             return Gespeichert().Except(vorher).Single();
         }
 
@@ -70,18 +71,6 @@ namespace DBCheckTests
             string ordner = Path.Combine(Home, Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(ordner);
             return ordner;
-        }
-
-        static void Run(string programm, string argumente)
-        {
-            Directory.CreateDirectory(Home);
-            ProcessStartInfo info = new ProcessStartInfo(programm, argumente) { UseShellExecute = false, RedirectStandardError = true };
-            using (Process p = Process.Start(info))
-            {
-                string fehler = p.StandardError.ReadToEnd();
-                p.WaitForExit();
-                if (p.ExitCode != 0) throw new InvalidOperationException(programm + " " + argumente + ": " + fehler);
-            }
         }
     }
 

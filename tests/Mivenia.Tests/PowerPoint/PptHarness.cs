@@ -49,43 +49,9 @@ namespace Mivenia.Tests.PowerPoint
 
         public static void Pump(Func<bool> done)
         {
-            DateTime end = DateTime.Now.AddSeconds(90);
-            while (!done())
-            {
-                if (DateTime.Now > end)
-                    throw new TimeoutException();
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Application.DoEvents();
+            Ui.Pump(done, 90);
         }
 
-        public static T Get<T>(object target, string name)
-        {
-            Type type = target.GetType();
-            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-            if (field != null)
-                return (T) field.GetValue(target);
-            return (T) type.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target, null);
-        }
-
-        public static void Set(object target, string name, object value)
-        {
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
-        }
-
-        public static object Call(object target, string name, params object[] args)
-        {
-            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                .Invoke(target, args);
-        }
-
-        /// <summary>Clicks a button of the form as the user does.</summary>
-        public static void Click(Form form, string button)
-        {
-            Get<Button>(form, button).PerformClick();
-            Application.DoEvents();
-        }
 
         /// <summary>The archived pictures' stored names (archiv/bilder/A&lt;id&gt;.ext).</summary>
         public static HashSet<string> StoredPictures()
@@ -104,62 +70,6 @@ namespace Mivenia.Tests.PowerPoint
                 args[i] = parameters[i].ParameterType.GetElementType() == typeof (string) ? "" : Activator.CreateInstance(parameters[i].ParameterType.GetElementType());
             Xunit.Assert.Equal(0, (int) method.Invoke(null, args));
             return parameters.Skip(1).ToDictionary(p => p.Name, p => args[p.Position]);
-        }
-    }
-
-    /// <summary>
-    /// Answers the modal windows that open while it lives (message boxes, the login dialog) and keeps
-    /// what each one said.
-    /// </summary>
-    public sealed class Dialogs : IDisposable
-    {
-        private readonly Timer _timer = new Timer { Interval = 100 };
-        private readonly Action<Form> _answer;
-        private readonly HashSet<Form> _seen = new HashSet<Form>();
-        public readonly List<string> Texts = new List<string>();
-
-        public Dialogs(Action<Form> answer)
-        {
-            _answer = answer;
-            _timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (!form.Modal || !form.Visible || !_seen.Add(form))
-                        continue;
-                    Texts.Add(TextOf(form));
-                    // Answered after the tick, so a window that the answer opens gets its own tick.
-                    Form modal = form;
-                    modal.BeginInvoke(new Action(() => _answer(modal)));
-                }
-            };
-            _timer.Start();
-        }
-
-        /// <summary>Gives every window this answer.</summary>
-        public Dialogs(DialogResult result) : this(form => form.DialogResult = result)
-        {
-        }
-
-        public string All
-        {
-            get { return string.Join("\n", Texts); }
-        }
-
-        private static string TextOf(Control control)
-        {
-            string text = control.Text;
-            FieldInfo message = control.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (message != null)
-                text += " " + message.GetValue(control);
-            foreach (Control child in control.Controls)
-                text += " " + TextOf(child);
-            return text;
-        }
-
-        public void Dispose()
-        {
-            _timer.Dispose();
         }
     }
 }

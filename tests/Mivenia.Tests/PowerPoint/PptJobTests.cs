@@ -9,6 +9,7 @@ using com.mivenia.framework.common.ui.XMessageBox;
 using com.mivenia.powerpoint.dialogs;
 using Xunit;
 using static Mivenia.Tests.PowerPoint.PptHarness;
+using static Ui;
 
 namespace Mivenia.Tests.PowerPoint
 {

@@ -9,6 +9,7 @@ using Lassalle.Flow;
 using Microsoft.Win32;
 using Xunit;
 using static Mivenia.Tests.Query.QueryHarness;
+using static Ui;
 
 namespace Mivenia.Tests.Query
 {

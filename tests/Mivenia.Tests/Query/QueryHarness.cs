@@ -41,7 +41,7 @@ namespace Mivenia.Tests.Query
             using (var bitmap = new Bitmap(8, 8))
                 bitmap.Save(jpg, ImageFormat.Jpeg);
             foreach (string args in new[] { "-o " + Berlin + " -d 01.06.2019", "-o " + Berlin + " -d 01.06.2020", "-o " + Paris + " -d 02.06.2020", "-o " + Land })
-                Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Password + " " + args + " -f \"" + jpg + "\"");
+                TestArchive.Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Password + " " + args + " -f \"" + jpg + "\"");
             _installed = true;
         }
 
@@ -52,19 +52,13 @@ namespace Mivenia.Tests.Query
             return file;
         }
 
-        private static void Run(string file, string args)
-        {
-            var start = new ProcessStartInfo(file, args) { UseShellExecute = false, RedirectStandardError = true };
-            using (Process process = Process.Start(start))
-            {
-                string error = process.StandardError.ReadToEnd();
-                process.WaitForExit();
-                if (process.ExitCode != 0)
-                    throw new InvalidOperationException(file + " " + args + ": " + error);
-            }
-        }
 
         /// <summary>The query window, signed in as by the command line, shown and loaded.</summary>
+        public static void Pump(Func<bool> done)
+        {
+            Ui.Pump(done, 60);
+        }
+
         public static DlgQuery Start()
         {
             Install();
@@ -75,95 +69,12 @@ namespace Mivenia.Tests.Query
             return form;
         }
 
-        public static void Pump(Func<bool> done)
-        {
-            DateTime end = DateTime.Now.AddSeconds(60);
-            while (!done())
-            {
-                if (DateTime.Now > end)
-                    throw new TimeoutException();
-                Application.DoEvents();
-                Thread.Sleep(10);
-            }
-            Application.DoEvents();
-        }
-
-        public static T Get<T>(object target, string name)
-        {
-            Type type = target.GetType();
-            FieldInfo field = type.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-            if (field != null)
-                return (T) field.GetValue(target);
-            return (T) type.GetProperty(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(target, null);
-        }
-
-        public static object Call(object target, string name, params object[] args)
-        {
-            return target.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)
-                .Invoke(target, args);
-        }
-
-        public static void Click(Form form, string button)
-        {
-            Get<Button>(form, button).PerformClick();
-            Application.DoEvents();
-        }
 
         public static void Key(Form form, Keys keys)
         {
             form.GetType().GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic)
                 .Invoke(form, new object[] { new KeyEventArgs(keys) });
             Application.DoEvents();
-        }
-    }
-
-    /// <summary>
-    /// Answers the modal windows that open while it lives and keeps what each one said.
-    /// </summary>
-    public sealed class Dialogs : IDisposable
-    {
-        private readonly Timer _timer = new Timer { Interval = 100 };
-        private readonly System.Collections.Generic.HashSet<Form> _seen = new System.Collections.Generic.HashSet<Form>();
-        public readonly System.Collections.Generic.List<string> Texts = new System.Collections.Generic.List<string>();
-
-        public Dialogs(Action<Form> answer)
-        {
-            _timer.Tick += delegate
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                {
-                    if (!form.Modal || !form.Visible || !_seen.Add(form))
-                        continue;
-                    Texts.Add(TextOf(form));
-                    answer(form);
-                }
-            };
-            _timer.Start();
-        }
-
-        public Dialogs(DialogResult result) : this(form => form.DialogResult = result)
-        {
-        }
-
-        public string All
-        {
-            get { return string.Join("\n", Texts); }
-        }
-
-        private static string TextOf(Control control)
-        {
-            string text = control.Text;
-            FieldInfo message = control.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
-            if (message != null)
-                text += " " + message.GetValue(control);
-            foreach (Control child in control.Controls)
-                text += " " + TextOf(child);
-            return text;
-        }
-
-        public void Dispose()
-        {
-            _timer.Dispose();
         }
     }
 }

@@ -8,6 +8,7 @@ using com.mivenia.query.dialogs;
 using com.mivenia.query.main;
 using Xunit;
 using static Mivenia.Tests.Query.QueryHarness;
+using static Ui;
 
 namespace Mivenia.Tests.Query
 {

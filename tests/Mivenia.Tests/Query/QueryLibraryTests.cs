@@ -6,6 +6,7 @@ using com.mivenia.framework.common;
 using com.mivenia.query.dialogs;
 using Xunit;
 using static Mivenia.Tests.Query.QueryHarness;
+using static Ui;
 
 namespace Mivenia.Tests.Query
 {

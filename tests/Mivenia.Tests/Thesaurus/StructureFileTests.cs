@@ -9,6 +9,7 @@ using com.mivenia.thesaurus.dialogs;
 using Mivenia.Tests.Query;
 using Xunit;
 using static Mivenia.Tests.Query.QueryHarness;
+using static Ui;
 
 namespace Mivenia.Tests.Thesaurus
 {
