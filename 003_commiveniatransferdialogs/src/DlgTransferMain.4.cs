@@ -9,6 +9,7 @@ using com.mivenia.metadata;
 using com.mivenia.transfer.core;
 using com.mivenia.transfer.dialogs;
 using com.mivenia.transfer.tools;
+using com.mivenia.thesaurus.tools;
 
 using Microsoft.Win32;
 
