@@ -114,10 +114,5 @@ namespace DBCheckTests
             if (b == null) throw new InvalidOperationException(f.Text + ": no button " + button + " in " + string.Join("|", f.Controls.OfType<Control>().Select(x => x.Text)));
             b.PerformClick();
         }
-
-        public static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
     }
 }

@@ -28,7 +28,7 @@ namespace DBCheckTests
 
         static CheckedListBox Liste(Dateiabgleich dlg, string name)
         {
-            return Ui.Get<CheckedListBox>(dlg, name);
+            return global::Ui.Get<CheckedListBox>(dlg, name);
         }
 
         static string[] Eintraege(CheckedListBox liste)
@@ -101,8 +101,8 @@ namespace DBCheckTests
                     fenster.Add(Ui.Text(f));
                     if (f is dlgAuthentication)
                     {
-                        Ui.Get<TextBox>(f, "txtKennung").Text = Archiv.User;
-                        Ui.Get<TextBox>(f, "txtPasswort").Text = fenster.Count == 1 ? "falsch" : Archiv.Passwort;
+                        global::Ui.Get<TextBox>(f, "txtKennung").Text = Archiv.User;
+                        global::Ui.Get<TextBox>(f, "txtPasswort").Text = fenster.Count == 1 ? "falsch" : Archiv.Passwort;
                         Ui.Click(f, "Anmelden");
                     }
                     else if (f is Dateiabgleich)
@@ -152,7 +152,7 @@ namespace DBCheckTests
             {
                 using (Dateiabgleich dlg = Abgleich(new string[0], new[] { bild, text }))
                 {
-                    var viewer = Ui.Get<Atalasoft.Imaging.WinControls.WorkspaceViewer>(dlg, "_image");
+                    var viewer = global::Ui.Get<Atalasoft.Imaging.WinControls.WorkspaceViewer>(dlg, "_image");
                     Liste(dlg, "chkLstUeberfluessige").SelectedIndex = 0;
                     Assert.NotNull(viewer.Image);
                     Liste(dlg, "chkLstUeberfluessige").SelectedIndex = 1;
@@ -171,7 +171,7 @@ namespace DBCheckTests
             {
                 using (Dateiabgleich dlg = Abgleich(new[] { name, "A999999.png" }, new string[0]))
                 {
-                    Label label = Ui.Get<Label>(dlg, "lblBeschreibung");
+                    Label label = global::Ui.Get<Label>(dlg, "lblBeschreibung");
                     Liste(dlg, "chkLstFehlende").SelectedIndex = 0;
                     Assert.StartsWith("Schlagworte: Hafen - Kategorien: Urlaub - Orte: Kiel - Beschreibung: Boote - Einfügedatum: ", label.Text);
                     Assert.EndsWith(" - Bilddatum: 2020-02-01 - ", label.Text);
@@ -191,15 +191,15 @@ namespace DBCheckTests
                 using (Dateiabgleich dlg = Abgleich(new[] { "A1.png", "A2.png" }, new[] { "/x/a", "/x/b", "/x/c" }))
                 {
                     CheckedListBox fehlende = Liste(dlg, "chkLstFehlende"), ueberfluessige = Liste(dlg, "chkLstUeberfluessige");
-                    Ui.Get<Button>(dlg, "btnAlleFehlende").PerformClick();
+                    global::Ui.Get<Button>(dlg, "btnAlleFehlende").PerformClick();
                     Assert.Equal(2, fehlende.CheckedItems.Count);
                     Assert.Equal(0, ueberfluessige.CheckedItems.Count);
-                    Ui.Get<Button>(dlg, "btnAlleUeberfluessige").PerformClick();
+                    global::Ui.Get<Button>(dlg, "btnAlleUeberfluessige").PerformClick();
                     Assert.Equal(3, ueberfluessige.CheckedItems.Count);
-                    Ui.Get<Button>(dlg, "btnKeineFehlenden").PerformClick();
+                    global::Ui.Get<Button>(dlg, "btnKeineFehlenden").PerformClick();
                     Assert.Equal(0, fehlende.CheckedItems.Count);
                     Assert.Equal(3, ueberfluessige.CheckedItems.Count);
-                    Ui.Get<Button>(dlg, "btnKeineUeberfluessige").PerformClick();
+                    global::Ui.Get<Button>(dlg, "btnKeineUeberfluessige").PerformClick();
                     Assert.Equal(0, ueberfluessige.CheckedItems.Count);
                 }
             });
@@ -223,7 +223,7 @@ namespace DBCheckTests
                 using (Dateiabgleich dlg = Abgleich(new string[0], new[] { a, weg, c }))
                 {
                     AlleAnklicken(Liste(dlg, "chkLstUeberfluessige"));
-                    Ui.Get<Button>(dlg, "btnDeleteSelectedUeberfluessige").PerformClick();
+                    global::Ui.Get<Button>(dlg, "btnDeleteSelectedUeberfluessige").PerformClick();
                     rest = Eintraege(Liste(dlg, "chkLstUeberfluessige"));
                 }
             });
@@ -248,8 +248,8 @@ namespace DBCheckTests
                 using (Dateiabgleich dlg = Abgleich(new string[0], new[] { a, b }))
                 {
                     Liste(dlg, "chkLstUeberfluessige").SetItemChecked(1, true);
-                    Ui.Get<FolderBrowserDialog>(dlg, "folderBrowserDialog").SelectedPath = ziel;
-                    Ui.Get<Button>(dlg, "btnMoveSelectedUeberfluessige").PerformClick();
+                    global::Ui.Get<FolderBrowserDialog>(dlg, "folderBrowserDialog").SelectedPath = ziel;
+                    global::Ui.Get<Button>(dlg, "btnMoveSelectedUeberfluessige").PerformClick();
                     rest = Eintraege(Liste(dlg, "chkLstUeberfluessige"));
                 }
             });
@@ -275,7 +275,7 @@ namespace DBCheckTests
                 {
                     Liste(dlg, "chkLstFehlende").SetItemChecked(0, true);
                     Liste(dlg, "chkLstFehlende").SetItemChecked(1, true);
-                    Ui.Get<Button>(dlg, "btnDeleteFromDB").PerformClick();
+                    global::Ui.Get<Button>(dlg, "btnDeleteFromDB").PerformClick();
                     rest = Eintraege(Liste(dlg, "chkLstFehlende"));
                 }
             });

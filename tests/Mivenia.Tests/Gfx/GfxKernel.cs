@@ -77,17 +77,7 @@ namespace Mivenia.Tests.Gfx
 
         public string File(string name) { return Path.Combine(Dir, name); }
 
-        public T Get<T>(string field) { return Get<T>(Form, field); }
-
-        public static T Get<T>(object o, string field)
-        {
-            return (T)o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-        }
-
-        public static void Call(object o, string method, params object[] args)
-        {
-            o.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
-        }
+        public T Get<T>(string field) { return Ui.Get<T>(Form, field); }
 
         /// <summary>Runs an action that opens a modal window; the first window other than those open
         /// before is handed to inspect (on the UI thread, while it is open) and then closed.</summary>

@@ -189,7 +189,7 @@ namespace Mivenia.Tests.Gfx
                     Xunit.Assert.Equal("Error", k.Request("no separator"));
                     Xunit.Assert.Equal("Error", k.Request("unknown#x#"));
                     Xunit.Assert.Equal("Error", k.Request($"zoom#{k.ExifJpeg("a.jpg")}#"));
-                    Xunit.Assert.Contains("Argumente nicht in korrekter Form", GfxKernel.Get<RichTextBox>(k.Form, "txtErr").Text);
+                    Xunit.Assert.Contains("Argumente nicht in korrekter Form", Ui.Get<RichTextBox>(k.Form, "txtErr").Text);
                 }
             });
         }

@@ -18,12 +18,12 @@ namespace Mivenia.Tests.Gfx
             {
                 using (var k = new GfxKernel())
                 {
-                    GfxKernel.Modal(() => GfxKernel.Call(k.Form, "btnAbout_Click", null, System.EventArgs.Empty), f =>
+                    GfxKernel.Modal(() => Ui.Call(k.Form, "btnAbout_Click", null, System.EventArgs.Empty), f =>
                     {
                         Xunit.Assert.IsType<DlgAbout>(f);
-                        Xunit.Assert.StartsWith("Version ", GfxKernel.Get<Label>(f, "_labelVersion").Text);
-                        Xunit.Assert.Equal("32 Bit", GfxKernel.Get<Label>(f, "_lbl3264").Text);
-                        GfxKernel.Call(f, "DlgAboutBox_KeyDown", f, new KeyEventArgs(Keys.Escape));
+                        Xunit.Assert.StartsWith("Version ", Ui.Get<Label>(f, "_labelVersion").Text);
+                        Xunit.Assert.Equal("32 Bit", Ui.Get<Label>(f, "_lbl3264").Text);
+                        Ui.Call(f, "DlgAboutBox_KeyDown", f, new KeyEventArgs(Keys.Escape));
                         Xunit.Assert.False(f.Visible);
                     });
                 }
@@ -37,7 +37,7 @@ namespace Mivenia.Tests.Gfx
             {
                 using (var about = new DlgAbout(false))
                 {
-                    GfxKernel.Modal(() => GfxKernel.Call(about, "LinkPresseLinkClicked", null, null),
+                    GfxKernel.Modal(() => Ui.Call(about, "LinkPresseLinkClicked", null, null),
                         f => Xunit.Assert.Equal("Keine Internetverbindung", f.Text));
                 }
             });
@@ -53,7 +53,7 @@ namespace Mivenia.Tests.Gfx
                     string jpeg = k.ExifJpeg("a.jpg", 1, "Kamera äö");
                     GfxKernel.Modal(() => new DlgAbout(false).ShowDialog(), f =>
                     {
-                        var combo = GfxKernel.Get<ComboBox>(f, "comboCharset");
+                        var combo = Ui.Get<ComboBox>(f, "comboCharset");
                         Xunit.Assert.Equal(ExifAnalyzer.CharacterSets.ToArray(), combo.Items.Cast<string>().ToArray());
                         combo.SelectedItem = "Latin";
                     });
@@ -79,9 +79,9 @@ namespace Mivenia.Tests.Gfx
             {
                 using (var k = new GfxKernel())
                 {
-                    var btnError = GfxKernel.Get<PictureBox>(k.Form, "btnError");
-                    var txtErr = GfxKernel.Get<RichTextBox>(k.Form, "txtErr");
-                    GfxKernel.Call(k.Form, "btnMinimize_Click", null, System.EventArgs.Empty);
+                    var btnError = Ui.Get<PictureBox>(k.Form, "btnError");
+                    var txtErr = Ui.Get<RichTextBox>(k.Form, "txtErr");
+                    Ui.Call(k.Form, "btnMinimize_Click", null, System.EventArgs.Empty);
                     Xunit.Assert.False(k.Form.Visible);
 
                     Xunit.Assert.StartsWith("ERROR#", k.Request($"zoom#{k.File("missing.jpg")}#{k.File("z.jpg")}#100#0#0#0#"));
@@ -89,12 +89,12 @@ namespace Mivenia.Tests.Gfx
                     Xunit.Assert.True(k.Form.Visible);
                     Xunit.Assert.Contains("[Zoom] Datei: " + k.File("missing.jpg"), txtErr.Text);
 
-                    GfxKernel.Modal(() => GfxKernel.Call(k.Form, "btnError_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)), f =>
+                    GfxKernel.Modal(() => Ui.Call(k.Form, "btnError_MouseClick", null, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)), f =>
                     {
                         Xunit.Assert.IsType<DlgDiagnose>(f);
                         Xunit.Assert.Equal(txtErr.Text, ((DlgDiagnose)f).HinweisZumFehler);
                     });
-                    GfxKernel.Modal(() => GfxKernel.Call(k.Form, "btnError_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)),
+                    GfxKernel.Modal(() => Ui.Call(k.Form, "btnError_MouseClick", null, new MouseEventArgs(MouseButtons.Right, 1, 0, 0, 0)),
                         f => Xunit.Assert.Equal("Fehlerzustand zurückgesetzt", f.Text));
                     Xunit.Assert.Equal("", txtErr.Text);
                     Xunit.Assert.False(btnError.Visible);
