@@ -22,9 +22,8 @@ namespace com.mivenia.framework.common.ui.XMessageBox
                 return base.ConvertFrom(context, culture, value);
 
             text = text.Trim();
+            // German captions by their index; the English captions are the enum names
             int index = Array.FindIndex(XMessageBoxForm.DeButtonCaptions, c => string.Equals(c, text, StringComparison.OrdinalIgnoreCase));
-            if (index < 0)
-                index = Array.FindIndex(XMessageBoxForm.EnButtonCaptions, c => string.Equals(c, text, StringComparison.OrdinalIgnoreCase));
             if (index >= 0)
                 return (MessageResult)index;
 

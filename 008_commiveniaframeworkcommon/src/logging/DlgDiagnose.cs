@@ -29,7 +29,12 @@ namespace com.mivenia.framework.common.logging
         {
             InitializeComponent();
             chkTrace.Checked = LogManager.TraceEnabled;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
             txtDiagnose.Text = DiagnoseText;
+            base.OnLoad(e);
         }
 
         /// <summary>
@@ -38,11 +43,7 @@ namespace com.mivenia.framework.common.logging
         public string HinweisZumFehler
         {
             get { return _hinweisZumFehler; }
-            set
-            {
-                _hinweisZumFehler = value ?? "";
-                txtDiagnose.Text = DiagnoseText;
-            }
+            set { _hinweisZumFehler = value ?? ""; }
         }
 
         private string DiagnoseText

@@ -31,6 +31,11 @@ namespace com.mivenia.framework.common.logging
         /// <summary>A log file above this size is too large (error); CheckLogfiles cuts it back to its last part.</summary>
         public const long MaxLogfileSize = 20000000;
 
+        /// <summary>
+        /// The log file of this program.
+        /// </summary>
+        public static string Logfile { get; } = Path.Combine(LogFolder, Process.GetCurrentProcess().ProcessName + ".log");
+
         private static readonly Tracer NoTracer = new Tracer(null, null);
         private static readonly Hierarchy Repository = (Hierarchy)log4net.LogManager.GetRepository(typeof(LogManager).Assembly);
         private static readonly object Sync = new object();
@@ -70,13 +75,6 @@ namespace com.mivenia.framework.common.logging
             }
         }
 
-        /// <summary>
-        /// The log file of this program.
-        /// </summary>
-        public static string Logfile
-        {
-            get { return Path.Combine(LogFolder, Process.GetCurrentProcess().ProcessName + ".log"); }
-        }
 
         /// <summary>
         /// Whether the program run is traced: entering and leaving each method is logged.
@@ -174,7 +172,8 @@ namespace com.mivenia.framework.common.logging
 
         private static void OnTraceEnabledChanged()
         {
-            long size = File.Exists(Logfile) ? new FileInfo(Logfile).Length : 0;
+            var logfile = new FileInfo(Logfile);
+            long size = logfile.Exists ? logfile.Length : 0;
             TraceEnabledChanged?.Invoke(_traceEnabled, size >= LargeLogfileSize, size > MaxLogfileSize);
         }
 
