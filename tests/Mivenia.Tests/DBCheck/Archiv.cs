@@ -20,8 +20,6 @@ namespace DBCheckTests
     /// </summary>
     static class Archiv
     {
-        public const string User = "admin", Passwort = "geheim";
-        public static readonly string Bin = Path.GetFullPath(AppDomain.CurrentDomain.BaseDirectory);
         static readonly string Home = Path.Combine(Path.GetTempPath(), "dbcheck-tests-home");
 
         /// <summary>Installs the archive once and logs in.</summary>
@@ -36,7 +34,7 @@ namespace DBCheckTests
         [MethodImpl(MethodImplOptions.NoInlining)]
         static int Anmelden()
         {
-            return mivenia.mivenia32.ConnectToDB(User, Passwort);
+            return mivenia.mivenia32.ConnectToDB(TestArchive.User, TestArchive.Password);
         }
 
         public static string[] Gespeichert()
@@ -51,7 +49,7 @@ namespace DBCheckTests
         {
             string datei = Bild(Path.Combine(Home, "import.png"), farbe);
             string[] vorher = Gespeichert();
-            TestArchive.Run(Path.Combine(Bin, "pixin.exe"), "-U " + User + " -P " + Passwort + " -f \"" + datei + "\" " + string.Join(" ", optionen));
+            TestArchive.Run(Path.Combine(TestArchive.Bin, "pixin.exe"), "-U " + TestArchive.User + " -P " + TestArchive.Password + " -f \"" + datei + "\" " + string.Join(" ", optionen));
             return Gespeichert().Except(vorher).Single();
         }
 
@@ -74,7 +72,7 @@ namespace DBCheckTests
         }
     }
 
-    /// <summary>Runs forms on their own STA thread and answers the modal windows they open.</summary>
+    /// <summary>Runs forms on their own STA thread; reads and clicks the modal windows they open.</summary>
     static class Ui
     {
         public static void Run(Action body)
@@ -85,20 +83,6 @@ namespace DBCheckTests
             t.Start();
             if (!t.Join(20000)) throw new TimeoutException("UI blocked");
             if (fehler != null) ExceptionDispatchInfo.Capture(fehler).Throw();
-        }
-
-        /// <summary>Calls answer once for every modal window that opens while the timer runs.</summary>
-        public static System.Windows.Forms.Timer Answer(Action<Form> answer)
-        {
-            HashSet<Form> seen = new HashSet<Form>(Application.OpenForms.Cast<Form>());
-            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in new ArrayList(Application.OpenForms))
-                    if (f.Visible && f.Modal && seen.Add(f)) f.BeginInvoke(new Action(() => answer(f)));
-            };
-            timer.Start();
-            return timer;
         }
 
         /// <summary>The message of a MessageBox, else the window's title.</summary>

@@ -53,7 +53,7 @@ namespace DBCheckTests
             ArrayList missing = new ArrayList(), unknown = new ArrayList();
 
             DlgMain form = new DlgMain();
-            form.Authenticate(Archiv.User, Archiv.Passwort);
+            form.Authenticate(TestArchive.User, TestArchive.Password);
             form.Abgleichen(missing, unknown);
 
             Assert.Contains(Path.GetFileName(fehlend), missing.Cast<string>());
@@ -72,11 +72,11 @@ namespace DBCheckTests
             File.Delete(Archiv.Importieren("Blue"));
             Ui.Run(() =>
             {
-                using (Ui.Answer(f => { meldungen.Add(Ui.Text(f)); Ui.Click(f, "OK"); }))
+                using (new Dialogs(f => { meldungen.Add(Ui.Text(f)); Ui.Click(f, "OK"); }))
                 {
                     DlgMain form = new DlgMain();
-                    form.Authenticate(Archiv.User, "");
-                    form.Authenticate(Archiv.User, "falsch");
+                    form.Authenticate(TestArchive.User, "");
+                    form.Authenticate(TestArchive.User, "falsch");
                     form.Abgleichen(missing, unknown);
                 }
             });
@@ -96,13 +96,13 @@ namespace DBCheckTests
             DlgMain form = null;
             Ui.Run(() =>
             {
-                using (Ui.Answer(f =>
+                using (new Dialogs(f =>
                 {
                     fenster.Add(Ui.Text(f));
                     if (f is dlgAuthentication)
                     {
-                        global::Ui.Get<TextBox>(f, "txtKennung").Text = Archiv.User;
-                        global::Ui.Get<TextBox>(f, "txtPasswort").Text = fenster.Count == 1 ? "falsch" : Archiv.Passwort;
+                        global::Ui.Get<TextBox>(f, "txtKennung").Text = TestArchive.User;
+                        global::Ui.Get<TextBox>(f, "txtPasswort").Text = fenster.Count == 1 ? "falsch" : TestArchive.Password;
                         Ui.Click(f, "Anmelden");
                     }
                     else if (f is Dateiabgleich)
@@ -132,7 +132,7 @@ namespace DBCheckTests
             List<string> fenster = new List<string>();
             Ui.Run(() =>
             {
-                using (Ui.Answer(f => { fenster.Add(f.Text); Ui.Click(f, "Abbrechen"); }))
+                using (new Dialogs(f => { fenster.Add(f.Text); Ui.Click(f, "Abbrechen"); }))
                 {
                     Application.Run(new DlgMain());
                 }
@@ -219,7 +219,7 @@ namespace DBCheckTests
             string[] rest = null;
             Ui.Run(() =>
             {
-                using (Ui.Answer(f => { meldungen.Add(Ui.Text(f)); Ui.Click(f, f.Controls.OfType<Button>().Any(b => b.Text == "Yes") ? "Yes" : "OK"); }))
+                using (new Dialogs(f => { meldungen.Add(Ui.Text(f)); Ui.Click(f, f.Controls.OfType<Button>().Any(b => b.Text == "Yes") ? "Yes" : "OK"); }))
                 using (Dateiabgleich dlg = Abgleich(new string[0], new[] { a, weg, c }))
                 {
                     AlleAnklicken(Liste(dlg, "chkLstUeberfluessige"));
@@ -244,7 +244,7 @@ namespace DBCheckTests
             string[] rest = null;
             Ui.Run(() =>
             {
-                using (Ui.Answer(f => Ui.Click(f, f.Text == "Browse For Folder" ? "OK" : "Yes")))
+                using (new Dialogs(f => Ui.Click(f, f.Text == "Browse For Folder" ? "OK" : "Yes")))
                 using (Dateiabgleich dlg = Abgleich(new string[0], new[] { a, b }))
                 {
                     Liste(dlg, "chkLstUeberfluessige").SetItemChecked(1, true);
@@ -270,7 +270,7 @@ namespace DBCheckTests
             string[] rest = null;
             Ui.Run(() =>
             {
-                using (Ui.Answer(f => Ui.Click(f, "Yes")))
+                using (new Dialogs(f => Ui.Click(f, "Yes")))
                 using (Dateiabgleich dlg = Abgleich(new[] { Path.GetFileName(fehlend), "Xabc.png", Path.GetFileName(bleibt) }, new string[0]))
                 {
                     Liste(dlg, "chkLstFehlende").SetItemChecked(0, true);
@@ -295,7 +295,7 @@ namespace DBCheckTests
                 .GetMethod("EndApplicationWithMessage", BindingFlags.NonPublic | BindingFlags.Static);
             Ui.Run(() =>
             {
-                using (Ui.Answer(f =>
+                using (new Dialogs(f =>
                 {
                     fenster.Add(f.Text);
                     if (f is com.mivenia.framework.common.logging.DlgDiagnose)
