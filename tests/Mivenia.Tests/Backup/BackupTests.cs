@@ -22,7 +22,7 @@ public class BackupArchiv
         string bild = Path.Combine(Path.GetTempPath(), "backup-test.jpg");
         File.WriteAllText(bild, "bild");
         if (Directory.GetFiles(Path.Combine(TestArchive.Bin, "archiv", "bilder")).Length == 0)
-            TestArchive.Run(Path.Combine(TestArchive.Bin, "pixin.exe"), $"-U admin -P geheim -f \"{bild}\"");
+            TestArchive.Run(Path.Combine(TestArchive.Bin, "pixin.exe"), $"-U {TestArchive.User} -P {TestArchive.Password} -f \"{bild}\"");
     }
 }
 
@@ -43,18 +43,8 @@ public class BackupTests : IClassFixture<BackupArchiv>
     private static List<string> Meldungen(Action action)
     {
         var captions = new List<string>();
-        var timer = new Timer { Interval = 100 };
-        timer.Tick += (s, e) =>
-        {
-            foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-            {
-                captions.Add(f.Text);
-                f.Close();
-            }
-        };
-        timer.Start();
-        try { action(); }
-        finally { timer.Dispose(); }
+        using (new Dialogs(f => { captions.Add(f.Text); f.Close(); }))
+            action();
         return captions;
     }
 
@@ -82,7 +72,7 @@ public class BackupTests : IClassFixture<BackupArchiv>
     }
 
     // the files of the archive (<Programmverzeichnis>/archiv, its database and pictures)
-    private static string[] ArchivDateien => Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "archiv"), "*", SearchOption.AllDirectories)
+    private static string[] ArchivDateien => Directory.GetFiles(Path.Combine(TestArchive.Bin, "archiv"), "*", SearchOption.AllDirectories)
                                                       .Select(Path.GetFileName).OrderBy(n => n).ToArray();
 
     [Fact]
@@ -107,7 +97,7 @@ public class BackupTests : IClassFixture<BackupArchiv>
         string ziel = NeuerOrdner();
         RegistryAccessor.HKCUWrite(BackupArchiv.PicdbKey, "BackupPfad", ziel);
         var dlg = new DlgBackup();
-        var captions = Meldungen(() => dlg.Authenticate("admin", "geheim"));
+        var captions = Meldungen(() => dlg.Authenticate(TestArchive.User, TestArchive.Password));
 
         Xunit.Assert.True(Run(dlg, captions));
         Xunit.Assert.Empty(captions);
@@ -120,7 +110,7 @@ public class BackupTests : IClassFixture<BackupArchiv>
         string alt = NeuerOrdner(), ziel = NeuerOrdner();
         RegistryAccessor.HKCUWrite(BackupArchiv.PicdbKey, "BackupPfad", alt);
         var dlg = new DlgBackup();
-        var captions = Meldungen(() => dlg.Authenticate("admin", "geheim"));
+        var captions = Meldungen(() => dlg.Authenticate(TestArchive.User, TestArchive.Password));
         dlg.SetNewBackupPath(ziel);
 
         Xunit.Assert.True(Run(dlg, captions));
@@ -153,7 +143,7 @@ public class BackupTests : IClassFixture<BackupArchiv>
     {
         var dlg = new DlgBackup();
         var status = dlg.Controls["lblStatus"];
-        var captions = Meldungen(() => dlg.Authenticate("admin", "geheim"));
+        var captions = Meldungen(() => dlg.Authenticate(TestArchive.User, TestArchive.Password));
         dlg.SetNewBackupPath("/proc");      // exists and cannot be written, even by root
 
         Xunit.Assert.True(Run(dlg, captions));
