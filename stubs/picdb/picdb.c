@@ -785,13 +785,14 @@ API int markBilderZuKriterien(const char *von, const char *bis, const char *pers
 
 API int renameBegriff(int32_t typ, const char *alt, const char *neu)
 {
+    NEED_LOGIN;
     char *t = strdup(neu ? neu : ""), *s = trim(t);
     int rc = 1;
-    if (pd_uid && may_change(typ) && *s && strcmp(s, root[typ]) &&
+    if (may_change(typ) && *s && strcmp(s, root[typ]) &&
         !pd_run("UPDATE BERU SET name = ? WHERE b_typ = ? AND name = ?", "sds", s, typ, alt))
         rc = sqlite3_changes(pd_db) != 1;
     free(t);
-    return pd_uid ? rc : -1;
+    return rc;
 }
 
 /* deletes the term with its sub-terms (and their picture links, by cascade) */
