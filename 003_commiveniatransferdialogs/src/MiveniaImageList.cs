@@ -1431,7 +1431,7 @@ namespace com.mivenia.transfer.dialogs
                         return;
                     }
 
-                    int index = _lst.FindIndex(x => String.Equals(x, s, StringComparison.OrdinalIgnoreCase));
+                    int index = IndexOf(s);
 
                     if (index < 0)
                     {
@@ -1451,7 +1451,12 @@ namespace com.mivenia.transfer.dialogs
             public bool Contains(string s)
             {
                 // Throws on null, unlike Add and Remove, which only log.
-                return _lst.Exists(x => String.Equals(x, s.ToLower(), StringComparison.OrdinalIgnoreCase));
+                return IndexOf(s.ToLower()) >= 0;
+            }
+
+            private int IndexOf(string s)
+            {
+                return _lst.FindIndex(x => String.Equals(x, s, StringComparison.OrdinalIgnoreCase));
             }
 
             public int Count
