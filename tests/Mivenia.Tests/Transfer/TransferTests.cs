@@ -6,6 +6,7 @@ using com.mivenia.framework.common;
 using com.mivenia.transfer.dialogs;
 using Xunit;
 using Assert = Xunit.Assert;
+using static Mivenia.Tests.Transfer9.TransferWindow;
 
 /// <summary>
 /// Jobs of the transfer program melviLia: archive login, the picture set of the working folder,
@@ -13,24 +14,6 @@ using Assert = Xunit.Assert;
 /// </summary>
 public class TransferTests
 {
-    private static string WorkingFolder()
-    {
-        TestArchive.Install();
-        string temp = RegistryAccessor.HKCUReadString("Software\\VB and VBA Program Settings\\PictureDB\\picdb", "TempDir");
-        Directory.CreateDirectory(temp);
-        foreach (string f in Directory.GetFiles(temp)) File.Delete(f);
-        return temp;
-    }
-
-    private static void Picture(string folder, string name)
-    {
-        using (var bmp = new System.Drawing.Bitmap(64, 48))
-        {
-            bmp.Save(Path.Combine(folder, "x" + name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-            bmp.Save(Path.Combine(folder, "tx" + name), System.Drawing.Imaging.ImageFormat.Jpeg);
-        }
-    }
-
     [Fact]
     public void LoginAcceptsTheArchivePasswordAndRefusesAWrongOne()
     {

@@ -25,19 +25,9 @@ namespace Mivenia.Tests.Transfer9
         /// <param name="pictures">fills the emptied working folder instead of the two plain pictures</param>
         public TransferWindow(Action pictures = null)
         {
-            TestArchive.Install();
-            string temp = RegistryAccessor.HKCUReadString(Picdb, "TempDir");
-            Directory.CreateDirectory(temp);
-            foreach (string f in Directory.GetFiles(temp)) File.Delete(f);
+            string temp = WorkingFolder();
             if (pictures != null) pictures();
-            else foreach (string name in new[] { "Eins", "Zwei" })
-            {
-                using (var bmp = new System.Drawing.Bitmap(64, 48))
-                {
-                    bmp.Save(Path.Combine(temp, "x" + name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
-                    bmp.Save(Path.Combine(temp, "tx" + name), System.Drawing.Imaging.ImageFormat.Jpeg);
-                }
-            }
+            else foreach (string name in new[] { "Eins", "Zwei" }) Picture(temp, name);
             Crypter.Password = "melviLia-mivenia"; // as Program.Main
             var shown = new ManualResetEvent(false);
             _thread = new Thread(() =>
@@ -68,6 +58,26 @@ namespace Mivenia.Tests.Transfer9
             public override void Post(SendOrPostCallback d, object state) { _window.BeginInvoke(d, state); }
             public override void Send(SendOrPostCallback d, object state) { _window.Invoke(d, state); }
             public override SynchronizationContext CreateCopy() { return this; }
+        }
+
+        /// <summary>The emptied working folder (TempDir) of the test archive.</summary>
+        public static string WorkingFolder()
+        {
+            TestArchive.Install();
+            string temp = RegistryAccessor.HKCUReadString(Picdb, "TempDir");
+            Directory.CreateDirectory(temp);
+            foreach (string f in Directory.GetFiles(temp)) File.Delete(f);
+            return temp;
+        }
+
+        /// <summary>A plain picture "x&lt;name&gt;.jpg" with its thumbnail "tx&lt;name&gt;".</summary>
+        public static void Picture(string folder, string name)
+        {
+            using (var bmp = new System.Drawing.Bitmap(64, 48))
+            {
+                bmp.Save(Path.Combine(folder, "x" + name + ".jpg"), System.Drawing.Imaging.ImageFormat.Jpeg);
+                bmp.Save(Path.Combine(folder, "tx" + name), System.Drawing.Imaging.ImageFormat.Jpeg);
+            }
         }
 
         public T Field<T>(string name)
