@@ -22,7 +22,7 @@ namespace Mivenia.Tests.Transfer9
             root = Path.Combine(TestArchive.Bin, "ftp");
             if (Directory.Exists(root)) Directory.Delete(root, true);
             Directory.CreateDirectory(root);
-            port = TransferWindow.FreePort();
+            port = Mivenia.Tests.Query.VendorSite.FreePort();
             MelviLiaSettings.Instance.FtpPort = port;
             return TransferWindow.Server(port, (before == null ? "-m pyftpdlib" : "-c \"" + before + "; import pyftpdlib.__main__ as m; m.main()\"") + " -i 127.0.0.1 -p " + port + " -w -d \"" + root + "\" -u mivenia -P ftpgeheim");
         }

@@ -120,15 +120,6 @@ namespace Mivenia.Tests.Transfer9
             _thread.Join(30000);
         }
 
-        public static int FreePort()
-        {
-            var listener = new TcpListener(IPAddress.Loopback, 0);
-            listener.Start();
-            int port = ((IPEndPoint)listener.LocalEndpoint).Port;
-            listener.Stop();
-            return port;
-        }
-
         /// <summary>Starts Debian's python3 with a module (the local FTP or SMTP server); waits for its port.</summary>
         public static Process Server(int port, string arguments)
         {
