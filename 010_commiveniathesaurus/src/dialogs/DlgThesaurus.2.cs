@@ -152,8 +152,6 @@ namespace com.mivenia.thesaurus.dialogs
                 KeyPreview = true;
 
                 this.KeyDown += new KeyEventHandler(DlgThesaurusKeyDown);
-                this.Closing += new CancelEventHandler(DlgThesaurusClosing);
-                this.Shown += new EventHandler(DlgThesaurusShown);
 
                 bool bExitApp = false;
                 // Repeats the login dialog until authentication succeeds; cancelling while still
@@ -171,10 +169,13 @@ namespace com.mivenia.thesaurus.dialogs
 
                 if (bExitApp)
                 {
-                    // Application.Exit only posts the exit, so the rest of this method still runs
-                    // afterwards.
+                    // Application.Exit only posts the exit: the rest of this method must not run,
+                    // and neither the exit question nor the start hint may come.
                     Application.Exit();
+                    return;
                 }
+                this.Closing += new CancelEventHandler(DlgThesaurusClosing);
+                this.Shown += new EventHandler(DlgThesaurusShown);
 
                 InitStrings();
                 this._goupActions.Visible = true;

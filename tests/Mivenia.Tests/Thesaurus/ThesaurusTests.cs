@@ -87,7 +87,14 @@ namespace Mivenia.Tests.Thesaurus
         public void Login_RefusesWrongPasswordAndKeepsRightOne()
         {
             Xunit.Assert.NotEqual(0, Mivenia32.ConnectToDb("admin", "falsch"));
-            _form.Authenticate("admin", "geheim");
+            // not signed in: the start asks with the login dialog until a login succeeds
+            Ui.WhenShown<DlgAuthentication>(d =>
+            {
+                Ui.Find<TextBox>(d, "txtKennung").Text = "admin";
+                Ui.Find<TextBox>(d, "txtPasswort").Text = "geheim";
+                Ui.Find<Button>(d, "btnAnmelden").PerformClick();
+            });
+            Call("DlgThesaurusLoad", _form, EventArgs.Empty);
             Xunit.Assert.True(Field<bool>("_bAuthenticated"));
         }
 
