@@ -293,7 +293,7 @@ namespace com.mivenia.query.dialogs
             {
                 // The filter entries and the FilterIndex cases below must stay in the same order.
                 // FilterIndex is 1-based, so entry one (Bitmap) is case 1.
-                var treeFileName = new SaveFileDialog { Title = @"Als Bild speichern", DefaultExt = ".jpg", AddExtension = true, Filter = @"Bitmap (*.bmp)|*.bmp|Enhanced Windows Metafile (*.emf)|.emf|*Exchangeable Image File (*exif)|*.exif|Graphics Interchange Format (*.gif)|*.gif|Windows Icon (*.ico)|*.ico|Joint Photographic Experts Group (*.jpeg)|*.jpeg|W3C Portable Network Graphics (*png)|*png|Tag Image File Format (*tiff)|*tiff|Windows Metafile (*.wmf)|*.wmf" };
+                var treeFileName = new SaveFileDialog { Title = @"Als Bild speichern", DefaultExt = ".jpg", AddExtension = true, Filter = @"Bitmap (*.bmp)|*.bmp|Enhanced Windows Metafile (*.emf)|.emf|*Exchangeable Image File (*exif)|*.exif|Graphics Interchange Format (*.gif)|*.gif|Windows Icon (*.ico)|*.ico|Joint Photographic Experts Group (*.jpeg)|*.jpeg|W3C Portable Network Graphics (*png)|*.png|Tag Image File Format (*tiff)|*.tiff|Windows Metafile (*.wmf)|*.wmf" };
 
                 if (treeFileName.ShowDialog() != DialogResult.OK)
                     return;

@@ -319,8 +319,8 @@ namespace com.mivenia.query.dialogs
             splitContainer9.Panel2.Controls.Add(_chkPersonen);
             splitContainer9.Panel2.Controls.Add(_lblCountPersonen);
             splitContainer9.Panel2.Controls.Add(label2);
-            splitContainer9.Panel2.Controls.Add(_radioDatumJahr);
             splitContainer9.Panel2.Controls.Add(_txtDatumJahr);
+            splitContainer9.Panel2.Controls.Add(_radioDatumJahr);
             splitContainer9.Panel2.Controls.Add(_radioDatumOhneBegrenzung);
             splitContainer9.Panel2.Controls.Add(label3);
             splitContainer9.Panel2.Controls.Add(_trackStufe1);

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Reflection;
@@ -99,16 +100,32 @@ namespace Mivenia.Tests.Query
             DlgQuery form;
             DlgOverview overview = Overview(out form);
             using (form)
-            using (var dialogs = Answer())
             {
-                ShowTop(overview, "schlagworteToolStripMenuItemSchlagworte", Turm);
+                using (var dialogs = Answer())
+                {
+                    ShowTop(overview, "schlagworteToolStripMenuItemSchlagworte", Turm);
 
-                Node root = Node(overview, Turm);
-                Xunit.Assert.NotNull(root);
-                var children = root.OutLinks.Select(l => l.Dst.Text).OrderBy(t => t).ToArray();
-                Xunit.Assert.Equal(new[] { Abend, Eva.Replace(',', ' '), Lyon, Reise, Seine }.OrderBy(t => t), children);
-                Xunit.Assert.Equal("2", Get<Label>(overview, "_lblCountOrte").Text);
-                Xunit.Assert.True(Get<ToolStripButton>(overview, "toolStripButtonZoomIn").Enabled);
+                    Node root = Node(overview, Turm);
+                    Xunit.Assert.NotNull(root);
+                    var children = root.OutLinks.Select(l => l.Dst.Text).OrderBy(t => t).ToArray();
+                    Xunit.Assert.Equal(new[] { Abend, Eva.Replace(',', ' '), Lyon, Reise, Seine }.OrderBy(t => t), children);
+                    Xunit.Assert.Equal("2", Get<Label>(overview, "_lblCountOrte").Text);
+                    Xunit.Assert.True(Get<ToolStripButton>(overview, "toolStripButtonZoomIn").Enabled);
+                }
+                // "Bild…" as PNG: the typed name gets the type's extension
+                string file = System.IO.Path.Combine(Bin, "temp", "graf4");
+                System.IO.File.Delete(file + ".png");
+                WhenShown<Form>(f =>
+                {
+                    IEnumerable<Control> all(Control c) => c.Controls.Cast<Control>().SelectMany(x => all(x).Prepend(x));
+                    var combos = all(f).Where(c => c.GetType() == typeof(ComboBox)).Cast<ComboBox>().ToList();
+                    ComboBox type = combos.Single(c => c.Items.Count == 9);
+                    type.SelectedIndex = 6;
+                    combos.Single(c => c != type).Text = file;
+                    all(f).OfType<Button>().First(b => b.Text == "Save").PerformClick();
+                }, f => f.GetType().Name == "DialogForm");
+                Click(overview, "toolStripButtonExportImage");
+                Xunit.Assert.True(System.IO.File.Exists(file + ".png"));
             }
         }
 
