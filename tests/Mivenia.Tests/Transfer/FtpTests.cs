@@ -73,6 +73,7 @@ namespace Mivenia.Tests.Transfer9
 
                         w.Click("btnCancelConnectionFTP");
                         w.WaitFor(() => !client.IsConnected);
+                        Assert.True(w.On(() => w.Field<Control>("btnConnectFTPServer").Visible && w.Field<TreeView>("_treeFTP").Nodes.Count == 0));
                     }
                 }
                 finally

@@ -9,8 +9,8 @@ namespace com.mivenia.transfer.tools
 {
     /// <summary>
     /// FTP client of the transfer program's FTP tab (FtpWebRequest, passive, binary). Keeps the
-    /// current folder; every call is a request of its own. A server that cannot be reached raises
-    /// ConnectionReset; every failure is thrown as RemoteFilesystemException.
+    /// current folder; every call is a request of its own. A server that cannot be reached and Close
+    /// raise ConnectionReset; every failure is thrown as RemoteFilesystemException.
     /// </summary>
     public class FtpClient
     {
@@ -42,6 +42,7 @@ namespace com.mivenia.transfer.tools
         {
             IsConnected = false;
             _currentDirectory = "/";
+            if (ConnectionReset != null) ConnectionReset();
         }
 
         /// <summary>
