@@ -190,6 +190,7 @@ namespace com.mivenia.transfer.dialogs
         private const string EmailSettingGrussFloskelKey = "melviLia_EmailGrussfloskel";
         private const string EmailSettingShowMiveniaMetadataKey = "melviLia_EmailShowMiveniaMetadata";
         private const string EmailSettingShowIPTCMetadataKey = "melviLia_EmailShowIPTCMetadata";
+        private const string EmailSettingShowExifMetadataKey = "melviLia_EmailShowExifMetadata";
         private const string EmailSettingShowFileMetadatsKey = "melviLia_EmailShowFileMetadata";
         private const string EmailSettingShowDetailMetadatsKey = "melviLia_EmailShowDetailMetadata";
         private bool _emailSslVerwenden;
@@ -380,6 +381,9 @@ namespace com.mivenia.transfer.dialogs
                                                                      true);
             _emailShowIPTCMetadata = RegistryAccessor.HKCUReadBool(MiveniaRegistryKey,
                                                                    EmailSettingShowIPTCMetadataKey,
+                                                                   true);
+            _emailShowExifMetadata = RegistryAccessor.HKCUReadBool(MiveniaRegistryKey,
+                                                                   EmailSettingShowExifMetadataKey,
                                                                    true);
             _emailShowFileMetadata = RegistryAccessor.HKCUReadBool(MiveniaRegistryKey,
                                                                    EmailSettingShowFileMetadatsKey,
@@ -596,6 +600,9 @@ namespace com.mivenia.transfer.dialogs
             RegistryAccessor.HKCUWrite(MiveniaRegistryKey,
                                       EmailSettingShowIPTCMetadataKey,
                                       _emailShowIPTCMetadata);
+            RegistryAccessor.HKCUWrite(MiveniaRegistryKey,
+                                      EmailSettingShowExifMetadataKey,
+                                      _emailShowExifMetadata);
             RegistryAccessor.HKCUWrite(MiveniaRegistryKey,
                                       EmailSettingShowFileMetadatsKey,
                                       _emailShowFileMetadata);

@@ -284,11 +284,18 @@ namespace Mivenia.Tests.Transfer
                 tabs.SelectedTab = C<TabPage>(form, "tabSettings");
                 object einstellungen = C<PropertyGrid>(form, "propertySettings").SelectedObject;
                 System.ComponentModel.TypeDescriptor.GetProperties(einstellungen)["DatenPassPhase"].SetValue(einstellungen, "Ein neuer Satz");
+                System.ComponentModel.TypeDescriptor.GetProperties(einstellungen)["EmailShowExifMetadata"].SetValue(einstellungen, true);
             });
             string gespeichert = RegistryAccessor.HKCUReadString(Picdb, "melviLia_DatenCryptKey");
             Assert.False(string.IsNullOrEmpty(gespeichert));
             Assert.DoesNotContain("neuer", gespeichert);
-            Melvilia(form => Assert.Equal("Ein neuer Satz", ((MelviLiaSettings)C<PropertyGrid>(form, "propertySettings").SelectedObject).DatenPassPhase));
+            Assert.True(RegistryAccessor.HKCUReadBool(Picdb, "melviLia_EmailShowExifMetadata", false));
+            Melvilia(form =>
+            {
+                var geladen = (MelviLiaSettings)C<PropertyGrid>(form, "propertySettings").SelectedObject;
+                Assert.Equal("Ein neuer Satz", geladen.DatenPassPhase);
+                Assert.True(geladen.EmailShowExifMetadata);
+            });
         }
 
         [Fact]
