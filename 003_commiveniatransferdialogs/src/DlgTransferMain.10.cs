@@ -236,6 +236,8 @@ namespace com.mivenia.transfer.dialogs
             _imageList.Verschluesseln = chkCrypt.Checked;
             _imageList.Signieren = chkSignImages.Checked;
             _imageList.IPTCDaten = chkWriteIPTC.Checked;
+            // Read before the checks below may end the start: closing stores the variants back.
+            ReadVariantenSettings();
 
             // The empty-list check comes before the disk space check, and both come before the
             // social media, property and address setup below, which all assume at least one image.
@@ -258,7 +260,6 @@ namespace com.mivenia.transfer.dialogs
             btnMailPrioHigh.Visible = false;
             btnMailPrioLow.Visible = false;
             InitKategorienUndWorte();
-            ReadVariantenSettings();
             EnableTabs(IsOnline);
             LoadEmailAddresses();
          }

@@ -339,6 +339,7 @@ namespace Mivenia.Tests.Transfer
         public void AnEmptyWorkingFolderEndsTheProgramWithAMessage()
         {
             LeererArbeitsordner();
+            RegistryAccessor.HKCUWrite(Picdb, "melviLia_Variante_1", "klein|PNG|Hafen|Urlaub");
             string titel = null;
             bool gezeigt = false;
             Melvilia(form => gezeigt = form.Visible, f =>
@@ -349,6 +350,7 @@ namespace Mivenia.Tests.Transfer
             });
             Assert.Equal("Keine Bilder", titel);
             Assert.False(gezeigt);
+            Assert.Equal("klein|PNG|Hafen|Urlaub", RegistryAccessor.HKCUReadString(Picdb, "melviLia_Variante_1")); // the saved variants stay
         }
 
         [Fact]
