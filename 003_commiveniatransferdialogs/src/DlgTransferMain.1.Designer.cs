@@ -446,7 +446,6 @@ namespace com.mivenia.transfer.dialogs
             this.btnFilter.Text = "Filter";
             this.btnFilter.Click += new System.EventHandler(this.BtnFilterClick);
             this.splitContainer2.SetBounds(440, 30, 336, 280);
-            this.splitContainer2.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.splitContainer2.Orientation = System.Windows.Forms.Orientation.Horizontal;
             this.splitContainer2.SplitterDistance = 44;
             this.splitContainer2.Panel1.Controls.Add(this.tableLayoutPanel2);
