@@ -1,4 +1,3 @@
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,8 +18,7 @@ namespace com.mivenia.transfer.dialogs
             FormBorderStyle = FormBorderStyle.FixedDialog;
             StartPosition = FormStartPosition.CenterParent;
             MinimizeBox = MaximizeBox = false;
-            var link = new LinkLabel { Text = url, Location = new Point(10, 10), Size = new Size(460, 36) };
-            link.LinkClicked += (s, e) => Process.Start(url);
+            var link = new TextBox { Text = url, ReadOnly = true, Multiline = true, Location = new Point(10, 10), Size = new Size(460, 36) };
             var label = new Label { Text = "Authentifizierungs-Code:", Location = new Point(10, 52), AutoSize = true };
             txtCode.SetBounds(160, 50, 310, 20);
             var btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(314, 88) };

@@ -28,9 +28,9 @@ namespace Mivenia.Tests.Transfer9
         /// <summary>Signs in on the stand-in's page: reads the code from the page the dialog names and types it.</summary>
         private static void SignIn(DlgBrowser browser)
         {
-            string page = File.ReadAllText(new Uri(browser.Controls.OfType<LinkLabel>().Single().Text).LocalPath);
+            string page = File.ReadAllText(new Uri(browser.Controls.OfType<TextBox>().Single(t => t.ReadOnly).Text).LocalPath);
             int start = page.IndexOf("<b>") + 3;
-            browser.Controls.OfType<TextBox>().Single().Text = page.Substring(start, page.IndexOf("</b>") - start);
+            browser.Controls.OfType<TextBox>().Single(t => !t.ReadOnly).Text = page.Substring(start, page.IndexOf("</b>") - start);
             Ui.Answer(browser, DialogResult.OK);
         }
 
