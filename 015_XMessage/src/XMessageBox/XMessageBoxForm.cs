@@ -565,6 +565,8 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 
 		private void OnBtnHideThisBoxGreyMouseHover(object sender, EventArgs e)
 		{
+			// Mono lays out only visible anchored controls, so the hidden active button is put in place here.
+			_btnHideThisBoxActive.Location = _btnHideThisBoxGrey.Location;
 			_btnHideThisBoxGrey.Visible = false;
 			_btnHideThisBoxActive.Visible = true;
 		}

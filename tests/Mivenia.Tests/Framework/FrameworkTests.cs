@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -21,8 +22,16 @@ public class MessageBoxTests : IDisposable
     [Fact]
     public void HiddenMessageIsAnsweredWithTheStoredAnswer()
     {
-        Ui.WhenShown<XMessageBoxForm>(f => { Ui.Click(Ui.Find<Button>(f, "_btnHideThisBoxActive")); Ui.Answer(f, DialogResult.Yes); });
+        Rectangle client = Rectangle.Empty, grey = Rectangle.Empty, active = Rectangle.Empty;
+        Ui.WhenShown<XMessageBoxForm>(f =>
+        {
+            Ui.Call(Ui.Find<Button>(f, "_btnHideThisBoxGrey"), "OnMouseHover", EventArgs.Empty); // the mouse rests on the grey icon
+            (client, grey, active) = (f.ClientRectangle, Ui.Find<Button>(f, "_btnHideThisBoxGrey").Bounds, Ui.Find<Button>(f, "_btnHideThisBoxActive").Bounds);
+            Ui.Click(Ui.Find<Button>(f, "_btnHideThisBoxActive")); Ui.Answer(f, DialogResult.Yes);
+        });
         Assert.Equal(DialogResult.Yes, XMessageBox.Show("Bild löschen?\nEs wird entfernt.", "Löschen", MessageBoxButtons.YesNo, MessageBoxIcon.Question, true));
+        Assert.True(client.Contains(grey), $"{grey} outside {client}");
+        Assert.Equal(grey, active);
 
         Ui.WhenShown<XMessageBoxForm>(f => f.Close()); // only reached when the box shows again
         Assert.Equal(DialogResult.Yes, XMessageBox.Show("Bild löschen?\nanderer Text", "Löschen", MessageBoxButtons.YesNo, MessageBoxIcon.Question, true));
