@@ -971,6 +971,8 @@ namespace com.mivenia.powerpoint.dialogs
             // 
             // toolbarButtonMessagebox
             // 
+            // Mono keeps the zero width of an AutoSize status item that was hidden at the first layout.
+            this.toolbarButtonMessagebox.AutoSize = false;
             this.toolbarButtonMessagebox.Image = global::com.mivenia.powerpoint.Properties.Resources.Dialogs;
             this.toolbarButtonMessagebox.Name = "toolbarButtonMessagebox";
             this.toolbarButtonMessagebox.Size = new System.Drawing.Size(16, 17);

@@ -1359,6 +1359,9 @@ namespace com.mivenia.query.dialogs
             // 
             // toolbarButtonMessagebox
             // 
+            // Mono keeps the zero width of an AutoSize status item that was hidden at the first layout.
+            toolbarButtonMessagebox.AutoSize = false;
+            toolbarButtonMessagebox.Size = new Size(16, 17);
             toolbarButtonMessagebox.Image = ((Image)(resources.GetObject("toolbarButtonMessagebox.Image")));
             toolbarButtonMessagebox.Name = "toolbarButtonMessagebox";
             toolbarButtonMessagebox.Visible = false;

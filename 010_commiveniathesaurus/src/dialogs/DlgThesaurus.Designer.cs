@@ -1248,6 +1248,8 @@ namespace com.mivenia.thesaurus.dialogs
             // 
             // toolbarButtonMessagebox
             // 
+            // Mono keeps the zero width of an AutoSize status item that was hidden at the first layout.
+            this.toolbarButtonMessagebox.AutoSize = false;
             this.toolbarButtonMessagebox.Image = global::com.mivenia.thesaurus.Properties.Resources.Dialogs;
             this.toolbarButtonMessagebox.Name = "toolbarButtonMessagebox";
             this.toolbarButtonMessagebox.Size = new System.Drawing.Size(16, 17);
