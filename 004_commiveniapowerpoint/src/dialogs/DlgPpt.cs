@@ -91,6 +91,8 @@ namespace com.mivenia.powerpoint.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 InitializeComponent();
+                // Mono: scaled on load, the tab control resizes its pages first, so their Right-anchored controls are moved and then scaled; scale before the handles exist.
+                ApplyAutoScaling();
                 ProgressBarVisible(false, false);
                 Load += DlgPptLoad;
             }
