@@ -761,6 +761,7 @@ namespace com.mivenia.powerpoint.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
+                grid.SetDataBinding(SelectionGrid.Tabelle, null);
                 grid.AutosizeTable();
                 EnableCheckboxen();
                 grid.Refresh();
@@ -776,6 +777,8 @@ namespace com.mivenia.powerpoint.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 grid.UnSelect();
+                // Mono: a grid bound to the empty table fails on the first row added and takes no clicks after it; FinishFileWalk binds it again.
+                grid.DataSource = null;
             }
         }
 
@@ -788,6 +791,8 @@ namespace com.mivenia.powerpoint.dialogs
                     dataRow[0] = true;
                 }
                 EnableCheckboxen();
+                // Mono: the grid does not redraw values changed in code.
+                grid.Refresh();
             }
         }
 
@@ -801,6 +806,8 @@ namespace com.mivenia.powerpoint.dialogs
                 }
                 _importStatus.Praesentationen = false;
                 EnableCheckboxen();
+                // Mono: the grid does not redraw values changed in code.
+                grid.Refresh();
             }
         }
 

@@ -193,6 +193,8 @@ namespace com.mivenia.powerpoint.dialogs {
             TableStyles.Add(_mTs1);
             // Must precede AllowNew, which looks up the CurrencyManager through DataSource.
             SetDataBinding(_mTabelle, null);
+            // Mono: the check box column starts as if row 0 were being edited, unchecked; end that edit while the new row is there.
+            EndEdit(boolCol, 0, true);
             AllowNew(false);
             // Starts at 1 so only the Import column stays editable.
             for (int i = 1; i < _mTabelle.Columns.Count; i++) {

@@ -49,6 +49,14 @@ namespace Mivenia.Tests.PowerPoint
             }
         }
 
+        /// <summary>A mouse click on the Import check box of a row of the list.</summary>
+        private void ClickImport(int row)
+        {
+            var grid = Get<SelectionGrid>(_form, "grid");
+            System.Drawing.Rectangle cell = grid.GetCellBounds(row, SelectionGrid.Import);
+            Call(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
+        }
+
         private void GoToSummary()
         {
             var tabs = Get<TabControl>(_form, "tabControl1");
@@ -125,6 +133,11 @@ namespace Mivenia.Tests.PowerPoint
         public void Choosing_none_all_and_removing_the_presentations()
         {
             StartAndSearch();
+            // The first click makes the cell current, the second unticks it; moving on keeps it.
+            ClickImport(1);
+            ClickImport(1);
+            ClickImport(0);
+            Xunit.Assert.Equal(new[] {true, false}, Rows.Cast<DataRow>().Select(r => (bool) r[0]));
             Click(_form, "btnChooseNone");
             Xunit.Assert.All(Rows.Cast<DataRow>(), r => Xunit.Assert.False((bool) r[0]));
             Xunit.Assert.True(Get<Button>(_form, "btnChooseAll").Enabled);
