@@ -91,6 +91,8 @@ namespace com.mivenia.powerpoint.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 InitializeComponent();
+                // Mono: scaled on load, the tab control resizes its pages first, so their Right-anchored controls are moved and then scaled; scale before the handles exist.
+                ApplyAutoScaling();
                 ProgressBarVisible(false, false);
                 Load += DlgPptLoad;
             }
@@ -759,6 +761,7 @@ namespace com.mivenia.powerpoint.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
+                grid.SetDataBinding(SelectionGrid.Tabelle, null);
                 grid.AutosizeTable();
                 EnableCheckboxen();
                 grid.Refresh();
@@ -774,6 +777,8 @@ namespace com.mivenia.powerpoint.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 grid.UnSelect();
+                // Mono: a grid bound to the empty table fails on the first row added and takes no clicks after it; FinishFileWalk binds it again.
+                grid.DataSource = null;
             }
         }
 
@@ -786,6 +791,8 @@ namespace com.mivenia.powerpoint.dialogs
                     dataRow[0] = true;
                 }
                 EnableCheckboxen();
+                // Mono: the grid does not redraw values changed in code.
+                grid.Refresh();
             }
         }
 
@@ -799,6 +806,8 @@ namespace com.mivenia.powerpoint.dialogs
                 }
                 _importStatus.Praesentationen = false;
                 EnableCheckboxen();
+                // Mono: the grid does not redraw values changed in code.
+                grid.Refresh();
             }
         }
 
