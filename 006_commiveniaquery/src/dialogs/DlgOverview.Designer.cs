@@ -319,6 +319,7 @@ namespace com.mivenia.query.dialogs
             splitContainer9.Panel2.Controls.Add(_chkPersonen);
             splitContainer9.Panel2.Controls.Add(_lblCountPersonen);
             splitContainer9.Panel2.Controls.Add(label2);
+            // Mono keeps the AutoSize radio button below at its default width: the spinner lies above it.
             splitContainer9.Panel2.Controls.Add(_txtDatumJahr);
             splitContainer9.Panel2.Controls.Add(_radioDatumJahr);
             splitContainer9.Panel2.Controls.Add(_radioDatumOhneBegrenzung);
