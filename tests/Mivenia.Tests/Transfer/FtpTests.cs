@@ -84,7 +84,7 @@ namespace Mivenia.Tests.Transfer9
         }
 
         [Fact]
-        public void AWrongFtpPasswordIsRefusedAndLeavesTheTabDisconnected()
+        public void AWrongFtpPasswordOrAnUnreachableServerIsReportedAndLeavesTheTabDisconnected()
         {
             string root;
             int port;
@@ -105,11 +105,21 @@ namespace Mivenia.Tests.Transfer9
                         Assert.Contains("Problem beim FTP Zugriff", message);
                         Assert.False(w.Field<FtpClient>("_ftpClient").IsConnected);
                         Assert.True(w.On(() => w.Field<Control>("btnConnectFTPServer").Visible));
+
+                        // a server that is not reached is named as such
+                        server.Kill();
+                        server.WaitForExit();
+                        message = null;
+                        w.On(() => Ui.WhenShown<XMessageBoxForm>(f => { message = f.MessageText; Ui.Answer(f, DialogResult.OK); }));
+                        w.Click("btnConnectFTPServer");
+                        w.WaitFor(() => message != null);
+                        Assert.Contains("Unable to connect", message);
+                        Assert.True(w.On(() => w.Field<Control>("btnConnectFTPServer").Visible));
                     }
                 }
                 finally
                 {
-                    server.Kill();
+                    if (!server.HasExited) server.Kill();
                 }
             }
         }

@@ -167,8 +167,9 @@ namespace com.mivenia.transfer.tools
                     IsConnected = false;
                     if (ConnectionReset != null) ConnectionReset();
                 }
+                // Mono hands a response without a status line also when the server was not reached.
                 var response = e.Response as FtpWebResponse;
-                throw new RemoteFilesystemException(response != null ? response.StatusDescription.Trim() : e.Message);
+                throw new RemoteFilesystemException(response != null && response.StatusDescription != null ? response.StatusDescription.Trim() : e.Message);
             }
         }
     }
