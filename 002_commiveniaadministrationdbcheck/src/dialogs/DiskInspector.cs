@@ -186,9 +186,9 @@ namespace com.mivenia.administration.dbcheck.dialogs
                     File.SetAttributes(destination, FileAttributes.Normal);
 
                     // Files count as identical when their sizes match; contents are not compared.
-                    // GetFileSize returns 0 for a missing file, so this compares real lengths only
+                    // GetFileLength returns 0 for a missing file, so this compares real lengths only
                     // because both paths are expected to exist.
-                    if (GetFileSize(destination) == GetFileSize(source))
+                    if (GetFileLength(destination) == GetFileLength(source))
                     {
                         //wenn die erkannte Datei identisch mit der Zieldatei ist, wird die erkannte Datei geloescht
                         Logger.Info("Zieldatei existiert bereits, wird gelöscht: " + destination);
@@ -401,11 +401,19 @@ namespace com.mivenia.administration.dbcheck.dialogs
           {
             FileInfo dateiinfo = new FileInfo(path);
 
-            // The length is cast to int. Files of 2 GiB or more do not keep their size here, which
-            // matters where MoveFile compares sizes.
+            // The length is cast to int. Files of 2 GiB or more do not keep their size here;
+            // MoveFile compares sizes with GetFileLength instead.
             return (int)dateiinfo.Length;
           }
           else
+            return 0;
+        }
+
+        private static long GetFileLength(string path)
+        {
+            if (!string.IsNullOrEmpty(path) && File.Exists(path))
+                return new FileInfo(path).Length;
+
             return 0;
         }
 
