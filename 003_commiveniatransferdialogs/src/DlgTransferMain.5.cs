@@ -369,7 +369,7 @@ namespace com.mivenia.transfer.dialogs
 					        _tableLayoutPanelSocialMedia.RowStyles.Add(new RowStyle(SizeType.Percent, 50F));
 					        // Overrides the 50 percent just added; with every row at 100 percent
 					        // the rows share the height equally.
-					        _tableLayoutPanelSocialMedia.RowStyles[i].Height = 100F;
+					        _tableLayoutPanelSocialMedia.RowStyles[_tableLayoutPanelSocialMedia.RowStyles.Count - 1].Height = 100F;
 					        _tableLayoutPanelSocialMedia.Controls.Add(v, 0, i);
 					        _tableLayoutPanelSocialMedia.Controls.Add(tb, 1, i);
 					        _tableLayoutPanelSocialMedia.Height += IptcCountryCode;
@@ -644,6 +644,11 @@ namespace com.mivenia.transfer.dialogs
 						                  // supplies no code and none was entered.
 						                  if (string.IsNullOrEmpty(_authCodeSocialMedia))
 						                    _authCodeSocialMedia = "MyCode";
+						                }
+						              else
+						                {
+						                  this.ResetSocialNetworkConnection();
+						                  return;
 						                }
                     }
                   _socialMediaClient.AuthenticationCode = _authCodeSocialMedia;
