@@ -227,7 +227,7 @@ namespace com.mivenia.transfer.dialogs
                                 break;
                             case Farbraum.Grey:
                                 viewer.Image.ColorProfile = null;
-                                viewer.Image = viewer.Image.GetChangedPixelFormat(PixelFormat.Pixel8bppIndexed);
+                                viewer.Image = viewer.Image.GetChangedPixelFormat(PixelFormat.Pixel8bppGrayscale);
                                 Logger.Info("Farbraum Graustufen");
                                 break;
                             // This case cannot run inside the enclosing check and exists only to

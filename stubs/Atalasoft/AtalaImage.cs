@@ -41,7 +41,7 @@ namespace Atalasoft.Imaging
             if (Bitmap.HorizontalResolution > 0) bmp.SetResolution(Bitmap.HorizontalResolution, Bitmap.VerticalResolution); // a JPEG without density reads 0 dpi
             using (Graphics g = Graphics.FromImage(bmp))
             {
-                if (format == PixelFormat.Pixel8bppIndexed)
+                if (format == PixelFormat.Pixel8bppGrayscale)
                 {
                     var grey = new ColorMatrix(new[] { new[] { .299f, .299f, .299f, 0, 0 }, new[] { .587f, .587f, .587f, 0, 0 },
                         new[] { .114f, .114f, .114f, 0, 0 }, new[] { 0f, 0, 0, 1, 0 }, new[] { 0f, 0, 0, 0, 1 } });
@@ -91,7 +91,7 @@ namespace Atalasoft.Imaging
         public void Dispose() { Bitmap.Dispose(); }
     }
 
-    public enum PixelFormat { Pixel24bppBgr, Pixel8bppIndexed, Pixel32bppCmyk }
+    public enum PixelFormat { Pixel24bppBgr, Pixel8bppGrayscale, Pixel32bppCmyk }
 
     public enum ResolutionUnit { DotsPerInch, DotsPerCentimeter }
 

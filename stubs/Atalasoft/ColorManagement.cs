@@ -33,7 +33,7 @@ namespace Atalasoft.Imaging.ColorManagement
         /// <summary>The picture in the output profile's colour space; the pixel format must match it.</summary>
         public AtalaImage ConvertColorSpace(AtalaImage image, PixelFormat format)
         {
-            string wanted = format == PixelFormat.Pixel32bppCmyk ? "CMYK" : format == PixelFormat.Pixel8bppIndexed ? "GRAY" : "RGB";
+            string wanted = format == PixelFormat.Pixel32bppCmyk ? "CMYK" : format == PixelFormat.Pixel8bppGrayscale ? "GRAY" : "RGB";
             if (_output.ColorSpace != wanted)
                 throw new Exception("Das Ausgabeprofil " + _output.FileName + " ist kein " + wanted + "-Profil");
             AtalaImage converted = image.GetChangedPixelFormat(format);
