@@ -542,6 +542,10 @@ namespace com.mivenia.transfer.dialogs
                     {
                         ShowBcc(dlg.Bcc);
                     }
+                    else
+                    {
+                        txtBcc.Text = "";
+                    }
                 }
             }
         }
