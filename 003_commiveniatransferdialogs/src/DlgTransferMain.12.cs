@@ -562,7 +562,12 @@ namespace com.mivenia.transfer.dialogs {
         private void SimpleTransmissionServiceRunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) {
             using (LogManager.GetTracer(Logger)) {
                 // This message counts every image in the list, including excluded ones.
-                StatusMessage = _imageList.Count + " Bilder erfolgreich übertragen.";
+                if (e.Error != null)
+                    StatusMessage = "Übertragung fehlgeschlagen: " + e.Error.Message;
+                else if (e.Cancelled)
+                    StatusMessage = "Übertragung abgebrochen.";
+                else
+                    StatusMessage = _imageList.Count + " Bilder erfolgreich übertragen.";
                 btnDecrypt.Enabled = VerschluesselteDateienVorhanden;
             }
         }

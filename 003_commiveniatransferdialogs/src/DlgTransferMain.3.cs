@@ -410,7 +410,12 @@ namespace com.mivenia.transfer.dialogs
             {
                 _btnUploadCloud.Enabled = true;
                 _btnUploadCloudPAI.Enabled = true;
-                StatusMessage = _imageList.Count + " Bilder erfolgreich hochgeladen.";
+                if (e.Error != null)
+                    StatusMessage = "Cloud-Upload fehlgeschlagen: " + e.Error.Message;
+                else if (e.Cancelled)
+                    StatusMessage = "Cloud-Upload abgebrochen.";
+                else
+                    StatusMessage = _imageList.Count + " Bilder erfolgreich hochgeladen.";
                 ShowCloudFolderContent();                
             }
         }

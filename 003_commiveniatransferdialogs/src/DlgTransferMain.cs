@@ -698,7 +698,12 @@ namespace com.mivenia.transfer.dialogs
                 _btnUploadFTP.Enabled = true;
                 _btnUploadFTPPAI.Enabled = true;
                 // The count shown is the size of the whole image list.
-                StatusMessage = _imageList.Count + " Bilder erfolgreich hochgeladen.";
+                if (e.Error != null)
+                    StatusMessage = "FTP-Upload fehlgeschlagen: " + e.Error.Message;
+                else if (e.Cancelled)
+                    StatusMessage = "FTP-Upload abgebrochen.";
+                else
+                    StatusMessage = _imageList.Count + " Bilder erfolgreich hochgeladen.";
                 ShowFtpFolderContent();
 
             }
@@ -714,18 +719,12 @@ namespace com.mivenia.transfer.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
-                // Depth-first search that tests the start node before its children and returns the
-                // first match in tree order. Returns null when no node in the subtree has the
-                // given text.
-                if (nStart.Text == text)
-                    return nStart;
-
-                // Recurses into every child, so the cost grows with the size of the subtree.
+                // Tests the direct children of the start node, the folders already listed in it.
+                // Returns null when no child has the given text.
                 foreach (TreeNode node in nStart.Nodes)
                 {
-                    TreeNode nResult = FindNode(node, text);
-                    if (nResult != null)
-                        return nResult;
+                    if (node.Text == text)
+                        return node;
                 }
             }
             return null;
@@ -794,9 +793,8 @@ namespace com.mivenia.transfer.dialogs
 
                         foreach (string ftpFolder in directories)
                         {
-                            // FindNode searches the node itself and its whole subtree. A folder is
-                            // skipped if any node below has the same text, not only a direct
-                            // child, so reopening a folder never adds duplicates.
+                            // FindNode looks at the direct children only, so reopening a folder
+                            // never adds duplicates.
                             if (FindNode(node, ftpFolder) == null)
                                 node.Nodes.Add(ftpFolder, ftpFolder, 0);
                         }

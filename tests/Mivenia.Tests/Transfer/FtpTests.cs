@@ -180,7 +180,7 @@ namespace Mivenia.Tests.Transfer9
                         w.Click("_btnUploadFTP");
                         w.WaitFor(() => w.Status.StartsWith("Transfer von"));
                         w.On(() => w.Field<ToolStripItem>("_tsCancelThread").PerformClick());
-                        w.WaitFor(() => w.Status.Contains("erfolgreich hochgeladen"));
+                        w.WaitFor(() => w.Status == "FTP-Upload abgebrochen.");
                         Assert.Single(Directory.GetFiles(root));
                         Assert.Equal(1, w.On(() => w.Field<ListBox>("listFilesFTP").Items.Count));
                     }
