@@ -95,11 +95,9 @@ namespace com.mivenia.transfer.dialogs
                     lstProperties.Clear();
                     _methodGetImageProerties(attachment, lstProperties);
 
-                    currentMail.Message += BuildMessage(fileName, lstProperties);
+                    var imageMessage = BuildMessage(fileName, lstProperties);
 
-                    // The image's details are already in this mail's body before we know whether
-                    // the file fits, so when it moves to the next mail its details stay listed in
-                    // the previous one.
+                    // The image's details go into the body of the mail that takes the file.
                     if (!currentMail.AddAttachment(attachment))  //schon zu viele Bilder in der aktuellen Mail
                     {
                         currentMail.Message += BuildMessageEnde();
@@ -115,7 +113,11 @@ namespace com.mivenia.transfer.dialogs
                             Logger.Warn("Bild " + attachment + " konnte nicht verschickt werden, da die Datei zu groß ist.");
                             returnValue = false;
                         }
+                        else
+                            currentMail.Message += imageMessage;
                     }
+                    else
+                        currentMail.Message += imageMessage;
 
                     ++countLoop;
 
@@ -253,8 +255,8 @@ namespace com.mivenia.transfer.dialogs
 
             /// <summary>
             /// Returns false when the file does not fit. With zip on, a false result has already
-            /// closed the archive and listed it as an attachment, so the caller must not call
-            /// CloseAttachment on this instance afterwards.
+            /// closed the archive and, if it holds files, listed it as an attachment, so the caller
+            /// must not call CloseAttachment on such an instance afterwards.
             /// </summary>
             public bool AddAttachment(string attachment)
             {
@@ -278,7 +280,10 @@ namespace com.mivenia.transfer.dialogs
                         return true;
                     }
                     _compressor.Close();
-                    Attachments.Add(_compressor.DestinationPath);
+                    if (CountAttachments == 0)
+                        _compressor = null;
+                    else
+                        Attachments.Add(_compressor.DestinationPath);
                 }
                 else
                 {
