@@ -592,9 +592,10 @@ namespace com.mivenia.transfer.dialogs
         private void Clear()
         {
             // FilesForTransfer and _lstFormattedImages are also emptied here, so a rescan discards
-            // any earlier formatting result. Note that _lstRawImagesForTransfer is not cleared
-            // here.
+            // any earlier formatting result. _lstRawImagesForTransfer is cleared as well.
             _lstStandardImagesForTransfer.Clear();
+
+            _lstRawImagesForTransfer.Clear();
 
             _lstThumbnails.Clear();
 
@@ -663,9 +664,9 @@ namespace com.mivenia.transfer.dialogs
 
                 if (isStandardImage)
                 {
-                    // This test is made on the full path sx, not on fileName, so it only matches
-                    // when the path itself begins with "tx".
-                    if (sx.StartsWith("tx"))
+                    // This test is made on the file name, so it matches when the name itself
+                    // begins with "tx".
+                    if (fileName != null && fileName.StartsWith("tx"))
                     {
                         _lstThumbnails.Add(sx);
                     }
@@ -774,8 +775,10 @@ namespace com.mivenia.transfer.dialogs
 				{
 					// For a raw image, the ".jpg" surrogate and the raw file are added so that
 					// BuildUpList can link them in the same way it does for a full folder scan.
+					// The surrogate is not added again when it is the file itself.
 					thumbpath = Path.Combine(directory, origname + ".jpg");
-					files.Add(thumbpath);
+					if (!files.Contains(thumbpath, StringComparer.OrdinalIgnoreCase))
+						files.Add(thumbpath);
 
 					rawFile = Path.Combine(directory, rawFile);
 					files.Add(rawFile);
