@@ -42,7 +42,8 @@ namespace com.mivenia.powerpoint.dialogs {
         }
 
         public DataRow GetRow(int row) {
-            var newRow = (DataRow) TableItems[this[row, 0].ToString()];
+            var cm = (CurrencyManager) BindingContext[DataSource, DataMember];
+            var newRow = ((DataView) cm.List)[row].Row;
             return newRow;
         }
 
