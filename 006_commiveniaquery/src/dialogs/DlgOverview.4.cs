@@ -298,8 +298,8 @@ namespace com.mivenia.query.dialogs
                 if (treeFileName.ShowDialog() != DialogResult.OK)
                     return;
 
-                // The graph is rendered once as a metafile and then saved in the chosen raster or
-                // metafile format. Bmp stays the format for any index not covered by the switch.
+                // The graph is rendered once as a metafile and then saved in the chosen format if an
+                // encoder exists for it. Bmp stays the format for any index not covered by the switch.
                 var treeurlmetafile = _canvas.ExportMetafile(false, true, true);
                 var format = System.Drawing.Imaging.ImageFormat.Bmp;
             
@@ -323,6 +323,12 @@ namespace com.mivenia.query.dialogs
                         format = System.Drawing.Imaging.ImageFormat.Tiff;break;
                     case 9:
                         format = System.Drawing.Imaging.ImageFormat.Wmf; break;
+                }
+
+                if (!System.Drawing.Imaging.ImageCodecInfo.GetImageEncoders().Any(c => c.FormatID == format.Guid)) {
+                    XMessageBox.Show(this, "In diesem Format kann nicht gespeichert werden. Bitte wählen Sie ein anderes Format.",
+                        "Als Bild speichern", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    return;
                 }
 
                 treeurlmetafile.Save( treeFileName.FileName, format );
@@ -639,7 +645,9 @@ namespace com.mivenia.query.dialogs
                         return;
                     }
 
-                    var nodeNewParent = FindNode(_currentTreeViewInContext.Nodes[0], tDlg.Suchbegriff, false);
+                    var newParentMivenia = newParentNode as MiveniaNode;
+                    var newParentText = newParentMivenia != null ? newParentMivenia.InternalText : tDlg.Suchbegriff;
+                    var nodeNewParent = FindNode(_currentTreeViewInContext.Nodes[0], newParentText, false);
                     if (nodeNewParent == null) {
                         Logger.Error("Zielknoten nicht gefunden: " + tDlg.Suchbegriff);
                         return;
