@@ -23,8 +23,9 @@ namespace com.mivenia.query.dialogs
 
         IEnumerable<MiveniaNode> GetNodesWithin(float l, float t, float w, float h)
         {
+            System.Drawing.RectangleF area = new System.Drawing.RectangleF(l, t, w, h);
             foreach (Node n in Nodes)
-                if (n is MiveniaNode)
+                if (n is MiveniaNode && area.Contains(new System.Drawing.RectangleF(n.Location, n.Size)))
                     yield return (MiveniaNode)n;
         }
 
