@@ -271,6 +271,9 @@ namespace com.mivenia.query.dialogs
 
                 String anfrageStr = _txtUserInput.Text.Replace(';', ' ');
                 anfrageStr = anfrageStr.Replace(Environment.NewLine, " ");
+                // modifying statements are not allowed in any spelling; the INSERT INTO MARKIERUNG
+                // of a marking query is put around the text later
+                anfrageStr = Regex.Replace(anfrageStr, @"(?<=^|[\s(])(insert|update|delete)(?=[\s)]|$)", "???", RegexOptions.IgnoreCase);
 
                 // Checkbox auf jede Faelle auf Bilder markieren setzen
                 if (!anfrageStr.Contains("BildID"))
@@ -345,7 +348,7 @@ namespace com.mivenia.query.dialogs
                 // From-Klausel: Tabelle abtrennen
                 tab = tab.Substring(19);
 
-                string where = anfrageStr.Substring(whereNo + 6);
+                string where = anfrageStr.Substring(Math.Min(whereNo + 6, anfrageStr.Length));
 
                 // BildID-Abfrage pruefen
                 if (!where.Contains("BildID"))
@@ -359,7 +362,7 @@ namespace com.mivenia.query.dialogs
 
                 // Anzahl: Bild-Tabelle mit Abkuerzung in die Bedingung setzen
                 where = where.Replace("BildID", "xbild.id");
-                string anzStr = where.LastIndexOf(' ') >= 0 ? where.Substring(where.LastIndexOf(' ')) : "";
+                string anzStr = where.TrimEnd().LastIndexOf(' ') >= 0 ? where.TrimEnd().Substring(where.TrimEnd().LastIndexOf(' ')) : "";
 
 
                 if (where.ToUpper().Contains("XLOGASC ") || where.ToUpper().Contains("XLOGDESC "))

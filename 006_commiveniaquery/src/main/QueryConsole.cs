@@ -193,7 +193,7 @@ namespace com.mivenia.query.main
                     return false;
                 }
 
-                string abfrage = sql.Replace(';', ' ');
+                string abfrage = Regex.Replace(sql.Replace(';', ' '), @"(?<=^|[\s(])(insert|update|delete)(?=[\s)]|$)", "???", RegexOptions.IgnoreCase);
                 string converted = ConvertSql(abfrage);
                 abfrage = converted.Replace(Environment.NewLine, " ");
 
@@ -225,7 +225,7 @@ namespace com.mivenia.query.main
                 }
                 tabName = tabName.Substring(prefix.Length + 1); // select BildId from LOGBOOK log where 
 
-                string bedingung = abfrage.Substring(posWhereClause + "where".Length + 1);
+                string bedingung = abfrage.Substring(Math.Min(posWhereClause + "where".Length + 1, abfrage.Length));
                 if (!bedingung.Contains("BildID"))
                 {
                     ShowWarning("In jeder WHERE Bedingung muss nach BildID gesucht werden!");
