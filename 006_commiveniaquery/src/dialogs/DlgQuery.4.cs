@@ -184,8 +184,12 @@ namespace com.mivenia.query.dialogs
                   {
                      zeile = zeile.Trim();
                      // Every line needs at least three ';'-separated parts. A shorter line,
-                     // including an empty one, makes the indexing below throw.
+                     // including an empty one, is skipped.
                      String[] teile = zeile.Split(new[] { ';' });
+                     if (teile.Length < 3)
+                     {
+                        continue;
+                     }
 
                      // A name that appears again overwrites the SQL, description and flag stored
                      // for the earlier line.
@@ -336,6 +340,8 @@ namespace com.mivenia.query.dialogs
                      // leaves a partial file behind.
                      if (CheckUserCancelation(sender, e))
                      {
+                        _downloadCanceled = true;
+                        Suspender.EndSuspension();
                         Logger.Warn("Download cancelled.");
                         return;
                      }
@@ -376,7 +382,7 @@ namespace com.mivenia.query.dialogs
          {
             // Only a finished download is counted on the service and then handed to the unzip
             // worker. The wait state stays active until unzipping completes.
-            if (!_downloadCanceled)
+            if (!_downloadCanceled && e.Error == null)
             {
                try
                {
@@ -392,6 +398,10 @@ namespace com.mivenia.query.dialogs
             }
             else
             {
+               if (e.Error != null)
+               {
+                  Suspender.EndSuspension();
+               }
                Logger.Error("Download abgebrochen");
                XMessageBox.Show("Download abgebrochen.");
             }
@@ -414,7 +424,7 @@ namespace com.mivenia.query.dialogs
                {
                   if (CheckUserCancelation(sender, e))
                   {
-                     Suspender.EndSuspension();
+                     _unzipCanceled = true;
                      Logger.Warn("Unzip wurde abgrbrochen.");
                      return;
                   }
