@@ -1645,16 +1645,18 @@ namespace PPT2DB
                         DataRow R = null;
                         try
                         {
+                            this.Invoke(new MethodInvoker(delegate
+                            {
+                                R = MyGrid.NewRow(m_key.ToString());
 
-                            R = MyGrid.NewRow(m_key.ToString());
-
-                            R[MyGrid.IMPORT] = true;
-                            R[MyGrid.VERZEICHNIS] = Pfad;
-                            R[MyGrid.DATEI] = Dateiname;
-                            R[MyGrid.AUTOR] = Autor;
-                            R[MyGrid.DATUM] = Datum;
-                            R[MyGrid.TITEL] = Titel;
-                            R[MyGrid.THEMA] = Thema;
+                                R[MyGrid.IMPORT] = true;
+                                R[MyGrid.VERZEICHNIS] = Pfad;
+                                R[MyGrid.DATEI] = Dateiname;
+                                R[MyGrid.AUTOR] = Autor;
+                                R[MyGrid.DATUM] = Datum;
+                                R[MyGrid.TITEL] = Titel;
+                                R[MyGrid.THEMA] = Thema;
+                            }));
                         }
                         catch (System.Threading.ThreadAbortException)
                         {
@@ -1696,7 +1698,7 @@ namespace PPT2DB
             m_countFiles = 0;
             m_fileCountPath = m_rootpath;
             fileCount(worker);
-            PrepareFileWalk();
+            this.Invoke(new MethodInvoker(PrepareFileWalk));
 
                 // totale Größe des FortschrittsBalken
             FortschrittsObjekt fo_StartMsg = new FortschrittsObjekt(FortschrittsObjektTyp.StartMessage, FortschrittsmelderTyp.FileWalk, m_countFiles, "Präsentationen: " + m_countFiles.ToString());
@@ -1849,12 +1851,13 @@ namespace PPT2DB
                     options += "\"";
                     options += (" -d \"" + ArgValue(Datum) + "\"");
 
-                    options += " -k  Präsentation ";
+                    options += " -k \"Präsentation";
 
                     if (m_strKategories.Length > 0)
                     {
                         options += "," + ArgValue(m_strKategories);
                     }
+                    options += "\"";
                     
                     options += (" -f \"" + targetFile + "\"");
                     

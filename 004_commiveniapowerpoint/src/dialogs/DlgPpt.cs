@@ -1357,7 +1357,7 @@ namespace com.mivenia.powerpoint.dialogs
                     return;
                 }
 
-                PrepareFileWalk();
+                Invoke(new MethodInvoker(PrepareFileWalk));
                 SetProgressMax(_mCountFiles);
                 SetProgressText("Suche Präsentationen");
                 _countCurrentFile = 0;
