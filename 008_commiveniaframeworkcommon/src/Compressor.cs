@@ -326,6 +326,12 @@ namespace com.mivenia.framework.common
                         }
                     }
                 }
+                // The archive is removed only when the extraction was not cancelled.
+                if (deleteOriginal && (doWorkEventArgs == null || !doWorkEventArgs.Cancel))
+                {
+                    Logger.Info("Deleting archive-file: '" + compressedFile + "'.");
+                    File.Delete(compressedFile);
+                }
                 return decompressedFiles.ToArray();
             }
         }
