@@ -387,6 +387,11 @@ namespace com.mivenia.framework.common
                 if (asynch)
                 {
                     smtpClient.SendCompleted += ClientSendCompleted;
+                    smtpClient.SendCompleted += (o, args) =>
+                    {
+                        mail.Dispose();
+                        smtpClient.Dispose();
+                    };
                     smtpClient.SendAsync(mail, null);
                 }
                 else
