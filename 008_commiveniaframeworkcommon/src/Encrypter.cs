@@ -348,7 +348,11 @@ namespace com.mivenia.framework.common
                             }
                         }
                         //entschlüsseln der eigentlichen Datei mit dem Passwort
-                        DecryptFile(cryptedKeyfileName.Substring(0, cryptedKeyfileName.Length - KeyFileExtension.Length), decryptedFile, password, true);
+                        if (!DecryptFile(cryptedKeyfileName.Substring(0, cryptedKeyfileName.Length - KeyFileExtension.Length), decryptedFile, password, true))
+                        {
+                            Logger.Error("Error decrypting file: " + decryptedFile);
+                            return false;
+                        }
                         try
                         {
                             // löschen der Schlüsseldatei
@@ -389,7 +393,8 @@ namespace com.mivenia.framework.common
         /// <param name="outputFile">die Ausgabedatei</param>
         /// <param name="deleteCryptfile">Soll bei erfolgreicher Entschlüsselung die Datei ggf. gelöscht werden?</param>
         /// <param name="password">das zu verwendende Passwort</param>
-        public static void DecryptFile(string inputFile, string outputFile, string password, bool deleteCryptfile)
+        /// <returns>true wenn die Datei entschlüsselt wurde</returns>
+        public static bool DecryptFile(string inputFile, string outputFile, string password, bool deleteCryptfile)
         {
             using (LogManager.GetTracer(Logger))
                 try
@@ -406,10 +411,12 @@ namespace com.mivenia.framework.common
                         {
                             Logger.Warn("Konnte die Datei " + inputFile + " nicht löschen: " + e.Message);
                         }
+                    return true;
                 }
                 catch (Exception e)
                 {
                     Logger.Error("Error decrypting file: " + e.Message);
+                    return false;
                 }
                 finally
                 {
