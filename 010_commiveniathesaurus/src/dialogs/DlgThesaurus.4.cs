@@ -433,7 +433,10 @@ namespace com.mivenia.thesaurus.dialogs
                 _btnBaumUmstrukturieren.Visible = _tvMivenia.Nodes.Count > 0;
 
                 // wählen des ersten Knoten, dadurch kann mit End Taste in den letzten Knoten verzweigt werden
-                _tvMivenia.SelectedNode = _tvMivenia.Nodes[0];
+                if (_tvMivenia.Nodes.Count > 0)
+                {
+                    _tvMivenia.SelectedNode = _tvMivenia.Nodes[0];
+                }
             }
         }
 
