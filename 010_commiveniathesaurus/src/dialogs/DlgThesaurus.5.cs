@@ -876,10 +876,14 @@ namespace com.mivenia.thesaurus.dialogs
 
 		private static int CheckNodes(TreeNode node, List<TreeNode> problemNodes)
 		{
+			return CheckNodes(node, problemNodes, new Dictionary<string, TreeNode>());
+		}
+
+		private static int CheckNodes(TreeNode node, List<TreeNode> problemNodes, Dictionary<string, TreeNode> nodes)
+		{
 			using (LogManager.GetTracer(Logger))
 			{
 				int count = 0;
-				Dictionary<string, TreeNode> nodes = new Dictionary<string, TreeNode>();
 
 				if (nodes.ContainsKey(node.Text))
 				{
@@ -890,7 +894,7 @@ namespace com.mivenia.thesaurus.dialogs
 
 				foreach (TreeNode n in node.Nodes)
 				{
-					count += CheckNodes(n, problemNodes);
+					count += CheckNodes(n, problemNodes, nodes);
 				}
 
 				return count;
