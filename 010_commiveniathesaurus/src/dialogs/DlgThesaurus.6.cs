@@ -799,6 +799,7 @@ namespace com.mivenia.thesaurus.dialogs
                                                      MessageBoxButtons.OK, MessageBoxIcon.Information);
                     }
                     nodeSelected.Expand();
+                    Synchronize2Trees();
                 }
             }
         }
@@ -865,7 +866,16 @@ namespace com.mivenia.thesaurus.dialogs
                 if (dlg.ShowDialog() == DialogResult.OK)
                 {
                     TreeNode tnFound = FindNode(dlg.FoundNode);
-                    if (tnFound != null)
+                    bool bInSubtree = false;
+                    for (TreeNode tn = tnFound; tn != null; tn = tn.Parent)
+                    {
+                        if (tn == selectedTreeNode)
+                        {
+                            bInSubtree = true;
+                            break;
+                        }
+                    }
+                    if (tnFound != null && !bInSubtree)
                     {
                         TreeNode nodeNew = (TreeNode)selectedTreeNode.Clone();
                         // The clone is appended under the found node before the original is
