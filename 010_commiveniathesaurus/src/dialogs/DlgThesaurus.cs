@@ -316,10 +316,15 @@ namespace com.mivenia.thesaurus.dialogs
             using (LogManager.GetTracer(Logger))
             {
                 // One completion handler serves all three tree workers, and _bSimulation decides
-                // what it does. In a simulation only the subtree under the chosen root is sorted
+                // what it does. A failed or cancelled run is reported and nothing is sorted or
+                // committed. In a simulation only the subtree under the chosen root is sorted
                 // for display. Otherwise the edits are committed. The flag is reset afterwards, so
                 // every run must set it again before starting a worker.
-                if (_bSimulation)
+                if (e.Error != null || e.Cancelled)
+                {
+                    XMessageBox.Show("Der Baum konnte nicht vollständig eingelesen werden." + (e.Error != null ? Environment.NewLine + e.Error.Message : ""), "Import", MessageBoxButtons.OK, MessageBoxIcon.Error);
+                }
+                else if (_bSimulation)
                 {
                     var node = FindMiveniaNode(_wurzelImMiveniaBaum);
                     SortTreeElements(node);
