@@ -66,9 +66,9 @@ namespace com.mivenia.thesaurus.tools
 
                 zipOutputStream.PutNextEntry(entry);
 
-                // ASCIIEncoding turns every non-ASCII character, umlauts included, into '?', so
-                // such text is not preserved in the archive.
-                var encoder = new System.Text.ASCIIEncoding();
+                // UTF8Encoding keeps every character, umlauts included, so such text is
+                // preserved in the archive.
+                var encoder = new System.Text.UTF8Encoding(false);
                 byte[] buffer = encoder.GetBytes(content);
 
                 zipOutputStream.Write(buffer, 0, buffer.Length);
