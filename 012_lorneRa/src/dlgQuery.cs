@@ -5,6 +5,7 @@ using System.Drawing;
 using System.IO;
 using System.Windows.Forms;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 using System.Net.NetworkInformation;
 
@@ -589,7 +590,7 @@ namespace lorneRa
             main = main.Substring(19);
             // Skips the five letters of "where" plus one space, so the same example leaves "BildID
             // = $1".
-            string where = tmp.Substring(wherepos+6);
+            string where = tmp.Substring(Math.Min(wherepos+6, tmp.Length));
 
             // This check and the rename below are case-sensitive. Only the exact spelling BildID
             // is rewritten to xbild.id, and a condition naming only "bildid" is rejected.
@@ -682,17 +683,14 @@ namespace lorneRa
         }
 
         /// <summary>
-        /// Only the exact lowercase spellings are upper-cased, wherever they occur in the text.
+        /// Only the exact lowercase spellings are upper-cased, as whole words outside quoted text.
         /// </summary>
         private string ConvertSQL(string Query)
         {
             string q = Query.Trim();
             q = q.Replace("  ", " ");
-            q = q.Replace("select", "SELECT");
-            q = q.Replace("from", "FROM");
-            q = q.Replace("where", "WHERE");
-            q = q.Replace("and", "AND");
-            q = q.Replace("or", "OR");
+            q = Regex.Replace(q, "'[^']*'|\"[^\"]*\"|\\b(select|from|where|and|or)\\b",
+                m => m.Groups[1].Success ? m.Value.ToUpper() : m.Value);
             return (q);
         }
         private void HideParams()
@@ -808,6 +806,7 @@ namespace lorneRa
                         // but is added to the list and counted again.
                         line = line.Trim();
                         string[] parts = line.Split(';');
+                        if (parts.Length < 3) continue;
                         _mapSQLStatements[parts[0]] = UnFlatString(parts[1]);
                         _mapDescriptions[parts[0]] = UnFlatString(parts[2]);
                         _cbStatements.Items.Add(parts[0]);
