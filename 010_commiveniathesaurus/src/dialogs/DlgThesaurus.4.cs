@@ -512,7 +512,7 @@ namespace com.mivenia.thesaurus.dialogs
 
                 // When a file is already shown, changing the encoding rereads it at once with the
                 // new encoding after Clear, which may ask to save changes first.
-                if (_bFileVisible)
+                if (_bFileVisible && !_threadReadFile.IsBusy)
                 {
                     Clear();
                     _threadReadFile.RunWorkerAsync();

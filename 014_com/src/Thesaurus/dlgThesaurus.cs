@@ -217,6 +217,7 @@ namespace Thesaurus
            {
                // Any exception, including one from a mivenia32 call, ends the whole run here. The
                // lines before it have already been processed.
+               e.Result = false;
                MessageBox.Show("Die Datei \n" + _ReadFilePath + "\nkontte nicht geöffnet werden.\n\n" + f.Message, "Problem beim Datei Öffnen");
            }
        }
@@ -308,7 +309,7 @@ namespace Thesaurus
            }
            catch (Exception f)
            {
-
+               e.Result = false;
                MessageBox.Show("Die Datei \n" + _ReadFilePath + "\nkontte nicht geöffnet werden.\n\n" + f.Message, "Problem beim Datei Öffnen");
            }
        }
@@ -411,7 +412,8 @@ namespace Thesaurus
        private void _threadReadWortBaum_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
        {
            HideProgress();
-           MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
+           if (!e.Cancelled && e.Error == null && e.Result == null)
+               MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
        }
 
         private void _threadReadWortSynonyme(object sender, DoWorkEventArgs e)
@@ -422,7 +424,8 @@ namespace Thesaurus
         private void _threadReadWortSynonyme_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             HideProgress();
-            MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
+            if (!e.Cancelled && e.Error == null && e.Result == null)
+                MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
         }
 
         private void _threadReadOrtBaum_DoWork(object sender, DoWorkEventArgs e)
@@ -433,7 +436,8 @@ namespace Thesaurus
         private void _threadReadOrtBaum_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             HideProgress();
-            MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
+            if (!e.Cancelled && e.Error == null && e.Result == null)
+                MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
         }
 
         private void _threadReadOrtSynoyme_DoWork(object sender, DoWorkEventArgs e)
@@ -444,7 +448,8 @@ namespace Thesaurus
         private void _threadReadOrtSynoyme_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             HideProgress();
-            MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
+            if (!e.Cancelled && e.Error == null && e.Result == null)
+                MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
         }
 
         private void _threadReadKategorieBaum_DoWork(object sender, DoWorkEventArgs e)
@@ -455,7 +460,8 @@ namespace Thesaurus
         private void _threadReadKategorieBaum_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             HideProgress();
-            MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
+            if (!e.Cancelled && e.Error == null && e.Result == null)
+                MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
         }
 
         private void _threadReadKategorieSynoyme_DoWork(object sender, DoWorkEventArgs e)
@@ -466,7 +472,8 @@ namespace Thesaurus
         private void _threadReadKategorieSynoyme_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             HideProgress();
-            MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
+            if (!e.Cancelled && e.Error == null && e.Result == null)
+                MessageBox.Show("Die Datenbank wurde erfolgreich aktualisiert.", "Thesaurus");
         }
 
         #endregion
@@ -539,7 +546,7 @@ namespace Thesaurus
                 }
                 catch (Exception e)
                 {
-                    System.Windows.Forms.MessageBox.Show(e.InnerException.Message);
+                    System.Windows.Forms.MessageBox.Show((e.InnerException ?? e).Message);
                     // The exception is rethrown after the message, so the caller still receives
                     // it.
                     throw;
@@ -842,7 +849,7 @@ namespace Thesaurus
 
            // A preview that is already shown is read again with the new encoding. Nothing is read
            // before the first file has been opened.
-           if (_bFileVisible)
+           if (_bFileVisible && !_threadReadFile.IsBusy)
            {
                txtBoxFile.Text = "";
                txtBoxFile.Refresh();
