@@ -685,6 +685,7 @@ namespace com.mivenia.thesaurus.dialogs
         private void Nachschlagen()
         {
             _annotationZuSynonym.Clear();
+            _lstChoosenSynonyms.Clear();
             _synonymeZuBedeutung.Clear();
             _alleSynonyme.Clear();
             listBox1.Items.Clear();
