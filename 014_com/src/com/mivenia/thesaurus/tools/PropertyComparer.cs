@@ -86,8 +86,13 @@ namespace com.mivenia.thesaurus.tools
         {
             int result;
 
+            // Null values sort before any non-null value
+            if (xValue == null || yValue == null)
+            {
+                result = xValue == null ? (yValue == null ? 0 : -1) : 1;
+            }
             // If values implement IComparable
-            if (xValue is IComparable)
+            else if (xValue is IComparable)
             {
                 result = ((IComparable)xValue).CompareTo(yValue);
             }
