@@ -300,7 +300,10 @@ namespace com.mivenia.framework.common.ui.XMessageBox
             var key = comCaption + MapSeparator + comMessageFirstLine;
 
             // override message result
-            SuppressedMessageBoxesToReturnValue[key] = storedResult;
+            if (SuppressedMessageBoxesToReturnValue.ContainsKey(key))
+            {
+                SuppressedMessageBoxesToReturnValue[key] = storedResult;
+            }
 
             OnCountChanged(SuppressedMessageBoxesToReturnValue.Count);
         }
