@@ -513,6 +513,8 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 			// shown. For example, Button3 on a two-button box becomes 2.
 			var tabIndexButtonDefault = _defaultButton == MessageBoxDefaultButton.Button2 ? 2 : (_defaultButton == MessageBoxDefaultButton.Button3 ? 3 : 1);
 			if (tabIndexButtonDefault > _countButtons) tabIndexButtonDefault = _countButtons;
+			// Buttons fill from the right, so the position is shifted onto the visible buttons.
+			tabIndexButtonDefault += 3 - _countButtons;
 			switch (tabIndexButtonDefault)
 			{
 				case 3:
