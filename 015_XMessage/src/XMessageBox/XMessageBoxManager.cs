@@ -298,6 +298,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 					           MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question, false, "hauptmas.htm#Meldungen") != System.Windows.Forms.DialogResult.Yes) {
 						// When the atypical answer is declined, nothing is stored. The combo box
 						// goes back to whichever of Yes or Ok comes first in its items.
+						_cbReturnValue.SelectedIndexChanged -= OnCbReturnValueSelectedIndexChanged;
 						foreach (string s in _cbReturnValue.Items) {
 							if (s == XMessageBox.TranslateButtonText(ButtonText.Yes)) {
 								_cbReturnValue.Text = s;
@@ -307,6 +308,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 								break;
 							}
 						}
+						_cbReturnValue.SelectedIndexChanged += OnCbReturnValueSelectedIndexChanged;
 						return;
 					}
 					XMessageBox.ReSuppressMessage(topic, message, result);
