@@ -150,6 +150,10 @@ public class SettingsAndFilesTests
 
         Assert.False(Encrypter.SecureDecryptFile(keyFile, "falsch"));
         Assert.Equal("vorhanden", File.ReadAllText(file));
+        byte[] crypted = File.ReadAllBytes(file + Encrypter.CryptExtension);
+        File.WriteAllText(file + Encrypter.CryptExtension, "kaputt");
+        Assert.False(Encrypter.SecureDecryptFile(keyFile, "DatenPass")); // a damaged file keeps its key
+        File.WriteAllBytes(file + Encrypter.CryptExtension, crypted);
         Assert.True(Encrypter.SecureDecryptFile(keyFile, "DatenPass"));
         Assert.Equal("Bilddaten", File.ReadAllText(file));
     }

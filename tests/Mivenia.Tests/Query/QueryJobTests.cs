@@ -142,7 +142,9 @@ namespace Mivenia.Tests.Query
         {
             using (DlgQuery form = Start())
             {
-                Call(form, "ReadFile", WritePql());
+                string file = WritePql();
+                File.WriteAllText(file, "\n" + Pql.Replace("\n", "\n\n")); // blank lines are skipped
+                Call(form, "ReadFile", file);
 
                 var statements = Get<ComboBox>(form, "_cbStatements");
                 Xunit.Assert.Equal(new object[] { "Jahre", "Ort" }, statements.Items.Cast<object>());
@@ -218,6 +220,26 @@ namespace Mivenia.Tests.Query
 
                 Xunit.Assert.Equal(0, Mivenia32.AnzahlMakiert);
                 Xunit.Assert.Equal("Markierte Bilder: 0", Get<ToolStripStatusLabel>(form, "_tsMarkiert").Text);
+                form.IsDirty = false;
+            }
+        }
+
+        [Fact]
+        public void MarkingQueryTextBecomesTheMarkingStatement()
+        {
+            using (DlgQuery form = Start())
+            using (new Dialogs(DialogResult.Yes))
+            {
+                Call(form, "ReadFile", WritePql());
+                foreach (var (query, statement) in new[] {
+                    ("select BildID from BILD_BERU bb where bb.bildid = BildID", "^INSERT INTO MARKIERUNG "),
+                    ("select BildID from LOGBOOK log where log.bildid = BildID XLOGDESC 1;", " FETCH FIRST 1 ROWS ONLY$") })
+                {
+                    Get<TabControl>(form, "tabQuery").SelectedTab = Get<TabPage>(form, "tabAnfrage");
+                    Get<TextBox>(form, "_txtUserInput").Text = query;
+                    Click(form, "_btnGenerate");
+                    Xunit.Assert.Matches(statement, Get<TextBox>(form, "txtAnfrage").Text);
+                }
                 form.IsDirty = false;
             }
         }

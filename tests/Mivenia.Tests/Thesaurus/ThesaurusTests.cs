@@ -238,6 +238,21 @@ namespace Mivenia.Tests.Thesaurus
         }
 
         [Fact]
+        public void MoveNode_GoesUnderTheFoundTermButNotIntoItsOwnSubtree()
+        {
+            LoadForm();
+            var tree = ReadCsv("A;B;C", "X");
+            Ui.Set(_form, "_currentTreeViewInContext", tree);
+            foreach (var (selected, target) in new[] { (tree.Nodes[0], "C"), (tree.Nodes[0].Nodes[0].Nodes[0], "X") })
+            {
+                tree.SelectedNode = selected;
+                Ui.WhenShown<DlgFindNode>(d => { d.Controls.OfType<TextBox>().Single().Text = target; Ui.Answer(d, DialogResult.OK); });
+                Call("ContextMenuMoveNodeInTreeClick", null, EventArgs.Empty);
+            }
+            Xunit.Assert.Equal("A,A/B,X,X/C", Paths(tree.Nodes));
+        }
+
+        [Fact]
         public void SpellCheck_CorrectCaseSuggestionsSynonymsAndUserDictionary()
         {
             var userDictionary = Path.Combine(_dir, "user.txt");

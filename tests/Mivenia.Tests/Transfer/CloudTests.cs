@@ -35,6 +35,19 @@ namespace Mivenia.Tests.Transfer9
         }
 
         [Fact]
+        public void AThumbnailWithoutItsPictureGetsNoSocialMediaPost()
+        {
+            Action pictures = () =>
+            {
+                string temp = TransferWindow.WorkingFolder();
+                TransferWindow.Picture(temp, "Eins");
+                File.Copy(Path.Combine(temp, "txEins"), Path.Combine(temp, "txAaa")); // sorted first
+            };
+            using (var w = new TransferWindow(pictures))
+                Assert.Equal(2, w.On(() => w.Field<TableLayoutPanel>("_tableLayoutPanelSocialMedia").Controls.Count));
+        }
+
+        [Fact]
         public void CloudJobConnectsWithTheCodeCreatesAFolderUploadsDeletesAndForgetsTheCredentials()
         {
             string account = Account("DropBox", "anna");

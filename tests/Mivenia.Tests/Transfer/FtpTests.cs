@@ -159,6 +159,36 @@ namespace Mivenia.Tests.Transfer9
         }
 
         [Fact]
+        public void AnUploadTheServerRefusesIsReportedAsFailed()
+        {
+            string root;
+            int port;
+            using (Process server = FtpServer(out root, out port, "import pyftpdlib.handlers as h; h.FTPHandler.ftp_STOR = lambda self, f, mode='w': self.respond('550 Kein Platz.')"))
+            {
+                try
+                {
+                    using (var w = new TransferWindow())
+                    {
+                        w.Tab("tabFTP");
+                        w.Set("_txtFtpServer", "127.0.0.1");
+                        w.Set("_txtFtpUserKennung", "mivenia");
+                        w.Set("_txtFtpUserPasswort", "ftpgeheim");
+                        w.Click("btnConnectFTPServer");
+                        w.WaitFor(() => w.Field<FtpClient>("_ftpClient").IsConnected);
+                        w.Answer(DialogResult.Yes);
+                        w.Click("_btnUploadFTP");
+                        w.WaitFor(() => w.Status.StartsWith("FTP-Upload fehlgeschlagen"));
+                        Assert.Empty(Directory.GetFiles(root));
+                    }
+                }
+                finally
+                {
+                    server.Kill();
+                }
+            }
+        }
+
+        [Fact]
         public void CancelDuringTheUploadLeavesTheRemainingPicturesUnsent()
         {
             string root;
