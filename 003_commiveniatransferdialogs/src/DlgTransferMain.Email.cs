@@ -367,10 +367,7 @@ namespace com.mivenia.transfer.dialogs
 
                                 if (GetImagePropertiesForName(imageProperties, "mivenia", "Person").Count() > 0)
                                 {
-                                    // IptcKeyword is used here as the column width for labels, so
-                                    // changing that constant also changes the layout of the e-mail
-                                    // text.
-                                    AppendTabbed(b, "Abgebildete Personen", IptcKeyword);
+                                    AppendTabbed(b, "Abgebildete Personen", 25);
                                     b.Append(": ");
                                     foreach (IImageProperty ip in GetImagePropertiesForName(imageProperties, "mivenia", "Person"))
                                     {
@@ -386,7 +383,7 @@ namespace com.mivenia.transfer.dialogs
 
                                 if (GetImagePropertiesForName(imageProperties, "mivenia", "Ort").Count() > 0)
                                 {
-                                    AppendTabbed(b, "Ortsangaben", IptcKeyword);
+                                    AppendTabbed(b, "Ortsangaben", 25);
                                     b.Append(": ");
                                     foreach (IImageProperty ip in GetImagePropertiesForName(imageProperties, "mivenia", "Ort"))
                                     {
@@ -398,7 +395,7 @@ namespace com.mivenia.transfer.dialogs
                                 }
                                 if (GetImagePropertiesForName(imageProperties, "mivenia", "Kategorie").Count() > 0)
                                 {
-                                    AppendTabbed(b, "Kategorien", IptcKeyword);
+                                    AppendTabbed(b, "Kategorien", 25);
                                     b.Append(": ");
                                     foreach (IImageProperty ip in GetImagePropertiesForName(imageProperties, "mivenia", "Kategorie"))
                                     {
@@ -410,7 +407,7 @@ namespace com.mivenia.transfer.dialogs
                                 }
                                 if (GetImagePropertiesForName(imageProperties, "mivenia", "Schlagwort").Count() > 0)
                                 {
-                                    AppendTabbed(b, "Schlagworte", IptcKeyword);
+                                    AppendTabbed(b, "Schlagworte", 25);
                                     b.Append(": ");
                                     foreach (IImageProperty ip in
                                         GetImagePropertiesForName(imageProperties, "mivenia", "Schlagwort"))
@@ -432,7 +429,7 @@ namespace com.mivenia.transfer.dialogs
                                         if (ip.Name != "Schlagwort" && ip.Name != "Ort" && ip.Name != "Kategorie" &&
                                             ip.Name != "Person")
                                         {
-                                            AppendTabbed(b, ip.Name, IptcKeyword);
+                                            AppendTabbed(b, ip.Name, 25);
                                             b.AppendLine(": " + ip.Content);
                                         }
                                     }
@@ -448,7 +445,7 @@ namespace com.mivenia.transfer.dialogs
                                     b.AppendLine(@"----------");
                                     foreach (IImageProperty ip in GetImagePropertiesForSection(imageProperties, "EXIF"))
                                     {
-                                        AppendTabbed(b, ip.Name, IptcKeyword);
+                                        AppendTabbed(b, ip.Name, 25);
                                         b.AppendLine(": " + ip.Content);
                                     }
                                     b.AppendLine("");
@@ -463,7 +460,7 @@ namespace com.mivenia.transfer.dialogs
                                     b.AppendLine(@"----------");
                                     foreach (IImageProperty ip in GetImagePropertiesForSection(imageProperties, "IPTC"))
                                     {
-                                        AppendTabbed(b, ip.Name, IptcKeyword);
+                                        AppendTabbed(b, ip.Name, 25);
                                         b.AppendLine(": " + ip.Content);
                                     }
                                     b.AppendLine("");
@@ -477,7 +474,7 @@ namespace com.mivenia.transfer.dialogs
                                     b.AppendLine(@"----------");
                                     foreach (IImageProperty ip in GetImagePropertiesForSection(imageProperties, "File"))
                                     {
-                                        AppendTabbed(b, ip.Name, IptcKeyword);
+                                        AppendTabbed(b, ip.Name, 25);
                                         b.AppendLine(": " + ip.Content);
                                     }
                                     b.AppendLine("");
@@ -490,7 +487,7 @@ namespace com.mivenia.transfer.dialogs
                                 b.AppendLine(@"--------------");
                                 foreach (IImageProperty ip in imageProperties)
                                 {
-                                    AppendTabbed(b, ip.Name, IptcKeyword);
+                                    AppendTabbed(b, ip.Name, 25);
                                     b.AppendLine(": " + ip.Content);
                                 }
                                 b.AppendLine("");
@@ -557,10 +554,10 @@ namespace com.mivenia.transfer.dialogs
                 btnBcc.Visible = true;
                 txtBcc.Visible = true;
                 // Showing Bcc takes an extra row. The splitter and the subject row are moved down
-                // to make room. IptcHeadline and IptcByline serve here as pixel values.
-                splitContainer1.SplitterDistance = IptcHeadline;
+                // to make room.
+                splitContainer1.SplitterDistance = 105;
 
-                lblBetreff.Top = IptcByline;
+                lblBetreff.Top = 80;
                 txtBetreff.Top = 76;
                 btnAusfuellenMail.Top = 76;
                 _btnSenden.Top = 76;

@@ -943,7 +943,7 @@ namespace com.mivenia.transfer.dialogs
         }
 
         /// <summary>
-        /// Returns how many characters remain from IptcSource once the text is counted, with every
+        /// Returns how many characters remain of 115 once the text is counted, with every
         /// matched link counted as a fixed 23 characters whatever its real length. For example, a
         /// 60-character text holding one 40-character link counts as 60 - 40 + 23 = 43. The result
         /// is negative when the text is over the limit.
@@ -966,7 +966,7 @@ namespace com.mivenia.transfer.dialogs
                     length = length - r.ToString().Length;
                     length = length + 23;
                 }
-                return IptcSource - length;
+                return 115 - length;
             }
         }
 

@@ -233,7 +233,7 @@ namespace com.mivenia.transfer.dialogs
 					_tableLayoutPanelSocialMedia.RowStyles.Clear();
 					_tableLayoutPanelSocialMedia.Controls.Clear();
 					_tableLayoutPanelSocialMedia.RowCount = _imageList.Count;
-					_tableLayoutPanelSocialMedia.Height = IptcCountryCode;
+					_tableLayoutPanelSocialMedia.Height = 100;
 
 			    var props = new List<IImageProperty>();
 
@@ -372,7 +372,7 @@ namespace com.mivenia.transfer.dialogs
 					        _tableLayoutPanelSocialMedia.RowStyles[_tableLayoutPanelSocialMedia.RowStyles.Count - 1].Height = 100F;
 					        _tableLayoutPanelSocialMedia.Controls.Add(v, 0, i);
 					        _tableLayoutPanelSocialMedia.Controls.Add(tb, 1, i);
-					        _tableLayoutPanelSocialMedia.Height += IptcCountryCode;
+					        _tableLayoutPanelSocialMedia.Height += 100;
 			          }
 
 			        i++;

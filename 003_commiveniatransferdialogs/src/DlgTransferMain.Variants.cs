@@ -31,7 +31,7 @@ namespace com.mivenia.transfer.dialogs
                 btnAddVariante.Enabled = _countVarianten < 8;
 
                 // Only the new box is moved, to just below the box before it with a gap of
-                // IptcPriority. Each step moves the delete button to the newest box, so only the
+                // 10 pixels. Each step moves the delete button to the newest box, so only the
                 // last variant can be removed. There is no case 1 because variant 1 is always
                 // present.
                 switch (_countVarianten)
@@ -39,47 +39,47 @@ namespace com.mivenia.transfer.dialogs
                     case 2:
                         // Box 2 has no earlier delete button to hide, so this case only shows its
                         // own box.
-                        gbVariante2.Top = gbVariante1.Top + gbVariante1.Height + IptcPriority;
+                        gbVariante2.Top = gbVariante1.Top + gbVariante1.Height + 10;
                         gbVariante2.Visible = true;
                         break;
 
                     case 3:
-                        gbVariante3.Top = gbVariante2.Top + gbVariante2.Height + IptcPriority;
+                        gbVariante3.Top = gbVariante2.Top + gbVariante2.Height + 10;
                         btnDeleteVariante2.Visible = false;
                         btnDeleteVariante3.Visible = true;
                         gbVariante3.Visible = true;
                         break;
 
                     case 4:
-                        gbVariante4.Top = gbVariante3.Top + gbVariante3.Height + IptcPriority;
+                        gbVariante4.Top = gbVariante3.Top + gbVariante3.Height + 10;
                         btnDeleteVariante3.Visible = false;
                         btnDeleteVariante4.Visible = true;
                         gbVariante4.Visible = true;
                         break;
 
                     case 5:
-                        gbVariante5.Top = gbVariante4.Top + gbVariante4.Height + IptcPriority;
+                        gbVariante5.Top = gbVariante4.Top + gbVariante4.Height + 10;
                         btnDeleteVariante4.Visible = false;
                         btnDeleteVariante5.Visible = true;
                         gbVariante5.Visible = true;
                         break;
 
                     case 6:
-                        gbVariante6.Top = gbVariante5.Top + gbVariante5.Height + IptcPriority;
+                        gbVariante6.Top = gbVariante5.Top + gbVariante5.Height + 10;
                         btnDeleteVariante5.Visible = false;
                         btnDeleteVariante6.Visible = true;
                         gbVariante6.Visible = true;
                         break;
 
                     case 7:
-                        gbVariante7.Top = gbVariante6.Top + gbVariante6.Height + IptcPriority;
+                        gbVariante7.Top = gbVariante6.Top + gbVariante6.Height + 10;
                         btnDeleteVariante6.Visible = false;
                         btnDeleteVariante7.Visible = true;
                         gbVariante7.Visible = true;
                         break;
 
                     case 8:
-                        gbVariante8.Top = gbVariante7.Top + gbVariante7.Height + IptcPriority;
+                        gbVariante8.Top = gbVariante7.Top + gbVariante7.Height + 10;
                         btnDeleteVariante7.Visible = false;
                         btnDeleteVariante8.Visible = true;
                         gbVariante8.Visible = true;

@@ -388,7 +388,7 @@ namespace com.mivenia.thesaurus.dialogs
             this.btnRefreshClient.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnRefreshClient.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnRefreshClient.Image = global::com.mivenia.thesaurus.Properties.Resources.Refresh_icon;
-            this.btnRefreshClient.Location = new System.Drawing.Point(733, MaxLenKategorie);
+            this.btnRefreshClient.Location = new System.Drawing.Point(733, 30);
             this.btnRefreshClient.Name = "btnRefreshClient";
             this.btnRefreshClient.Size = new System.Drawing.Size(16, 16);
             this.btnRefreshClient.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
@@ -544,7 +544,7 @@ namespace com.mivenia.thesaurus.dialogs
             this.btnFilter.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this.btnFilter.Cursor = System.Windows.Forms.Cursors.Hand;
             this.btnFilter.Image = global::com.mivenia.thesaurus.Properties.Resources.Filter2HS;
-            this.btnFilter.Location = new System.Drawing.Point(708, MaxLenKategorie);
+            this.btnFilter.Location = new System.Drawing.Point(708, 30);
             this.btnFilter.Name = "btnFilter";
             this.btnFilter.Size = new System.Drawing.Size(16, 16);
             this.btnFilter.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
@@ -567,7 +567,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._btnSucheBegriff.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Right)));
             this._btnSucheBegriff.Cursor = System.Windows.Forms.Cursors.Hand;
             this._btnSucheBegriff.Image = global::com.mivenia.thesaurus.Properties.Resources.FindHS;
-            this._btnSucheBegriff.Location = new System.Drawing.Point(679, MaxLenKategorie);
+            this._btnSucheBegriff.Location = new System.Drawing.Point(679, 30);
             this._btnSucheBegriff.Name = "_btnSucheBegriff";
             this._btnSucheBegriff.Size = new System.Drawing.Size(16, 16);
             this._btnSucheBegriff.SizeMode = System.Windows.Forms.PictureBoxSizeMode.AutoSize;
@@ -827,7 +827,7 @@ namespace com.mivenia.thesaurus.dialogs
             this.label13.Location = new System.Drawing.Point(15, 102);
             this.label13.Name = "label13";
             this.label13.Size = new System.Drawing.Size(192, 13);
-            this.label13.TabIndex = MaxLenSchlagwort;
+            this.label13.TabIndex = 60;
             this.label13.Text = "Synonymverknüpfungen definieren auf ";
             // 
             // label14
@@ -878,7 +878,7 @@ namespace com.mivenia.thesaurus.dialogs
             this.radio_Import_Ortbaum.AutoSize = true;
             this.radio_Import_Ortbaum.Location = new System.Drawing.Point(19, 74);
             this.radio_Import_Ortbaum.Name = "radio_Import_Ortbaum";
-            this.radio_Import_Ortbaum.Size = new System.Drawing.Size(MaxLenOrt, 17);
+            this.radio_Import_Ortbaum.Size = new System.Drawing.Size(65, 17);
             this.radio_Import_Ortbaum.TabIndex = 2;
             this.radio_Import_Ortbaum.Text = "Ortbaum";
             this.radio_Import_Ortbaum.UseVisualStyleBackColor = true;
@@ -914,7 +914,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._imgSchlagwortbaum.Image = ((System.Drawing.Image)(resources.GetObject("_imgSchlagwortbaum.Image")));
             this._imgSchlagwortbaum.Location = new System.Drawing.Point(325, 24);
             this._imgSchlagwortbaum.Name = "_imgSchlagwortbaum";
-            this._imgSchlagwortbaum.Size = new System.Drawing.Size(MaxLenKategorie, MaxLenKategorie);
+            this._imgSchlagwortbaum.Size = new System.Drawing.Size(30, 30);
             this._imgSchlagwortbaum.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this._imgSchlagwortbaum.TabIndex = 54;
             this._imgSchlagwortbaum.TabStop = false;
@@ -926,7 +926,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._imgKetegorieSynonym.Image = ((System.Drawing.Image)(resources.GetObject("_imgKetegorieSynonym.Image")));
             this._imgKetegorieSynonym.Location = new System.Drawing.Point(325, 24);
             this._imgKetegorieSynonym.Name = "_imgKetegorieSynonym";
-            this._imgKetegorieSynonym.Size = new System.Drawing.Size(MaxLenKategorie, MaxLenKategorie);
+            this._imgKetegorieSynonym.Size = new System.Drawing.Size(30, 30);
             this._imgKetegorieSynonym.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this._imgKetegorieSynonym.TabIndex = 59;
             this._imgKetegorieSynonym.TabStop = false;
@@ -938,7 +938,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._imgOrtSynonym.Image = ((System.Drawing.Image)(resources.GetObject("_imgOrtSynonym.Image")));
             this._imgOrtSynonym.Location = new System.Drawing.Point(325, 24);
             this._imgOrtSynonym.Name = "_imgOrtSynonym";
-            this._imgOrtSynonym.Size = new System.Drawing.Size(MaxLenKategorie, MaxLenKategorie);
+            this._imgOrtSynonym.Size = new System.Drawing.Size(30, 30);
             this._imgOrtSynonym.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this._imgOrtSynonym.TabIndex = 58;
             this._imgOrtSynonym.TabStop = false;
@@ -950,7 +950,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._imgSchlagwortSynonym.Image = ((System.Drawing.Image)(resources.GetObject("_imgSchlagwortSynonym.Image")));
             this._imgSchlagwortSynonym.Location = new System.Drawing.Point(325, 24);
             this._imgSchlagwortSynonym.Name = "_imgSchlagwortSynonym";
-            this._imgSchlagwortSynonym.Size = new System.Drawing.Size(MaxLenKategorie, MaxLenKategorie);
+            this._imgSchlagwortSynonym.Size = new System.Drawing.Size(30, 30);
             this._imgSchlagwortSynonym.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this._imgSchlagwortSynonym.TabIndex = 57;
             this._imgSchlagwortSynonym.TabStop = false;
@@ -962,7 +962,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._imgOrtbaum.Image = ((System.Drawing.Image)(resources.GetObject("_imgOrtbaum.Image")));
             this._imgOrtbaum.Location = new System.Drawing.Point(325, 24);
             this._imgOrtbaum.Name = "_imgOrtbaum";
-            this._imgOrtbaum.Size = new System.Drawing.Size(MaxLenKategorie, MaxLenKategorie);
+            this._imgOrtbaum.Size = new System.Drawing.Size(30, 30);
             this._imgOrtbaum.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this._imgOrtbaum.TabIndex = 56;
             this._imgOrtbaum.TabStop = false;
@@ -974,7 +974,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._imgKategoriebaum.Image = ((System.Drawing.Image)(resources.GetObject("_imgKategoriebaum.Image")));
             this._imgKategoriebaum.Location = new System.Drawing.Point(325, 24);
             this._imgKategoriebaum.Name = "_imgKategoriebaum";
-            this._imgKategoriebaum.Size = new System.Drawing.Size(MaxLenKategorie, MaxLenKategorie);
+            this._imgKategoriebaum.Size = new System.Drawing.Size(30, 30);
             this._imgKategoriebaum.SizeMode = System.Windows.Forms.PictureBoxSizeMode.Zoom;
             this._imgKategoriebaum.TabIndex = 55;
             this._imgKategoriebaum.TabStop = false;
@@ -1396,7 +1396,7 @@ namespace com.mivenia.thesaurus.dialogs
             this._btnSaveSelection.Location = new System.Drawing.Point(12, 487);
             this._btnSaveSelection.Name = "_btnSaveSelection";
             this._btnSaveSelection.Size = new System.Drawing.Size(120, 24);
-            this._btnSaveSelection.TabIndex = MaxLenSchlagwort;
+            this._btnSaveSelection.TabIndex = 60;
             this._btnSaveSelection.Text = "Selektion speichern ...";
             this._btnSaveSelection.UseVisualStyleBackColor = true;
             this._btnSaveSelection.Visible = false;

@@ -772,7 +772,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 			this._richTextBoxMessage.BackColor = System.Drawing.SystemColors.Window;
 			this._richTextBoxMessage.BorderStyle = BorderStyle.None;
 			this._richTextBoxMessage.Font = new System.Drawing.Font("Microsoft Sans Serif", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-			this._richTextBoxMessage.Location = new System.Drawing.Point(59, LeftPositionBtnHelp);
+			this._richTextBoxMessage.Location = new System.Drawing.Point(59, 10);
 			this._richTextBoxMessage.Name = "_richTextBoxMessage";
 			this._richTextBoxMessage.ReadOnly = true;
 			this._richTextBoxMessage.ScrollBars = RichTextBoxScrollBars.Vertical;
@@ -786,7 +786,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 			this._pictureBoxForIcon.BackColor = System.Drawing.Color.Transparent;
 			this._pictureBoxForIcon.Location = new System.Drawing.Point(11, 9);
 			this._pictureBoxForIcon.Name = "_pictureBoxForIcon";
-			this._pictureBoxForIcon.Size = new System.Drawing.Size(LeftPositionBtnHideThisBox, LeftPositionBtnHideThisBox);
+			this._pictureBoxForIcon.Size = new System.Drawing.Size(32, 32);
 			this._pictureBoxForIcon.TabIndex = 0;
 			this._pictureBoxForIcon.TabStop = false;
 			// 
