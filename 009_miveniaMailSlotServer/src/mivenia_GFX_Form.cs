@@ -699,7 +699,7 @@ namespace mivenia.MailSlotServer
 		private int ServerCall(string pszRequest, out string Args)
 		{
 			string bind = pszRequest; 
-			int Request   =  (int) UNKNOWN;
+			int Request   =  UNKNOWN;
 			Args       = "";
 			int idx =  bind.IndexOf ('#');
 			if (idx ==-1)
@@ -711,37 +711,37 @@ namespace mivenia.MailSlotServer
 			switch ( command )
 			{
 				case sZOOM                        :
-					Request =  (int) ZOOM;
+					Request =  ZOOM;
 					break;
 				case sGETIMAGEATTRIBUTES          :
-					Request =  (int) GETIMAGEATTRIBUTES;
+					Request =  GETIMAGEATTRIBUTES;
 					break;
 				case sGETIMAGEATTRIBUTESANDZOOM :
-					Request =  (int) GETIMAGEATTRIBUTESANDZOOM;
+					Request =  GETIMAGEATTRIBUTESANDZOOM;
 					break;
 				case sROTATE                      :
-					Request =  (int) ROTATE;
+					Request =  ROTATE;
 					break;
 				case sANNOTATE                    :
-					Request =  (int) ANNOTATE;              
+					Request =  ANNOTATE;              
 					break;
 				case sCVTTIF                      :
-					Request =  (int) CVTTIF;                    
+					Request =  CVTTIF;                    
 					break;
 				case sCVTRAW                      :
-					Request =  (int) CVTRAW;                    
+					Request =  CVTRAW;                    
 					break;
 				case sIPTC                        :
-					Request =  (int) WIPTC;                     
+					Request =  WIPTC;                     
 					break;
 				case sSHUTDOWN                    :
-					Request =  (int) SHUTDOWN;
+					Request =  SHUTDOWN;
 					break;
 				case sGETEXIF                     :
-					Request =  (int) GETEXIFDATA;         
+					Request =  GETEXIFDATA;         
 					break;
 				default                           :
-					Request =  (int) UNKNOWN;
+					Request =  UNKNOWN;
 					break;
 			}
 			return Request;
@@ -772,7 +772,7 @@ namespace mivenia.MailSlotServer
 				case GETEXIFDATA :
 					return doGetEXIFData(Args, out Reply);
                 case SHUTDOWN:
-					return (int) SHUTDOWN;
+					return SHUTDOWN;
                default:
 					return IPCERROR;
 			}
