@@ -133,9 +133,9 @@ namespace com.mivenia.transfer.dialogs
                     case ImageType.Jpeg:
                         {
                             var jpgCollection = new JpegMarkerCollection(fileNameSrc);
-                            var params1 = new JpegEncoder();
-                            params1.IptcTags = metaData;
-                            params1.ComText = new ComTextCollection();
+                            var jpegEncoder = new JpegEncoder();
+                            jpegEncoder.IptcTags = metaData;
+                            jpegEncoder.ComText = new ComTextCollection();
 
                             // Only the first Exif marker is removed, because the loop breaks right
                             // after Remove. Breaking also avoids continuing to enumerate the
@@ -149,13 +149,13 @@ namespace com.mivenia.transfer.dialogs
                                     break;
                                 }
                             }
-                            params1.AppMarkers = jpgCollection;
+                            jpegEncoder.AppMarkers = jpgCollection;
 
                             if (exif != null)
                             {
-                                if (params1.AppMarkers == null)
+                                if (jpegEncoder.AppMarkers == null)
                                 {
-                                    params1.AppMarkers = new JpegMarkerCollection();
+                                    jpegEncoder.AppMarkers = new JpegMarkerCollection();
                                 }
 
                                 var exifCollectionSave = new ExifCollection();
@@ -177,7 +177,7 @@ namespace com.mivenia.transfer.dialogs
 
                                     if (b != null)
                                     {
-                                        params1.AppMarkers.Add(new JpegMarker(JpegMarkerTypes.Exif, b));
+                                        jpegEncoder.AppMarkers.Add(new JpegMarker(JpegMarkerTypes.Exif, b));
                                     }
                                 }
                                 catch (Exception)
@@ -194,14 +194,14 @@ namespace com.mivenia.transfer.dialogs
                             {
                                 fileNameDst = Path.GetRandomFileName();
                                 Logger.Debug("Verwende Zwischendatei " + fileNameDst);
-                                params1.CopyJpegWithNewMarkers(fileNameSrc, fileNameDst);
+                                jpegEncoder.CopyJpegWithNewMarkers(fileNameSrc, fileNameDst);
 
                                 File.Delete(fileNameSrc);
                                 File.Move(fileNameDst, fileNameSrc);
                             }
                             else
                             {
-                                params1.CopyJpegWithNewMarkers(fileNameSrc, fileNameDst);
+                                jpegEncoder.CopyJpegWithNewMarkers(fileNameSrc, fileNameDst);
                             }
 
                             break;

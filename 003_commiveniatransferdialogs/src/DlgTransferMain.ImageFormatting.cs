@@ -411,21 +411,21 @@ namespace com.mivenia.transfer.dialogs
                 {
                     return new Size(newX, (int) (newX/aspectRatio));
                 }
-                // proportionX is the height that matches newX; the name is misleading. If that
-                // height fits inside newY, the box width is the limiting edge.
-                var proportionX = ((double) newX/aspectRatio);
-                var testX = proportionX*aspectRatio;
-                if ((proportionX <= newY) && (testX <= newX))
+                // fittedHeight is the height that matches newX. If that height fits inside newY,
+                // the box width is the limiting edge.
+                var fittedHeight = newX/aspectRatio;
+                var fittedWidth = fittedHeight*aspectRatio;
+                if ((fittedHeight <= newY) && (fittedWidth <= newX))
                 {
-                    return new Size((int) testX, (int) proportionX);
+                    return new Size((int) fittedWidth, (int) fittedHeight);
                 }
                 else
                 {
                     // Otherwise the height is the limiting edge and the width is derived from
                     // newY. The casts truncate, so 1 px can be lost.
-                    testX = newY*aspectRatio;
-                    proportionX = (testX/aspectRatio);
-                    return new Size((int) testX, (int) proportionX);
+                    fittedWidth = newY*aspectRatio;
+                    fittedHeight = (fittedWidth/aspectRatio);
+                    return new Size((int) fittedWidth, (int) fittedHeight);
                 }
             }
         }
@@ -640,11 +640,10 @@ namespace com.mivenia.transfer.dialogs
                     // SigSize is a percentage of that full-width size. For example 80 pt at 25 %
                     // gives 20 pt; the cast truncates, and 0 % gives a font size of 0, which
                     // throws and is logged.
-                    var fromto = fontSize/ 100.0 *fontSizePercent;
-                    var fromto2 = (int) fromto;
+                    var signFontSize = (int) (fontSize/ 100.0 *fontSizePercent);
 
                     texparams.Position = new Point(position.X, position.Y);
-                    texparams.Font = new Font(privateFonts.Families[0], fromto2);
+                    texparams.Font = new Font(privateFonts.Families[0], signFontSize);
 
                     var testSize2 = (SizeF) Canvas.CalculateTextSize(texparams.Text, texparams.Font);
                     var xsignPosition = signLeft;

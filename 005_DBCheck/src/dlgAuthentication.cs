@@ -1,13 +1,13 @@
 using System;
 using System.Windows.Forms;
-using Form1 = com.mivenia.administration.dbcheck.dialogs.DlgMain;
+using com.mivenia.administration.dbcheck.dialogs;
 
 namespace DBCheck
 {
     public partial class dlgAuthentication : Form
     {
-        Form1 _parent;
-        public dlgAuthentication(Form1 parent)
+        DlgMain _parent;
+        public dlgAuthentication(DlgMain parent)
         {
             _parent = parent;
             InitializeComponent();

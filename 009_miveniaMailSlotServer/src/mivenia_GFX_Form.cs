@@ -1421,7 +1421,7 @@ namespace mivenia.MailSlotServer
 				return IPCERROR;
             string oldColorcount = Args.Substring(0, idx);
 
-			int rotValue = int.Parse (zoomvalue);
+			int zoom = int.Parse (zoomvalue);
 			int.Parse(oldWidth);
 			int.Parse(oldHeight);
 			int.Parse(oldColorcount);
@@ -1429,7 +1429,7 @@ namespace mivenia.MailSlotServer
 			try
 			{
 				OpenImage(FileNameSrc);
-				TransformImage(FileNameDst,new ResampleCommand(rotValue));
+				TransformImage(FileNameDst,new ResampleCommand(zoom));
                 Reply = "Zoom done";
 			}
 			catch(Exception excep)
@@ -1437,7 +1437,7 @@ namespace mivenia.MailSlotServer
 				DiagnoseError("[Zoom] Datei: "+FileNameSrc+" Meldung: "+excep.Message);
 				Reply = "ERROR# - Fehler beim Zoomen. Details finden Sie in der Diagnose des Gfx-Kernels.";
 			}
-			return (int) ZOOM;
+			return 0;
 		}
 
 		private void rotateExifData(string imageFile, double Angle)
@@ -1684,9 +1684,9 @@ namespace mivenia.MailSlotServer
 				{
 					colorcount = 100;
 				}
-				int rotValue           = int.Parse (zoomvalue);
+				int zoom               = int.Parse (zoomvalue);
 				int.Parse (sOldImageWidth);
-				TransformImage(FileNameDst,new ResampleCommand(rotValue));
+				TransformImage(FileNameDst,new ResampleCommand(zoom));
 				Reply = width + "#" + height + "#"+colorcount+"#";
 			}
 			catch(Exception excep)

@@ -231,9 +231,9 @@ namespace com.mivenia.query.dialogs
                                           Environment.NewLine + sb + Environment.NewLine + Environment.NewLine + _txtResult.Text;
                         _txtResult.Select(0,0);
 
-                        string as1 = "Es wurden " + anzahl + " Sätze gefunden.";
-                        Logger.Info(as1);
-                        _statusLabel.Text = as1;
+                        string message = "Es wurden " + anzahl + " Sätze gefunden.";
+                        Logger.Info(message);
+                        _statusLabel.Text = message;
                         ErgebnisseSichtbar = true;
                         tabQuery.SelectedTab = tabErgebnis;
                     }
