@@ -299,9 +299,7 @@ namespace com.mivenia.transfer.dialogs
         {
             get
             {
-                var info = Assembly.GetExecutingAssembly().Location;
-                var dir = Path.GetDirectoryName(info);
-                return dir;
+                return Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
             }
 
         }
@@ -454,8 +452,7 @@ namespace com.mivenia.transfer.dialogs
                         }
                         catch
                         {
-                            var rawDecoder = new RawDecoder();
-                            decoder = rawDecoder;
+                            decoder = new RawDecoder();
                         }
 
                         // Probing for a decoder has moved the stream position, so it is reset

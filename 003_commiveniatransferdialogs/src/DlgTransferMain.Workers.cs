@@ -272,8 +272,7 @@ namespace com.mivenia.transfer.dialogs {
             public TextFormat GetTextFormat() {
                 // The returned format carries only alignment, angle and character spacing. Text,
                 // font, color and position are not included.
-                var val = new TextFormat(Alignment, Angle, InterCharacterSpace);
-                return val;
+                return new TextFormat(Alignment, Angle, InterCharacterSpace);
             }
 
             /// <summary>

@@ -65,8 +65,7 @@ namespace DBCheck
                     {
                         // If the decoder lookup throws, RawDecoder is used so the read below still
                         // has a decoder.
-                        RawDecoder decoder0 = new RawDecoder();
-                        decoder = decoder0;
+                        decoder = new RawDecoder();
                     }
                     // Format detection may have advanced the stream, so rewind it before decoding
                     // starts.

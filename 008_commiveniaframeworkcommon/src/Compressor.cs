@@ -442,9 +442,7 @@ namespace com.mivenia.framework.common
                 // BitConverter uses the machine's byte order, and DecompressString reads the
                 // prefix with the same BitConverter.
                 Buffer.BlockCopy(BitConverter.GetBytes(buffer.Length), 0, gzBuffer, 0, 4);
-                string returnValue = Convert.ToBase64String(gzBuffer);
-
-                return returnValue;
+                return Convert.ToBase64String(gzBuffer);
             }
         }
 

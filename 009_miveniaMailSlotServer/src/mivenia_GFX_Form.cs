@@ -2426,8 +2426,7 @@ namespace mivenia.MailSlotServer
 					}
 				public TextFormat GetTextFormat() 
 					{
-						TextFormat f = new TextFormat (Alignment, Angle, InterCharacterSpace);
-						return f;
+						return new TextFormat (Alignment, Angle, InterCharacterSpace);
 					}
 
 				[ Description("The top/left position to place the text.\nThis is ignored is a selection is visible.") ]

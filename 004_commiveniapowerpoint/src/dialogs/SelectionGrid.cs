@@ -43,8 +43,7 @@ namespace com.mivenia.powerpoint.dialogs {
 
         public DataRow GetRow(int row) {
             var cm = (CurrencyManager) BindingContext[DataSource, DataMember];
-            var newRow = ((DataView) cm.List)[row].Row;
-            return newRow;
+            return ((DataView) cm.List)[row].Row;
         }
 
         public ArrayList GetSelectedRows() {

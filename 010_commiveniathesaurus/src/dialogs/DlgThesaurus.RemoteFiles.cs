@@ -991,8 +991,7 @@ namespace com.mivenia.thesaurus.dialogs
 			{
 				// Looks up the selection by text, so with duplicate texts the first match in
 				// depth-first order is selected.
-				var selNode = FindNodeInTree(src.SelectedNode.Text, dst);
-				dst.SelectedNode = selNode;
+				dst.SelectedNode = FindNodeInTree(src.SelectedNode.Text, dst);
 			}
 			
 			dst.Visible = true;

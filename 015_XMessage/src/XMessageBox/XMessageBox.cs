@@ -335,8 +335,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
             // split leaves a trailing '\r' that Trim removes.
             if (SuppressedMessageBoxesToReturnValue.ContainsKey(key))
             {
-                MessageResult tmpResult = SuppressedMessageBoxesToReturnValue[key];
-                result = Converter.ConvertTo<DialogResult>(tmpResult);
+                result = Converter.ConvertTo<DialogResult>(SuppressedMessageBoxesToReturnValue[key]);
                 return true;
             }
 

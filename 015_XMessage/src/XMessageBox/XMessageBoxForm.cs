@@ -235,8 +235,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 			
 			// Reserves room for the vertical scroll bar, which the text box shows when the text is
 			// taller than MaximumSize allows.
-			var newSize = new Size(width + SystemInformation.VerticalScrollBarWidth, height2);
-			xMessageBoxForm.Size = newSize;
+			xMessageBoxForm.Size = new Size(width + SystemInformation.VerticalScrollBarWidth, height2);
 		}
 
 		private static void SetDialogIcon(XMessageBoxForm xMessageBoxForm, MessageBoxIcon icon)
@@ -659,8 +658,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 			// Create does not check suppression, so the check happens here at show time unless
 			// ignoreSuppression is true.
 			if (!ignoreSuppression && XMessageBox.GetDialogResultOfSuppressedMessage(Caption, MessageText, out result)) return result;
-			var dialogResult = ShowDialog(_msgBoxOwner);
-			return dialogResult;
+			return ShowDialog(_msgBoxOwner);
 		}
 
 		/// <summary>
