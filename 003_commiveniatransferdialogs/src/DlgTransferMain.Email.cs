@@ -119,8 +119,7 @@ namespace com.mivenia.transfer.dialogs
                 AddIptc(ref metaData, 2, IptcBylineTitle, 0, strTitel);
                 AddIptc(ref metaData, 2, IptcCredits, 0, strRechte);
                 AddIptc(ref metaData, 2, IptcSource, 0, strQuelle);
-                // Dataset 2:5 is written with a literal number instead of a named constant.
-                AddIptc(ref metaData, 2, 5, 0, strObjektname);
+                AddIptc(ref metaData, 2, IptcObjectName, 0, strObjektname);
                 AddIptc(ref metaData, 2, IptcOriginalTransmissionReference, 0, strAuftraggeberCode);
                 AddIptc(ref metaData, 2, IptcCopyrightNotice, 0, strCopyrightVermerk);
 

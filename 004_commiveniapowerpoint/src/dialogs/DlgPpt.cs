@@ -788,7 +788,7 @@ namespace com.mivenia.powerpoint.dialogs
             {
                 foreach (DataRow dataRow in grid.Rows)
                 {
-                    dataRow[0] = true;
+                    dataRow[SelectionGrid.Import] = true;
                 }
                 EnableCheckboxen();
                 // Mono: the grid does not redraw values changed in code.
@@ -802,7 +802,7 @@ namespace com.mivenia.powerpoint.dialogs
             {
                 foreach (DataRow dataRow in grid.Rows)
                 {
-                    dataRow[0] = false;
+                    dataRow[SelectionGrid.Import] = false;
                 }
                 _importStatus.Praesentationen = false;
                 EnableCheckboxen();
@@ -1292,13 +1292,13 @@ namespace com.mivenia.powerpoint.dialogs
                             {
                                 dr = SelectionGrid.NewRow(_mKey.ToString(CultureInfo.InvariantCulture));
                                 // New rows start selected.
-                                dr[0] = true;                  // gleich auszuwählen
-                                dr[1] = Pfad;
-                                dr[2] = Dateiname;
-                                dr[3] = Autor;
-                                dr[4] = Datum;
-                                dr[5] = Titel;
-                                dr[6] = Thema;
+                                dr[SelectionGrid.Import] = true;                  // gleich auszuwählen
+                                dr[SelectionGrid.Verzeichnis] = Pfad;
+                                dr[SelectionGrid.Datei] = Dateiname;
+                                dr[SelectionGrid.Autor] = Autor;
+                                dr[SelectionGrid.Datum] = Datum;
+                                dr[SelectionGrid.Titel] = Titel;
+                                dr[SelectionGrid.Thema] = Thema;
                             }
                             catch (ThreadAbortException)
                             {
@@ -1440,11 +1440,11 @@ namespace com.mivenia.powerpoint.dialogs
                         }
                         // Column 0 holds the selection check box. Unselected rows are skipped and
                         // do not advance the overall progress.
-                        bool b = (bool) dr[0];
+                        bool b = (bool) dr[SelectionGrid.Import];
                         if (b)
                         {
                             count++;
-                            string path = dr[1].ToString();
+                            string path = dr[SelectionGrid.Verzeichnis].ToString();
                             SetStepGesamt(count, totalSlideDiaCount);
                             SetProgressTextGesamt("Foliensatz " + Path.GetFileName(path));
                             FoliensatzImportieren(worker, path, _mAppPowerpoint, e);
@@ -1465,11 +1465,11 @@ namespace com.mivenia.powerpoint.dialogs
           
                     foreach (DataRow dr in SelectionGrid.Tabelle.Rows)
                     {
-                        var b = (bool) dr[0];
+                        var b = (bool) dr[SelectionGrid.Import];
                         if (b)
                         {
                             anzahlFoliensaetze += 1;
-                            string path = dr[1].ToString();
+                            string path = dr[SelectionGrid.Verzeichnis].ToString();
                             // The arguments open the file untitled and without a window; each file
                             // is closed right after its slides are counted.
                             Presentation p1 = _mAppPowerpoint.Presentations.Open(path, MsoTriState.msoFalse,

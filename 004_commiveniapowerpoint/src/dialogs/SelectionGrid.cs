@@ -53,7 +53,7 @@ namespace com.mivenia.powerpoint.dialogs {
             for (int i = 0; i < dv.Count; i++) {
                 if (IsSelected(i)) {
                     DataRow row = GetRow(i);
-                    results.Add(row[Spalten[1]]);
+                    results.Add(row[Spalten[Verzeichnis]]);
                 }
             }
 
@@ -101,7 +101,7 @@ namespace com.mivenia.powerpoint.dialogs {
 
                 foreach (DataRow row in Tabelle.Rows) {
                     // Every row must hold a bool in Import; a DBNull value fails this cast.
-                    bool ok = (bool) row[0];
+                    bool ok = (bool) row[Import];
                     if (ok) {
                         sel++;
                     }
@@ -175,12 +175,12 @@ namespace com.mivenia.powerpoint.dialogs {
             // With AllowNull false the checkbox toggles between true and false only.
             DataGridColumnStyle boolCol = new DataGridBoolColumn();
             ((DataGridBoolColumn) boolCol).AllowNull = false;
-            boolCol.MappingName = Spalten[0];
-            boolCol.HeaderText = Spalten[0];
+            boolCol.MappingName = Spalten[Import];
+            boolCol.HeaderText = Spalten[Import];
             _mTs1.GridColumnStyles.Add(boolCol);
             // Styles and data columns are added in the same order, so index i means the same
             // column in both; ProtectCol, HideCol and AutoSizeCol rely on this.
-            _mTabelle.Columns.Add(new DataColumn(Spalten[0], typeof (bool)));
+            _mTabelle.Columns.Add(new DataColumn(Spalten[Import], typeof (bool)));
 
             for (int i = 1; i < Spalten.Length; i++) {
                 DataGridColumnStyle textCol = new DataGridTextBoxColumn();
