@@ -18,7 +18,7 @@ namespace com.mivenia.framework.common
     #endregion
 
     /// <summary>
-    ///   Provides the service for compressing and decompressing zip files.  Uses mostly the SharpZipLibrary to provide the Services.
+    ///   Provides the service for compressing and decompressing zip files.  Uses mostly the SharpZipLib to provide the Services.
     /// </summary>
     public class Compressor : IDisposable
     {
@@ -403,7 +403,7 @@ namespace com.mivenia.framework.common
         /// <returns>Returns all file names of the decompressed files.</returns>
         /// <exception cref="System.ArgumentNullException">When one of the parameters is null.</exception>
         /// <exception cref="FinalAssertionException">At input parameter validation.</exception>
-        /// <exception cref="Exception">The exceptions that the ICSharpcode ZipFile throws.</exception>
+        /// <exception cref="Exception">The exceptions that the ICSharpCode ZipFile throws.</exception>
         public static string[] DecompressFile(string compressedFile, string destinationPath, bool deleteOriginal)
         {
             return DecompressFile(compressedFile, destinationPath, deleteOriginal, null, null);

@@ -36,7 +36,7 @@ namespace com.mivenia.powerpoint.dialogs
 
         private const string MiveniaRegistryKey = @"SOFTWARE\VB and VBA Program Settings\PictureDB\picdb";
         private const string MiveniaProgrammVerzeichnis = "Programmverzeichnis";
-        private const string TableHeader = " Präsentationen zum Import nach mivenia"; // Nr 8.2.4
+        private const string TableHeader = " Präsentationen zum Import nach mivenia";
         private const string FileNameSuppressedMessages = "miveniaPPTSuppressedMessages";
 
         private readonly ImportProblem _importStatus = new ImportProblem();
@@ -218,8 +218,7 @@ namespace com.mivenia.powerpoint.dialogs
         }
 
         /// <summary>
-        /// Fall 7283, jetzt im backgroundthread wegen potentieller Dauer
-        /// Fall 7300, auch dies im backgroundthread wegen potentieller Dauer
+        /// Läuft im Hintergrund-Thread wegen potentieller Dauer
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -1337,8 +1336,7 @@ namespace com.mivenia.powerpoint.dialogs
         }
 
         /// <summary>
-        /// Fall 7283 -> sucht die Files in einem separaten Thread
-        /// Fall 7300 -> sucht die Files in einem separaten Thread
+        /// Sucht die Files in einem separaten Thread
         /// </summary>
         private void FindPpt(BackgroundWorker worker, DoWorkEventArgs e)
         {
@@ -1412,7 +1410,7 @@ namespace com.mivenia.powerpoint.dialogs
         }
 
         /// <summary>
-        /// Fall 7283, jetzt im backgroundthread
+        /// Läuft im Hintergrund-Thread
         /// </summary>
         /// <param name="worker"></param>
         /// <param name="e"></param>
@@ -1518,7 +1516,6 @@ namespace com.mivenia.powerpoint.dialogs
                         return;
                     }
                     GetFileDetails(path);
-                    // Fall 7300, benötigte Funktion ist jetzt in der TbMiveniaCore implementiert
                     if (_chkGroupSlides)
                         MiveniaAccessLayer.MarkierungenEntfernen();
                     p = app.Presentations.Open(path, MsoTriState.msoFalse, MsoTriState.msoTrue, MsoTriState.msoFalse);
@@ -1557,9 +1554,9 @@ namespace com.mivenia.powerpoint.dialogs
                         }
                         Logger.Info("Importiere Folie: " + strBeschreibung);
 
-                        SetProgressText("Folie " + i + " von " + s.Count); // Fall 7283
+                        SetProgressText("Folie " + i + " von " + s.Count);
                         s1.Export(pfad, "JPG", _mSlideWidth, _mSlideHeight); // exportiert foliendia als jpg-grafik an angegebenen pfad
-                        UpdatePictureBox(pfad); // Fall 7283
+                        UpdatePictureBox(pfad);
                         _mStrKeywords = _mStrKeywords.Trim();
                         _mStrKategories = _mStrKategories.Trim();
 
@@ -1594,7 +1591,7 @@ namespace com.mivenia.powerpoint.dialogs
                         // With grouping, -m is put in front of the whole argument list so pixin
                         // marks each slide. MarkierungenGruppieren then joins the marked slides
                         // once the presentation is finished.
-                        if (_chkGroupSlides) // Fall 7300, Nr8.2.4
+                        if (_chkGroupSlides)
                             kw = " -m " + kw;
                         // -M imports a picture, while the archive call below uses -S for the
                         // original file. Values from the presentation lose their quotes first so
@@ -1640,10 +1637,10 @@ namespace com.mivenia.powerpoint.dialogs
                         if (Autor.Length > 0)
                             kw += " -c \"" + OhneAnfuehrungszeichen(Autor) + "\"";
 
-                        if (_chkGroupSlides) // Fall 7300, Nr8.2.4
+                        if (_chkGroupSlides)
                             kw = " -m " + kw;
 
-                        if (_chkMoveOriginals) // Fall 7383, Nr8.3.0
+                        if (_chkMoveOriginals)
                             kw = " -M " + kw;
                         
                         var startInfo = new ProcessStartInfo(_pathPixin, " -U " + _user + " -P " + _pass + " -q y -S -T " + kw)
@@ -1677,7 +1674,7 @@ namespace com.mivenia.powerpoint.dialogs
                 {
                     // The presentation is closed on every exit path: normal end, cancellation
                     // return and caught exception.
-                    if (p != null) // Fall 7283
+                    if (p != null)
                         p.Close();
                 }
             }
@@ -1888,7 +1885,7 @@ namespace com.mivenia.powerpoint.dialogs
         {
             if (!string.IsNullOrEmpty(completeString))
             {
-                // Wegen Fall 7342 wird hier noch geprueft, ob es den Text toRemove überhaupt gibt
+                // Hier wird noch geprueft, ob es den Text toRemove überhaupt gibt
                 // sonst wird beim Abahken des Knotens eine Exception geworfen
                 string result = completeString;
                 // The Contains test matches substrings, but removal compares whole comma-separated

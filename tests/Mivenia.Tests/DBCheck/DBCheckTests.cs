@@ -41,7 +41,7 @@ namespace DBCheckTests
             for (int i = 0; i < liste.Items.Count; i++) liste.SetItemChecked(i, true);
         }
 
-        // J1 (arguments) and J2: the lists hold the stored names of pictures without a file and the
+        // The lists hold the stored names of pictures without a file and the
         // files of the picture folder that the archive does not know.
         [Fact]
         public void LoginByArguments_ListsMissingPicturesAndUnknownFiles()
@@ -62,7 +62,7 @@ namespace DBCheckTests
             Assert.DoesNotContain(vorhanden, unknown.Cast<string>());
         }
 
-        // J1 error paths: a wrong password and empty fields are refused with their messages, and
+        // A wrong password and empty fields are refused with their messages, and
         // the archive then answers nothing.
         [Fact]
         public void Login_WrongPasswordOrEmptyFields_AreRefused()
@@ -84,7 +84,7 @@ namespace DBCheckTests
             Assert.Empty(missing);
         }
 
-        // J1 (dialog), J2 and J9: the login dialog comes back after a wrong password, then the
+        // The login dialog comes back after a wrong password, then the
         // reconciliation opens with the lists; Escape closes it and the program's form.
         [Fact]
         public void LoginByDialog_OpensReconciliation_EscapeCloses()
@@ -125,7 +125,7 @@ namespace DBCheckTests
             Assert.True(form.IsDisposed);
         }
 
-        // J1: cancelling the login dialog ends the program without the reconciliation.
+        // Cancelling the login dialog ends the program without the reconciliation.
         [Fact]
         public void LoginDialogCancelled_EndsProgram()
         {
@@ -140,7 +140,7 @@ namespace DBCheckTests
             Assert.Equal(new[] { "Anmeldung" }, fenster);
         }
 
-        // J3: a picture file is shown, a file that no decoder reads empties the preview.
+        // A picture file is shown, a file that no decoder reads empties the preview.
         [Fact]
         public void SelectingSurplusFile_ShowsItsPreview()
         {
@@ -161,7 +161,7 @@ namespace DBCheckTests
             });
         }
 
-        // J4: the archive data of a missing picture, empty fields left out; an entry the archive
+        // The archive data of a missing picture, empty fields left out; an entry the archive
         // does not know leaves the label.
         [Fact]
         public void SelectingMissingPicture_ShowsItsArchiveData()
@@ -182,7 +182,7 @@ namespace DBCheckTests
             });
         }
 
-        // J5: check all and none in both lists.
+        // Check all and none in both lists.
         [Fact]
         public void CheckAllAndNone_InBothLists()
         {
@@ -205,7 +205,7 @@ namespace DBCheckTests
             });
         }
 
-        // J6: checked files are deleted (read-only ones too) and leave the list; the first failure
+        // Checked files are deleted (read-only ones too) and leave the list; the first failure
         // ends the batch with its message, the files deleted before it leave the list.
         [Fact]
         public void DeleteCheckedSurplusFiles_FirstFailureEndsBatch()
@@ -234,7 +234,7 @@ namespace DBCheckTests
             Assert.Equal(new[] { weg, c }, rest);
         }
 
-        // J7: checked files move into the chosen folder and leave the list.
+        // Checked files move into the chosen folder and leave the list.
         [Fact]
         public void MoveCheckedSurplusFiles_IntoChosenFolder()
         {
@@ -258,7 +258,7 @@ namespace DBCheckTests
             Assert.Equal(new[] { a }, rest);
         }
 
-        // J8: checked entries leave the archive by the id in their name; an entry that is no
+        // Checked entries leave the archive by the id in their name; an entry that is no
         // number leaves the list without touching the archive.
         [Fact]
         public void RemoveCheckedMissingPictures_FromArchive()
@@ -285,7 +285,7 @@ namespace DBCheckTests
             Assert.Equal(vorher - 1, Archiv.Gespeichert().Length);
         }
 
-        // J10: an unhandled error offers the diagnosis, which holds the error's details.
+        // An unhandled error offers the diagnosis, which holds the error's details.
         [Fact]
         public void UnhandledError_OffersDiagnosis()
         {
