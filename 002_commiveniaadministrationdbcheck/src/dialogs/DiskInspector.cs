@@ -186,9 +186,9 @@ namespace com.mivenia.administration.dbcheck.dialogs
                     File.SetAttributes(destination, FileAttributes.Normal);
 
                     // Files count as identical when their sizes match; contents are not compared.
-                    // GetFileLength returns 0 for a missing file, so this compares real lengths only
+                    // GetFileSize returns 0 for a missing file, so this compares real lengths only
                     // because both paths are expected to exist.
-                    if (GetFileLength(destination) == GetFileLength(source))
+                    if (GetFileSize(destination) == GetFileSize(source))
                     {
                         //wenn die erkannte Datei identisch mit der Zieldatei ist, wird die erkannte Datei geloescht
                         Logger.Info("Zieldatei existiert bereits, wird gelöscht: " + destination);
@@ -395,25 +395,15 @@ namespace com.mivenia.administration.dbcheck.dialogs
             }
         }
 
-        public static int GetFileSize(string path)
+        public static long GetFileSize(string path)
         {
           if (!string.IsNullOrEmpty(path) && File.Exists(path))
           {
             FileInfo dateiinfo = new FileInfo(path);
 
-            // The length is cast to int. Files of 2 GiB or more do not keep their size here;
-            // MoveFile compares sizes with GetFileLength instead.
-            return (int)dateiinfo.Length;
+            return dateiinfo.Length;
           }
           else
-            return 0;
-        }
-
-        private static long GetFileLength(string path)
-        {
-            if (!string.IsNullOrEmpty(path) && File.Exists(path))
-                return new FileInfo(path).Length;
-
             return 0;
         }
 
@@ -424,7 +414,7 @@ namespace com.mivenia.administration.dbcheck.dialogs
         /// <param name="source">Quellpfad.</param>
         /// <param name="destination">Zielpfad.</param>
         /// <returns>Die Dateigroesse der zu verschiebenden Datei oder 0.</returns>
-        public static int GetFileSizeForMove(string source, string destination)
+        public static long GetFileSizeForMove(string source, string destination)
         {
             string sourceDrive = Path.GetPathRoot(source);
             string destinationDrive = Path.GetPathRoot(destination);
