@@ -53,36 +53,44 @@ namespace DBCheck
         {
             string imgName = (string)chkLstUeberfluessige.SelectedItem;
             if (imgName != null)
-                using (FileStream inStream = new FileStream(imgName, FileMode.Open,
-                     FileAccess.Read))
+                try
                 {
-                    ImageDecoder decoder = null;
-                    try
+                    using (FileStream inStream = new FileStream(imgName, FileMode.Open,
+                         FileAccess.Read))
                     {
-                        decoder = RegisteredDecoders.GetDecoder(inStream);
+                        ImageDecoder decoder = null;
+                        try
+                        {
+                            decoder = RegisteredDecoders.GetDecoder(inStream);
+                        }
+                        catch
+                        {
+                            // If the decoder lookup throws, RawDecoder is used so the read below still
+                            // has a decoder.
+                            decoder = new RawDecoder();
+                        }
+                        // Format detection may have advanced the stream, so rewind it before decoding
+                        // starts.
+                        inStream.Position = 0;
+                        try
+                        {
+                            // Bild mit dem gefundenen Decoder aus dem Stream lesen
+                            _image.Image = decoder.Read(inStream, null);
+                            inStream.Close();
+                            inStream.Dispose();
+                        }
+                        catch (Exception)
+                        {
+                            // An undecodable file clears the preview rather than leaving the previous
+                            // image shown.
+                            _image.Image = null;
+                        }
                     }
-                    catch
-                    {
-                        // If the decoder lookup throws, RawDecoder is used so the read below still
-                        // has a decoder.
-                        decoder = new RawDecoder();
-                    }
-                    // Format detection may have advanced the stream, so rewind it before decoding
-                    // starts.
-                    inStream.Position = 0;
-                    try
-                    {
-                        // Bild mit dem gefundenen Decoder aus dem Stream lesen
-                        _image.Image = decoder.Read(inStream, null);
-                        inStream.Close();
-                        inStream.Dispose();
-                    }
-                    catch (Exception)
-                    {
-                        // An undecodable file clears the preview rather than leaving the previous
-                        // image shown.
-                        _image.Image = null;
-                    }
+                }
+                catch (Exception)
+                {
+                    // A file that is gone or cannot be read clears the preview as well.
+                    _image.Image = null;
                 }
         }
 

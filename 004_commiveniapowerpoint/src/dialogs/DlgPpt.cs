@@ -210,7 +210,7 @@ namespace com.mivenia.powerpoint.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
-                btnAbbrechen.Visible = true;
+                Invoke(new MethodInvoker(() => btnAbbrechen.Visible = true));
 
                 var worker = sender as BackgroundWorker;
                 FindPpt(worker, e);
@@ -226,7 +226,7 @@ namespace com.mivenia.powerpoint.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
-                btnAbbrechen.Visible = true;
+                Invoke(new MethodInvoker(() => btnAbbrechen.Visible = true));
 
                 var worker = sender as BackgroundWorker;
                 FoliensaetzeImportieren(worker, e);
@@ -1172,6 +1172,8 @@ namespace com.mivenia.powerpoint.dialogs
         {
             using (LogManager.GetTracer(Logger))
             {
+                if (_backgroundWorkerFileWalk.IsBusy)
+                    return;
                 if (_mRootpath.Length == 0)
                 {
                     Logger.Info("Es wurde kein Pfad angegeben");

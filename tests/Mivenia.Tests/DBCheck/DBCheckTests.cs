@@ -140,7 +140,7 @@ namespace DBCheckTests
             Assert.Equal(new[] { "Anmeldung" }, fenster);
         }
 
-        // A picture file is shown, a file that no decoder reads empties the preview.
+        // A picture file is shown, a file that no decoder reads or that is gone empties the preview.
         [Fact]
         public void SelectingSurplusFile_ShowsItsPreview()
         {
@@ -150,12 +150,15 @@ namespace DBCheckTests
             File.WriteAllText(text, "kein Bild");
             Ui.Run(() =>
             {
-                using (Dateiabgleich dlg = Abgleich(new string[0], new[] { bild, text }))
+                using (Dateiabgleich dlg = Abgleich(new string[0], new[] { bild, text, Path.Combine(ordner, "weg.png") }))
                 {
                     var viewer = global::Ui.Get<Atalasoft.Imaging.WinControls.WorkspaceViewer>(dlg, "_image");
                     Liste(dlg, "chkLstUeberfluessige").SelectedIndex = 0;
                     Assert.NotNull(viewer.Image);
                     Liste(dlg, "chkLstUeberfluessige").SelectedIndex = 1;
+                    Assert.Null(viewer.Image);
+                    Liste(dlg, "chkLstUeberfluessige").SelectedIndex = 0;
+                    Liste(dlg, "chkLstUeberfluessige").SelectedIndex = 2;
                     Assert.Null(viewer.Image);
                 }
             });

@@ -120,9 +120,10 @@ namespace Mivenia.Tests.PowerPoint
             // An author without a blank is dropped.
             Xunit.Assert.Equal("", Rows.Cast<DataRow>().Single(r => (string) r[SelectionGrid.Datei] == "Zweiter.pptx")[SelectionGrid.Autor]);
 
-            // A second search lists no file twice.
+            // A second search lists no file twice; a click while it runs starts none.
             using (new Dialogs(DialogResult.OK))
             {
+                Click(_form, "btnSearch");
                 Click(_form, "btnSearch");
                 Pump(() => !Get<System.ComponentModel.BackgroundWorker>(_form, "_backgroundWorkerFileWalk").IsBusy);
             }
