@@ -125,10 +125,10 @@ namespace com.mivenia.transfer.dialogs {
                     return tagOutput;
                 }
                 set {
-                    // For array tags the error is only logged, and Data is still replaced by the
-                    // string.
+                    // For array tags the error is only logged, and Data is kept.
                     if (Data.GetType().IsArray) {
                         Logger.Error("Editing of array tag items is not implemented.");
+                        return;
                     }
                     Data = value;
                 }
@@ -327,6 +327,12 @@ namespace com.mivenia.transfer.dialogs {
         /// </summary>
         private void ClearProgress() {
             using (LogManager.GetTracer(Logger)) {
+                // The mail split worker calls this from its background thread; it re-posts itself
+                // to the UI thread like SetProgressValue.
+                if (chkDetails.InvokeRequired) {
+                    chkDetails.BeginInvoke(new MethodInvoker(ClearProgress));
+                    return;
+                }
                 StatusMessage = "";
                 _sbProgress.Visible = false;
                 _tsCancelThread.Visible = false;
@@ -430,7 +436,8 @@ namespace com.mivenia.transfer.dialogs {
                 int nProgress = 0;
                 SetProgressValue(0);
                 // The flag starts as true and is cleared only by the early returns below. The
-                // completed handler reads it to pick its status text.
+                // completed handler reads it, with the worker's cancel and error, to pick its
+                // status text.
                 _mailSentSuccessfull = true;
                 foreach (EmailPartitioner.EmailProperties property in _emailPartitioner.Portions) {
                     // A portion with no attachments stops the whole run, including any later
@@ -477,7 +484,7 @@ namespace com.mivenia.transfer.dialogs {
             using (LogManager.GetTracer(Logger)) {
                 _sbProgress.Visible = false;
                 _tsCancelThread.Visible = false;
-                if (_mailSentSuccessfull) {
+                if (_mailSentSuccessfull && !e.Cancelled && e.Error == null) {
                     StatusMessage = _emailPartitioner.CountMailsSplitted +
                                     " EMails erfolgreich verschickt.";
                 } else {

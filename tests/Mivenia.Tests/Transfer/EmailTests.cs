@@ -16,12 +16,12 @@ namespace Mivenia.Tests.Transfer9
     /// </summary>
     public class TransferTestsEmail
     {
-        private static TransferWindow MailWindow(string server)
+        private static TransferWindow MailWindow(string server, string sender = "tester@mivenia.test")
         {
             MelviLiaSettings.Instance.EmailPostausgangsserver = server;
             MelviLiaSettings.Instance.EmailBenutzername = "tester";
             MelviLiaSettings.Instance.EmailPasswort = "mailgeheim";
-            MelviLiaSettings.Instance.EmailAdresse = "tester@mivenia.test";
+            MelviLiaSettings.Instance.EmailAdresse = sender;
             MelviLiaSettings.Instance.EmailAbsender = "Tester";
             MelviLiaSettings.Instance.EmailMaxCountImagesPerMail = 1;
             MelviLiaSettings.Instance.EmailSslVerwenden = false;
@@ -78,6 +78,19 @@ namespace Mivenia.Tests.Transfer9
                 w.Answer(DialogResult.Yes);
                 w.Click("_btnSenden");
                 w.WaitFor(() => w.Status == "Fehler beim EMailversand.");
+            }
+        }
+
+        [Fact]
+        public void WithASenderAddressWithoutAtTheSendingFails()
+        {
+            using (var w = MailWindow("127.0.0.1", "tester"))
+            {
+                w.Set("txtAn", "anna@mivenia.test");
+                w.Answer(DialogResult.Yes);
+                w.Click("_btnSenden");
+                w.WaitFor(() => w.Status == "Fehler beim EMailversand." || w.Status.Contains("verschickt"));
+                Assert.Equal("Fehler beim EMailversand.", w.Status);
             }
         }
 
