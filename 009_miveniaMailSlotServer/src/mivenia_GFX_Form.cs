@@ -1047,7 +1047,7 @@ namespace mivenia.MailSlotServer
 			IptcCollection iptctags = null;
 
 			iptcparser= new IptcParser ();
-			iptctags = iptcparser.ParseFromImage (FileNameSrc);
+			iptctags = iptcparser.ParseFromImage (FileNameSrc) ?? new IptcCollection ();
 
 			int index = 0;
 			string[] arrOrte = strOrte.Split(',');
@@ -1137,9 +1137,9 @@ namespace mivenia.MailSlotServer
 					break;
 				case ImageType.TIFF:
 					FileStream fsRead    = new FileStream(FileNameSrc, FileMode.Open, FileAccess.Read, FileShare.Read);
-					FileNameDst = Path.GetRandomFileName();
+					string FileNameTmp = Path.GetRandomFileName();
 					
-					FileStream fsWrite   = new FileStream(FileNameDst, FileMode.Create, FileAccess.Write, FileShare.Write);
+					FileStream fsWrite   = new FileStream(FileNameTmp, FileMode.Create, FileAccess.Write, FileShare.Write);
 					TiffTagExtendedCollection metaData  = new TiffTagExtendedCollection (new TiffTagCollection ());
 					TiffFile tif = new TiffFile ();
 					tif.Read (fsRead);
@@ -1175,8 +1175,8 @@ namespace mivenia.MailSlotServer
 					tif.Save(fsWrite);
 					fsRead.Close();
 					fsWrite.Close();
-					File.Delete(FileNameSrc);
-					File.Move(FileNameDst,FileNameSrc);
+					File.Delete(FileNameDst);
+					File.Move(FileNameTmp,FileNameDst);
 					break;
 				default:
 					Atalasoft.Imaging.AtalaImage img = new AtalaImage (FileNameSrc);

@@ -150,14 +150,18 @@ namespace Mivenia.Tests.Gfx
         }
 
         [Fact]
-        public void WriteIptcRewritesATiffInPlace()
+        public void WriteIptcWritesATiffToTheDestinationOrInPlace()
         {
             GfxKernel.OnOwnThread(() =>
             {
                 using (var k = new GfxKernel())
                 {
-                    string src = k.TwoColours("t.tif", ImageFormat.Tiff);
-                    Xunit.Assert.Equal("OK#", k.Request($"writeIPTC#{src}#{k.File("unused.tif")}#Beschreibung##########Objekt####Deutschland####"));
+                    string src = k.TwoColours("t.tif", ImageFormat.Tiff), dst = k.File("d.tif");
+                    byte[] before = File.ReadAllBytes(src);
+                    Xunit.Assert.Equal("OK#", k.Request($"writeIPTC#{src}#{dst}#Beschreibung##########Objekt####Deutschland####"));
+                    Xunit.Assert.Equal(before, File.ReadAllBytes(src));
+                    Xunit.Assert.Contains(new ExifAnalyzer(dst), t => t.Group == "IPTC" && t.Name == "Object Name" && t.Value == "Objekt");
+                    Xunit.Assert.Equal("OK#", k.Request($"writeIPTC#{src}#{src}#Beschreibung##########Objekt####Deutschland####"));
                     var tags = new ExifAnalyzer(src).ToList();
                     Xunit.Assert.Contains(tags, t => t.Group == "IPTC" && t.Name == "Object Name" && t.Value == "Objekt");
                     Xunit.Assert.Equal("120#80#2#", k.Request($"getImageAttributes#{src}#"));
