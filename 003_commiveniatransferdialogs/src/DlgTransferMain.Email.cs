@@ -70,7 +70,7 @@ namespace com.mivenia.transfer.dialogs
                 // Both collections are parsed from the source file before any write happens. This
                 // matters because the JPEG and TIFF branches may delete that file later.
                 ExifCollection exif = exifParser.ParseFromImage(fileNameSrc);
-                IptcCollection metaData = iptcParser.ParseFromImage(fileNameSrc);
+                IptcCollection metaData = iptcParser.ParseFromImage(fileNameSrc) ?? new IptcCollection();
 
                 // Aufteilen nach ','
                 int counter = 0;
