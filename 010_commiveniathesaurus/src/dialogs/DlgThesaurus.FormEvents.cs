@@ -57,10 +57,10 @@ namespace com.mivenia.thesaurus.dialogs
                 Point point = _currentDragDestinationTree.PointToClient(new Point(e.X, e.Y));
                 tnToInsertBeneath = _currentDragDestinationTree.GetNodeAt(point);
 
-                // Drop only onto a different node that is not the dragged node's direct parent and
-                // only when the dragged data is a TreeNode; dropping on the parent would re-add
-                // the node where it already is.
-                if (tnToInsertBeneath != null && tnToInsertBeneath != _currentDraggedNode && _currentDraggedNode != null && !IsDirectParentNode(tnToInsertBeneath, _currentDraggedNode) && tnToCopy != null)
+                // Drop only onto a node outside the dragged node's subtree (in the other view:
+                // outside the subtree of the node with the dragged text) and only when the dragged
+                // data is a TreeNode; removing the original would otherwise remove the clone too.
+                if (tnToInsertBeneath != null && tnToInsertBeneath != _currentDraggedNode && _currentDraggedNode != null && !IsDirectParentNode(tnToInsertBeneath, _currentDragDestinationTree == _currentDragTree ? _currentDraggedNode : FindNodeInTree(_currentDraggedNode.Text, _currentDragDestinationTree)) && tnToCopy != null)
                 {
                     HasChanges = true;
                     // Cross-tree drop in two-view mode: both trees show the same structure, so the
@@ -548,7 +548,7 @@ namespace com.mivenia.thesaurus.dialogs
             {
                 string startupPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
                 string HelpPath = startupPath + "\\..\\mivenia.chm";
-                System.Windows.Forms.Help.ShowHelp(null, HelpPath, default(HelpNavigator), topic);
+                System.Windows.Forms.Help.ShowHelp(null, HelpPath, HelpNavigator.Topic, topic);
             }
         }
 

@@ -504,7 +504,8 @@ namespace com.mivenia.thesaurus.dialogs
 		
 		/// <summary>
 		/// The sand timer covers only the server call. EnableOpenfileDependingOnSelectedRow runs
-		/// after the suspension ends, so its result overrides the _btnWeiter value set inside.
+		/// after the suspension ends, so its result overrides the _btnWeiter value set inside;
+		/// after a fall back to local mode it is skipped, so "Weiter" stays enabled.
 		/// </summary>
 		private void SetSettingsForRemoteFileUsage()
 		{
@@ -524,6 +525,7 @@ namespace com.mivenia.thesaurus.dialogs
 					// controls back to local-file mode.
 					radioButtonUseLocalFile.Checked = true;
 					_btnWeiter.Enabled = true;
+					return;
 				}				
 			}
 			
@@ -598,11 +600,11 @@ namespace com.mivenia.thesaurus.dialogs
 		
 		/// <summary>
 		/// Raised on the UI thread. The server download counter rises only for a download that was
-		/// not cancelled, and unzipping starts only after that call succeeds.
+		/// neither cancelled nor failed, and unzipping starts only after that call succeeds.
 		/// </summary>
 		private void DownloadFileThreadCompleted(object sender, RunWorkerCompletedEventArgs e)
 		{
-			if ( !_downloadCanceled )
+			if ( !_downloadCanceled && e.Error == null )
 			{
 				// Int den Downloadzähler des Servers
 				try
@@ -622,6 +624,7 @@ namespace com.mivenia.thesaurus.dialogs
 			}
 			else
 			{
+				Suspender.EndSuspension();
 				Logger.Warn("Download abgebrochen");				
 				XMessageBox.Show("Download abgebrochen.");
 			}
@@ -690,7 +693,7 @@ namespace com.mivenia.thesaurus.dialogs
 		{
 			Suspender.EndSuspension();
 			
-			if ( ! _unzipCanceled )
+			if ( ! _unzipCanceled && e.Error == null )
 			{
 				_readFilePath = _localDownloadPath + "\\SD.csv";
 				// A downloaded file has no user-chosen name, so a save later asks for a new one.

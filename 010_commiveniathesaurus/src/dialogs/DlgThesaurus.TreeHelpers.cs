@@ -339,9 +339,9 @@ namespace com.mivenia.thesaurus.dialogs
 					// programs keep the file open meanwhile.
 					using (FileStream fileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
 					{
-						// Encoding.Default writes in the system ANSI code page, so the file
-						// matches what the reader of such CSV files expects on the same machine.
-						using (StreamWriter sw = new StreamWriter(fileStream, Encoding.Default))
+						// Written as UTF-8 with its byte order mark, which the reader recognises
+						// whatever encoding is chosen for reading.
+						using (StreamWriter sw = new StreamWriter(fileStream, Encoding.UTF8))
 						{
 							foreach (string line in this.SelectedCsvLines)
 							{

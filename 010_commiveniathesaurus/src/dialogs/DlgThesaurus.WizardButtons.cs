@@ -573,10 +573,10 @@ namespace com.mivenia.thesaurus.dialogs
 
                     Logger.Info("Schreibe Datei: " + fileName);
 
-                    // FileMode.Create overwrites an existing file. The system's default ANSI code
-                    // page is used, not the encoding chosen for reading.
+                    // FileMode.Create overwrites an existing file. UTF-8 with its byte order mark is
+                    // used, which the reader recognises whatever encoding is chosen for reading.
                     using (FileStream aFileStream = new FileStream(fileName, FileMode.Create, FileAccess.Write, FileShare.ReadWrite))
-                    using (StreamWriter aStreamWriter = new StreamWriter(aFileStream, Encoding.Default))
+                    using (StreamWriter aStreamWriter = new StreamWriter(aFileStream, Encoding.UTF8))
                     {
                         foreach (string aLine in MiveniaTreeCsvLines)
                         {

@@ -381,19 +381,27 @@ namespace com.mivenia.thesaurus.dialogs
 
                 // In simulation mode these counters were reset at the start of this run. In a real
                 // import they also include earlier runs, because nothing here resets them.
-                if (_countBegriffeGekuerzt > 0)
+                // The status label is set on the UI thread.
+                MethodInvoker showCounts = delegate
                 {
-                    toolStripStatusFileName.Text = "Die " + _countBegriffeGekuerzt +
-                                    " roten Begriffe wurden gekürzt!";
-                }
-                if (_countBegriffeKorrigiert > 0)
-                {
-                    // "+=" appends to the truncation message when both counters are non-zero. When
-                    // only corrections happened, it appends to whatever text the status label
-                    // already held.
-                    toolStripStatusFileName.Text += " Die " + _countBegriffeKorrigiert +
-                                    " roten Begriffe wurden korrigiert!";
-                }
+                    if (_countBegriffeGekuerzt > 0)
+                    {
+                        toolStripStatusFileName.Text = "Die " + _countBegriffeGekuerzt +
+                                        " roten Begriffe wurden gekürzt!";
+                    }
+                    if (_countBegriffeKorrigiert > 0)
+                    {
+                        // "+=" appends to the truncation message when both counters are non-zero. When
+                        // only corrections happened, it appends to whatever text the status label
+                        // already held.
+                        toolStripStatusFileName.Text += " Die " + _countBegriffeKorrigiert +
+                                        " roten Begriffe wurden korrigiert!";
+                    }
+                };
+                if (InvokeRequired)
+                    Invoke(showCounts);
+                else
+                    showCounts();
             }
         }
 

@@ -103,7 +103,7 @@ namespace Mivenia.Tests.Thesaurus
         public void DownloadedFileIsCountedAndOpened()
         {
             using (VendorSite site = Site())
-            using (new Dialogs(DialogResult.OK))
+            using (var dialogs = new Dialogs(DialogResult.OK))
             using (DlgThesaurus form = Show())
             {
                 Get<ComboBox>(form, "cbEncoding").SelectedItem = "UTF-8";
@@ -119,6 +119,15 @@ namespace Mivenia.Tests.Thesaurus
                 Xunit.Assert.Equal("Tiere/Säugetiere/Hund", tree.Nodes[0].Nodes[0].Nodes[0].FullPath.Replace('\\', '/'));
                 XElement listed = site.Index("Thesaurus").Root.Elements().Single(i => (string) i.Element(VendorSite.Ns + "DateiName") == "tiere.zip");
                 Xunit.Assert.Equal("1", (string) listed.Element(VendorSite.Ns + "CountDownloads"));
+
+                // a broken archive: the file unzipped before is not read again
+                File.WriteAllText(Path.Combine(site.Folder, "Thesaurus", "orte.zip"), "kaputt");
+                form.HasChanges = false;
+                grid.ClearSelection();
+                grid.Rows[0].Selected = true;
+                Call(form, "DataGridView1DoubleClick", null, EventArgs.Empty);
+                Pump(() => dialogs.All.Contains("Entpacken") || tree.Nodes.Count > 0);
+                Xunit.Assert.Empty(tree.Nodes);
                 form.HasChanges = false;
             }
         }
@@ -173,6 +182,7 @@ namespace Mivenia.Tests.Thesaurus
 
                 Xunit.Assert.Contains("nicht verfügbar", dialogs.All);
                 Xunit.Assert.True(Get<RadioButton>(form, "radioButtonUseLocalFile").Checked);
+                Xunit.Assert.True(Get<Button>(form, "_btnWeiter").Enabled);
             }
         }
     }

@@ -216,6 +216,33 @@ namespace Mivenia.Tests.Thesaurus
             Xunit.Assert.DoesNotContain("Europa;Frankreich;Paris", File.ReadAllLines(file));
         }
 
+        [Fact]
+        public void ImportInWorker_ShowsCorrectionsOnTheUiThread()
+        {
+            ShowForm();
+            ReadCsv("Asien;Ko#rea").Nodes[0].Nodes[0].Checked = true;
+            Control.CheckForIllegalCrossThreadCalls = true;
+            try
+            {
+                var import = System.Threading.Tasks.Task.Run(() => Call("ImportBaumIntoMivenia", null, null, Enum.Parse(typeof(DlgThesaurus).GetNestedType("Ordnungsbegriff", BindingFlags.NonPublic), "Orte")));
+                Ui.Pump(() => import.IsCompleted, 60);
+                Xunit.Assert.Null(import.Exception);
+            }
+            finally
+            {
+                Control.CheckForIllegalCrossThreadCalls = false;
+            }
+            Xunit.Assert.Contains("korrigiert", Field<ToolStripStatusLabel>("toolStripStatusFileName").Text);
+        }
+
+        /// <summary>Signs in and shows the form, without its first-start information.</summary>
+        private void ShowForm()
+        {
+            _form.Authenticate("admin", "geheim");
+            typeof(DlgThesaurus).GetField("_formIsShown", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, true);
+            _form.Show();
+        }
+
         /// <summary>Signs in and runs the form's Load, which wires the tree's check handler.</summary>
         private void LoadForm()
         {
@@ -250,6 +277,27 @@ namespace Mivenia.Tests.Thesaurus
                 Call("ContextMenuMoveNodeInTreeClick", null, EventArgs.Empty);
             }
             Xunit.Assert.Equal("A,A/B,X,X/C", Paths(tree.Nodes));
+        }
+
+        [Fact]
+        public void DropInTheOtherView_NotOntoTheDraggedNodeOrItsSubtree()
+        {
+            ShowForm();
+            var tree = ReadCsv("A;B;C", "X");
+            Field<TabControl>("tabControl1").SelectedTab = Field<TabPage>("tabPageTree");
+            Call("ToggleTwoViewDiwsplay");
+            var other = Field<TreeView>("_treeData_2");
+            other.ExpandAll();
+            Application.DoEvents();
+            foreach (var target in new[] { other.Nodes[0], other.Nodes[0].Nodes[0] })
+            {
+                Ui.Set(_form, "_currentDraggedNode", tree.Nodes[0]);
+                Ui.Set(_form, "_currentDragTree", tree);
+                Ui.Set(_form, "_currentDragDestinationTree", other);
+                var at = other.PointToScreen(new System.Drawing.Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+                Call("TreeDataDragDrop", other, new DragEventArgs(new DataObject(tree.Nodes[0]), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+            }
+            Xunit.Assert.Equal("A,A/B,A/B/C,X", Paths(tree.Nodes));
         }
 
         [Fact]
