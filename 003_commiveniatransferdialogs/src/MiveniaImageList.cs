@@ -1082,16 +1082,16 @@ namespace com.mivenia.transfer.dialogs
                     // Verarbeitungstime. Hier scheint eher die Zeit zu fehlen
                     foreach (string sx in FilesForTransfer)
                     {
-                        // Each file is renamed in place to carry the crypt extension before
-                        // encryption, so the unencrypted name no longer exists afterwards. The
-                        // renamed copy and the encrypted result are both put back into
-                        // FilesForTransfer, with the renamed copies first and the encrypted files
+                        // Each file is renamed in place to carry the crypt extension and then
+                        // encrypted in place, so the unencrypted name no longer exists afterwards.
+                        // The encrypted files and their key files are both put back into
+                        // FilesForTransfer, with the encrypted files first and the key files
                         // after them.
                         string fileName = sx + Encrypter.CryptExtension;
                         File.Move(sx, fileName);
                         unencryptedFiles.Add(fileName);
-                        // The return value of EncryptFile is taken as the path of the encrypted
-                        // output and is added to the transfer list as it stands.
+                        // EncryptFile returns the path of the key file, which is added to the
+                        // transfer list as it stands.
                         encryptedFiles.Add(Encrypter.EncryptFile(fileName, MelviLiaSettings.Instance.DatenPassPhase));
                      }
                     // FilesForTransfer cannot be changed while the foreach above is enumerating

@@ -1204,7 +1204,7 @@ namespace com.mivenia.powerpoint.dialogs
                 string strPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
                 // The help file is expected one folder above the folder of the running assembly.
                 string helpFile = strPath + @"\..\mivenia.chm";
-                Help.ShowHelp(null, helpFile, default(HelpNavigator), topic);
+                Help.ShowHelp(null, helpFile, HelpNavigator.Topic, topic);
             }
         }
 

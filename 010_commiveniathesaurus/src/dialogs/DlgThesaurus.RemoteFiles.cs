@@ -580,9 +580,8 @@ namespace com.mivenia.thesaurus.dialogs
 
                 while (true)
                 {
-                	// A user cancel ends the suspension but leaves _downloadCanceled false, so the
-                	// completed handler still counts the download and starts unzipping a partial
-                	// file.
+                	// A user cancel ends the suspension; ThreadsAbbrechen has set _downloadCanceled,
+                	// so the completed handler neither counts the download nor unzips it.
                 	if (CheckUserCancelation(sender, e))
                 	{
                 		Suspender.EndSuspension();
@@ -845,7 +844,7 @@ namespace com.mivenia.thesaurus.dialogs
 		
 		/// <summary>
 		/// Moves the copied node rather than copying it: a clone is added under the target and the
-		/// original is removed. The parent check uses _currentDraggedNode, not _copiedTreenode.
+		/// original is removed. Pasting onto the copied node or into its own subtree is refused.
 		/// </summary>
 		void EinfügenToolStripMenuItemClick(object sender, EventArgs e)
 		{

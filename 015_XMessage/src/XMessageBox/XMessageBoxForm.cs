@@ -546,7 +546,7 @@ namespace com.mivenia.framework.common.ui.XMessageBox
 			if (!String.IsNullOrEmpty(path))
 			{
 				var helpFile = Path.Combine(path, "mivenia.chm");
-				Help.ShowHelp(null, helpFile, (HelpNavigator)0, topic);
+				Help.ShowHelp(null, helpFile, HelpNavigator.Topic, topic);
 			}
 		}
 
